@@ -1,0 +1,10 @@
+#nullable disable
+namespace ZenvaVan.Shared.Exceptions.Flux;
+
+/// <summary>
+/// Only a parameterless constructor exists, so no message or inner exception is passed.
+/// </summary>
+public class DeleteLotRoadRequestAlreadyExistsForLocationException : Exception
+{
+    public DeleteLotRoadRequestAlreadyExistsForLocationException() : base() { }
+}

@@ -1,0 +1,7 @@
+#nullable disable
+namespace ZenvaVan.Shared.Exceptions;
+
+/// <summary>
+/// Has no custom message; callers must rely on the type alone.
+/// </summary>
+public class HotspotGroupNotFoundException : Exception;
