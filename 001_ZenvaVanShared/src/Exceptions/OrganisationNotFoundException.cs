@@ -1,5 +1,5 @@
 #nullable disable
-using PiT.Backend.Shared.Models;
+using ZalneVio.Backend.Shared.Models;
 
 namespace ZenvaVan.Shared.Exceptions;
 

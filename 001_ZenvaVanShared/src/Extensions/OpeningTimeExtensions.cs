@@ -2,7 +2,7 @@
 using ZenvaVan.Shared.Models.Database;
 using ZenvaVan.Shared.Translations;
 using Microsoft.Extensions.Localization;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Shared.Extensions;
 

@@ -1,5 +1,5 @@
 using System;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Shared.Models.Database
 {

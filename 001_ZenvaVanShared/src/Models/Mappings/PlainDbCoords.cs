@@ -1,6 +1,6 @@
 using AutoMapper;
 using ZenvaVan.Shared.Models.Database;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Shared.Models.Mappings
 {

@@ -1,5 +1,5 @@
 using ZenvaVan.Shared.Models.Database;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 

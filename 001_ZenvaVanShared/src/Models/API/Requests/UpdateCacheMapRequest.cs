@@ -1,4 +1,4 @@
-using PiT.Backend.Shared.Models;
+using ZalneVio.Backend.Shared.Models;
 
 namespace ZenvaVan.Shared.Models.API.Requests
 {

@@ -1,4 +1,3 @@
-using PiT.Shared.Models;
 
 namespace ZenvaVan.Shared.Models.API.Requests;
 

@@ -1,6 +1,6 @@
 using FluentValidation;
 using ZenvaVan.Shared.Models.Authentication.Requests;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Shared.Models.API.Requests.Validators
 {

@@ -1,5 +1,5 @@
 using FluentValidation;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Shared.Models.API.Requests.Validators;
 
