@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using MudBlazor;
 using MudBlazor.Utilities;
 using Newtonsoft.Json;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 using System.Security.Claims;
 
 namespace ZenvaVan.Frontend.Shared
@@ -40,7 +40,7 @@ namespace ZenvaVan.Frontend.Shared
         /// </summary>
         public static readonly MudTheme MyCustomTheme = new()
         {
-            Palette = new PaletteLight()
+            PaletteLight = new PaletteLight()
             {
                 Primary = new MudColor(PRIMARY_COLOR_HEX),
                 PrimaryDarken = PRIMARY_DARKEN_HEX,

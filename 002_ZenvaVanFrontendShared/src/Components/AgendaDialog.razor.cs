@@ -4,8 +4,6 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Localization;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Shared.Models.Mappings;
-using ZenvaVan.Shared.Models.Mappings.Requests;
-using ZenvaVan.Shared.Security;
 using ZenvaVan.Shared.Translations;
 using MudBlazor;
 

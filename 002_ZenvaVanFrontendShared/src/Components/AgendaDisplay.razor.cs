@@ -13,8 +13,6 @@ using MudBlazor;
 using Newtonsoft.Json;
 using System.Web;
 using System.Collections;
-using PiT.Shared.Exceptions;
-using PiT.Client.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models;
 
 namespace ZenvaVan.Frontend.Shared.Components

@@ -5,8 +5,6 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
 using System.Net.Http.Json;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Translations;
 using ZenvaVan.Shared.Translations;
 using Microsoft.Extensions.Localization;
 

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
-using PiT.Shared.Constants;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 
@@ -81,7 +80,7 @@ public class ChangeCountryRoadPanelItem : ComponentBase
                 gridBuilder.OpenComponent<MudItem>(6);
                 gridBuilder.AddAttribute(7, "ChildContent", (RenderFragment)(chipBuilder =>
                 {
-                    chipBuilder.OpenComponent<MudChip>(8);
+                    chipBuilder.OpenComponent<MudChip<string>>(8);
                     chipBuilder.AddAttribute(9, "OnClick",
                         EventCallback.Factory.Create<MouseEventArgs>(this, () => PanTo.InvokeAsync(changeCountryRoad.CountryRoad.Vertices.First())));
                     chipBuilder.AddAttribute(10, "ChildContent", (RenderFragment)(textBuilder =>

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
-using PiT.Shared.Constants;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 
@@ -84,7 +83,7 @@ public class ChangeLotPanelItem : ComponentBase
                 gridBuilder.OpenComponent<MudItem>(6);
                 gridBuilder.AddAttribute(7, "ChildContent", (RenderFragment)(chipBuilder =>
                 {
-                    chipBuilder.OpenComponent<MudChip>(8);
+                    chipBuilder.OpenComponent<MudChip<string>>(8);
                     chipBuilder.AddAttribute(9, "OnClick",
                         EventCallback.Factory.Create<MouseEventArgs>(this, () => PanTo.InvokeAsync(changeLot.MapLocation.MarkerLocation)));
                     chipBuilder.AddAttribute(10, "ChildContent", (RenderFragment)(textBuilder =>

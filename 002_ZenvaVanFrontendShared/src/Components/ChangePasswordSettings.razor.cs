@@ -4,8 +4,7 @@ using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Blazor.Shared.Services.Interfaces;
-using PiT.Shared.Exceptions;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
 
 namespace ZenvaVan.Frontend.Shared.Components
 {

@@ -1,17 +1,13 @@
-using ZenvaVan.Frontend.Shared.Models.View.Localstorage;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.API.Requests;
 using ZenvaVan.Shared.Models.API.Responses.Authentication;
-using ZenvaVan.Shared.Models.View.Localstorage;
 using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Blazor.Shared.Services.Interfaces;
-using PiT.Shared.Exceptions;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
 using System.Security.Claims;
-using ZenvaVan.Shared.Models.Constants;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Models.Blazor.Forms;
 using ZenvaVan.Shared.Translations;
 
 namespace ZenvaVan.Frontend.Shared.Components

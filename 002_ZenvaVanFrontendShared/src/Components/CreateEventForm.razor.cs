@@ -1,4 +1,3 @@
-using PiT.Shared.Exceptions;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.API.Requests;
 using ZenvaVan.Shared.Translations;
@@ -12,8 +11,16 @@ namespace ZenvaVan.Frontend.Shared.Components;
 public partial class CreateEventForm : ComponentBase
 {
     private bool _isBusy;
+    /// <summary>
+    /// Starts as an empty request so the form always binds to a non-null model.
+    /// </summary>
     private CreateEventRequest _model = new();
-    private string _errorMessage = null!;
+
+    /// <summary>
+    /// Empty means no error to show.
+    /// </summary>
+    private string _errorMessage = string.Empty;
+    public string MarkerIcon { get; set; } = "LocationOn";
 
     [Inject] public IEventService eventService { get; set; } = null!;
     [Inject] public IUserSessionService sessionService { get; set; } = null!;

@@ -11,7 +11,6 @@ using ZenvaVan.Shared.Translations;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.API.Requests;
 using ZenvaVan.Shared.Models.Database;
-using PiT.Shared.Exceptions;
 
 #nullable disable
 namespace ZenvaVan.Frontend.Shared.Components;
@@ -40,9 +39,16 @@ public partial class CreateHotspotForm : ComponentBase
 
     public bool GroupHasDefaultMarker = false;
 
-    private CreateHotspotRequest _model = new();
+    /// <summary>
+    /// Icon name for the hotspot's map marker; callers may override the default "LocationOn".
+    /// </summary>
+    [Parameter] public string MarkerIcon { get; set; } = "LocationOn";
 
-    private string _errorMessage;
+    /// <summary>
+    /// Starts as an empty request that the form fills in.
+    /// </summary>
+    private CreateHotspotRequest _model = new();
+    private string _errorMessage = string.Empty;
 
     public bool defaultIsDisabled { get; set; }
 

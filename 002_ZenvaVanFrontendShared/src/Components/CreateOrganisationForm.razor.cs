@@ -6,8 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 
 namespace ZenvaVan.Frontend.Shared.Components;

@@ -9,7 +9,6 @@ namespace ZenvaVan.Frontend.Shared.Components
     using Microsoft.AspNetCore.Components.Forms;
     using Microsoft.AspNetCore.Components.Rendering;
     using MudBlazor;
-    using PiT.Shared.Exceptions;
 
     /// <summary>
     /// Confirmation form for removing a road. Submitting queues a removal request that runs

@@ -104,7 +104,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                     grid.OpenComponent<MudItem>(6);
                     grid.AddAttribute(7, "ChildContent", (RenderFragment)(item =>
                     {
-                        item.OpenComponent<MudChip>(8);
+                        item.OpenComponent<MudChip<string>>(8);
                         item.AddComponentParameter(9, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () =>
                         {
                             // Pans to the road's first vertex, so the road needs at least one

@@ -75,7 +75,7 @@ public class DeleteLotPanelItem : ComponentBase
                 grid.OpenComponent<MudItem>(6);
                 grid.AddAttribute(7, "ChildContent", (RenderFragment)(item =>
                 {
-                    item.OpenComponent<MudChip>(8);
+                    item.OpenComponent<MudChip<string>>(8);
                     // Centres the map on the plot's marker location, not on its outline.
                     item.AddComponentParameter(9, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => await PanTo.InvokeAsync(deleteLot.MapLocation.MarkerLocation)));
                     item.AddAttribute(10, "ChildContent", (RenderFragment)(chip => chip.AddContent(11, "Kavel " + deleteLot.MapLocation.Name)));

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Translations;
 using ZenvaVan.Shared.Translations;
 
 namespace ZenvaVan.Frontend.Shared.Components;

@@ -9,7 +9,6 @@ using Microsoft.JSInterop;
 using MudBlazor;
 using ZalneVio.Blazor.Shared.Models;
 using ZalneVio.Blazor.Shared.Services.Interfaces;
-using ZalneVio.Shared;
 using ZalneVio.Shared.Exceptions;
 using ZalneVio.Shared.Extensions;
 

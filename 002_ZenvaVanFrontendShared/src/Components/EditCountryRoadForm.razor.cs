@@ -160,8 +160,8 @@ public class EditCountryRoadForm : ComponentBase
     private void AddCheckBox(RenderTreeBuilder builder, int sequence, bool value, Action<bool> setValue, string text)
     {
         builder.OpenComponent<MudCheckBox<bool>>(sequence);
-        builder.AddComponentParameter(sequence + 1, "Checked", value);
-        builder.AddComponentParameter(sequence + 2, "CheckedChanged", EventCallback.Factory.Create<bool>(this, setValue));
+        builder.AddComponentParameter(sequence + 1, "Value", value);
+        builder.AddComponentParameter(sequence + 2, "ValueChanged", EventCallback.Factory.Create<bool>(this, setValue));
         builder.AddAttribute(sequence + 3, "ChildContent", (RenderFragment)(content => content.AddContent(sequence + 4, text)));
         builder.CloseComponent();
     }

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Exceptions;
 
 namespace ZenvaVan.Frontend.Shared.Components
 {
@@ -19,6 +18,15 @@ namespace ZenvaVan.Frontend.Shared.Components
         [Inject] public IStringLocalizer<AdministrativeTexts> _localizer { get; set; } = default!;
         [Inject] public ISnackbar toastService { get; set; } = default!;
 
+        /// <summary>
+        /// Initialised so the form has an event and a request to bind to before any data is loaded;
+        /// neither is ever null.
+        /// </summary>
+        private PlainEventExpanded _event { get; set; } = new PlainEventExpanded();
+        private UpdateEventRequest _model = new UpdateEventRequest();
+        private string _errorMessage = string.Empty;
+
+        public string MarkerIcon { get; set; } = string.Empty;
         private bool _isBusy = false;
 
         // The activity data passed into the component when the dialog is opened, which is used to populate the edit form.

@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,9 +17,19 @@ public partial class EditHotspotForm : ComponentBase
 {
     private bool _isBusy;
     public bool GroupHasDefaultMarker = false;
-    private UpdateHotspotRequest _model;
+    /// <summary>
+    /// Starts as an empty instance so the form never holds null before a hotspot is assigned.
+    /// </summary>
+    private PlainHotspotExpanded _hotspot { get; set; } = new();
 
-    private string _errorMessage;
+    private UpdateHotspotRequest _model = new();
+    private string _errorMessage = string.Empty;
+
+    /// <summary>
+    /// Set by the parent component; stays empty unless the parent passes an icon.
+    /// </summary>
+    [Parameter]
+    public string MarkerIcon { get; set; } = string.Empty;
 
     [Parameter]
     public PlainHotspotExpanded Hotspot

@@ -8,8 +8,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 
@@ -43,12 +42,14 @@ public partial class EditOrganisationForm
                 _org.MinimumZoom, 
                 _org.MaximumZoom, 
                 _org.DefaultZoom, 
-                _org.UseCustomMapInsteadOfEvtara, 
-                _org.MapRotationEnabled,
-                _org.MapImageBottomLeftCoords?.Latitude ?? decimal.Zero,
-                _org.MapImageBottomLeftCoords?.Longitude ?? decimal.Zero,
-                _org.MapImageTopRightCoords?.Latitude ?? decimal.Zero,
-                _org.MapImageTopRightCoords?.Longitude ?? decimal.Zero);
+                _org.EvtaraEnabled, 
+                _org.MapRotationEnabled)
+            {
+                MapImageBottomLeftLatitude = _org.MapImageBottomLeftCoords?.Latitude ?? decimal.Zero,
+                MapImageBottomLeftLongitude = _org.MapImageBottomLeftCoords?.Longitude ?? decimal.Zero,
+                MapImageTopRightLatitude = _org.MapImageTopRightCoords?.Latitude ?? decimal.Zero,
+                MapImageTopRightLongitude = _org.MapImageTopRightCoords?.Longitude ?? decimal.Zero
+            };
 
         }
     }

@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 

@@ -3,7 +3,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using MudBlazor;
 using ZenvaVan.Shared.Translations;
-using ZenvaVan.Shared.Configuration;
 
 
 namespace ZenvaVan.Frontend.Shared.Components;

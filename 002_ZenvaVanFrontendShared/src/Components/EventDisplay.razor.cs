@@ -1,4 +1,3 @@
-using ZenvaVan.Shared.Models.Responses;
 using ZenvaVan.Shared.Models.Mappings;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

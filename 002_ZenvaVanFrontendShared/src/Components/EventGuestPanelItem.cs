@@ -6,7 +6,6 @@ using MudBlazor;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models;
 using ZenvaVan.Shared.Models.Mappings;
-using ZenvaVan.Shared.Models.RequestObjects;
 using ZenvaVan.Shared.Translations;
 
 

@@ -49,15 +49,15 @@ public class EventInfo : ComponentBase
             {
                 __builder3.AddContent(16, _localizer["AddingEventInfo"]);
                 __builder3.AddMarkupContent(17, "\n\n            ");
-                // The list is not clickable and has no gutters, so it reads as plain bullet text
+                // The list is read-only and has no gutters, so it reads as plain bullet text
                 // inside the paragraph.
-                __builder3.OpenComponent<MudBlazor.MudList>(18);
-                __builder3.AddComponentParameter(19, "Clickable", false);
+                __builder3.OpenComponent<MudBlazor.MudList<string>>(18);
+                __builder3.AddComponentParameter(19, "ReadOnly", true);
                 __builder3.AddComponentParameter(20, "Dense", true);
-                __builder3.AddComponentParameter(21, "DisableGutters", true);
+                __builder3.AddComponentParameter(21, "Gutters", false);
                 __builder3.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
                 {
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(23);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(23);
                     // Every item uses the same inline SVG markup as its icon. A change to the icon
                     // has to be made in all seven items.
                     __builder4.AddComponentParameter(24, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
@@ -67,32 +67,32 @@ public class EventInfo : ComponentBase
                     __builder4.AddComponentParameter(25, "Text", (string)(_localizer["EventNameInfo"]));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(26, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(27);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(27);
                     __builder4.AddComponentParameter(28, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     __builder4.AddComponentParameter(29, "Text", (string)(_localizer["EventDateInfo"]));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(30, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(31);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(31);
                     __builder4.AddComponentParameter(32, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     __builder4.AddComponentParameter(33, "Text", (string)(_localizer["EventTimesInfo"]));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(34, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(35);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(35);
                     __builder4.AddComponentParameter(36, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     __builder4.AddComponentParameter(37, "Text", (string)(_localizer["EventDescriptionInfo"]));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(38, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(39);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(39);
                     __builder4.AddComponentParameter(40, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     __builder4.AddComponentParameter(41, "Text", (string)(_localizer["EventIsActiveInfo"]));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(42, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(43);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(43);
                     __builder4.AddComponentParameter(44, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     __builder4.AddComponentParameter(45, "Text", (string)(_localizer["EventRepeatDailyInfo"]));
                     __builder4.CloseComponent();
                     __builder4.AddMarkupContent(46, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem>(47);
+                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(47);
                     __builder4.AddComponentParameter(48, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     __builder4.AddComponentParameter(49, "Text", (string)(_localizer["EventRepeatWeeklyInfo"]));
                     __builder4.CloseComponent();

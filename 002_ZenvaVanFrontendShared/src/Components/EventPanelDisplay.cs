@@ -1,6 +1,5 @@
 using Blazored.LocalStorage;
 using ZenvaVan.Shared.Models.Mappings;
-using ZenvaVan.Shared.Models.RequestObjects;
 using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;

@@ -7,7 +7,6 @@ using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using MudBlazor;
 using ZenvaVan.Shared.Models.API;
-using PiT.Blazor.Shared.Extensions;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 

@@ -4,7 +4,7 @@ using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 

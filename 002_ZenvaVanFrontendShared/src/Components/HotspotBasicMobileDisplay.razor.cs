@@ -2,7 +2,7 @@ using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 using ZenvaVan.Shared.Extensions;
 using ZenvaVan.Shared.Models.Mappings;
 

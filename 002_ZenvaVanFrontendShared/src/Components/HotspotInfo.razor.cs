@@ -69,31 +69,31 @@ public class HotspotInfo : ComponentBase {
                 text.AddContent(27, (string)_localizer!["AddingHotspotInfo"]);
                 text.AddMarkupContent(28, "\n\n            ");
                 // The list is nested inside the body MudText so the bullets follow the
-                // introductory sentence. Clickable is false because the items are informational
+                // introductory sentence. It is read-only because the items are informational
                 // only.
-                text.OpenComponent<MudList>(29);
-                text.AddComponentParameter(30, "Clickable", false);
+                text.OpenComponent<MudList<string>>(29);
+                text.AddComponentParameter(30, "ReadOnly", true);
                 text.AddComponentParameter(31, "Dense", true);
-                text.AddComponentParameter(32, "DisableGutters", true);
+                text.AddComponentParameter(32, "Gutters", false);
                 text.AddAttribute(33, "ChildContent", (RenderFragment)(list => {
-                    list.OpenComponent<MudListItem>(34);
+                    list.OpenComponent<MudListItem<string>>(34);
                     // The same icon constant is reused for all four bullets so they look
                     // identical.
                     list.AddComponentParameter(35, "Icon", ArrowIcon);
                     list.AddComponentParameter(36, "Text", (string)_localizer!["HotspotNameInfo"]);
                     list.CloseComponent();
                     list.AddMarkupContent(37, "\n                ");
-                    list.OpenComponent<MudListItem>(38);
+                    list.OpenComponent<MudListItem<string>>(38);
                     list.AddComponentParameter(39, "Icon", ArrowIcon);
                     list.AddComponentParameter(40, "Text", (string)_localizer!["HotspotDescriptionInfo"]);
                     list.CloseComponent();
                     list.AddMarkupContent(41, "\n                ");
-                    list.OpenComponent<MudListItem>(42);
+                    list.OpenComponent<MudListItem<string>>(42);
                     list.AddComponentParameter(43, "Icon", ArrowIcon);
                     list.AddComponentParameter(44, "Text", (string)_localizer!["HotspotOpeningTimesInfo"]);
                     list.CloseComponent();
                     list.AddMarkupContent(45, "\n                ");
-                    list.OpenComponent<MudListItem>(46);
+                    list.OpenComponent<MudListItem<string>>(46);
                     list.AddComponentParameter(47, "Icon", ArrowIcon);
                     list.AddComponentParameter(48, "Text", (string)_localizer!["HotspotActiveInfo"]);
                     list.CloseComponent();

@@ -3,7 +3,6 @@ using ZenvaVan.Shared.Models.Mappings;
 using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
-using PiT.Blazor.Shared.Extensions;
 using MudBlazor;
 
 namespace ZenvaVan.Frontend.Shared.Components;

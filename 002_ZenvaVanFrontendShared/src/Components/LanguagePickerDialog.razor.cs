@@ -7,7 +7,7 @@ using ZenvaVan.Shared.Translations;
 using Microsoft.Extensions.Localization;
 using System.Globalization;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 

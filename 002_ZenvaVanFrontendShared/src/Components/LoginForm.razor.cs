@@ -5,9 +5,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Blazor.Shared.Models;
-using PiT.Blazor.Shared.Services.Interfaces;
-using PiT.Shared.Exceptions;
+using ZalneVio.Blazor.Shared.Models;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
 
 namespace ZenvaVan.Frontend.Shared.Components;
 

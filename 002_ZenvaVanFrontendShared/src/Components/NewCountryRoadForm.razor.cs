@@ -3,8 +3,6 @@ using ZenvaVan.Shared.Models.API.Requests.Flux;
 using ZenvaVan.Shared.Models.Mappings;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Models;
 using System.ComponentModel.DataAnnotations;
 
 namespace ZenvaVan.Frontend.Shared.Components;

@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
-using PiT.Shared.Exceptions;
 
 namespace ZenvaVan.Frontend.Shared.Components {
     /// <summary>
@@ -87,7 +86,7 @@ namespace ZenvaVan.Frontend.Shared.Components {
                 paper.AddAttribute(5, "ChildContent", (RenderFragment)(grid => {
                     grid.OpenComponent<MudItem>(6);
                     grid.AddAttribute(7, "ChildContent", (RenderFragment)(item => {
-                        item.OpenComponent<MudChip>(8);
+                        item.OpenComponent<MudChip<string>>(8);
                         item.AddAttribute(9, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => {
                             // Pans to the first vertex of the road rather than to a midpoint;
                             // First() throws if Vertices is empty.

@@ -86,7 +86,7 @@ namespace ZenvaVan.Frontend.Shared.Components {
                 paper.AddAttribute(5, "ChildContent", (RenderFragment)(grid => {
                     grid.OpenComponent<MudItem>(6);
                     grid.AddAttribute(7, "ChildContent", (RenderFragment)(item => {
-                        item.OpenComponent<MudChip>(8);
+                        item.OpenComponent<MudChip<string>>(8);
                         item.AddAttribute(9, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () => {
                             // Pans to the stored marker location, which NewLotForm computes as the
                             // vertex average when the request is created.

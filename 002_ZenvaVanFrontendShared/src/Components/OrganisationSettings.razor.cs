@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Exceptions;
 
 namespace ZenvaVan.Frontend.Shared.Components
 {

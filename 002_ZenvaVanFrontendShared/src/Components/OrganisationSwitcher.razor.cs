@@ -36,7 +36,7 @@ namespace ZenvaVan.Frontend.Shared.Components
 
         [Parameter] public Action? WhenDone { get; set; }
 
-        private Task<IEnumerable<PlainShortOrganisation>> Search(string value)
+        private Task<IEnumerable<PlainShortOrganisation>> Search(string value, CancellationToken token)
         {
             // if text is null or empty, show all other organisations
             if (string.IsNullOrWhiteSpace(value))

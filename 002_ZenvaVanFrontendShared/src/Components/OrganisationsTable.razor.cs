@@ -2,7 +2,6 @@ using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.Mappings;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
-using PiT.Shared.Exceptions;
 using System.Linq.Expressions;
 
 namespace ZenvaVan.Frontend.Shared.Components

@@ -8,11 +8,8 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using ZalneVio.Blazor.Shared;
 using ZalneVio.Blazor.Shared.Models;
 using ZalneVio.Blazor.Shared.Services.Interfaces;
-using ZalneVio.Shared;
-using ZalneVio.Shared.Constants;
 using ZalneVio.Shared.Exceptions;
 using ZalneVio.Shared.Extensions;
 

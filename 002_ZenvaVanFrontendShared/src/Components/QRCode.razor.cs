@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZenvaVan.Frontend.Shared.Components.Dialogs;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared;
 using ZenvaVan.Shared.Models.Mappings;
@@ -12,9 +11,8 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using MudBlazor;
-using PiT.Blazor.Shared.Models;
-using PiT.Blazor.Shared.Services.Interfaces;
-using PiT.Shared;
+using ZalneVio.Blazor.Shared.Models;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
 
 namespace ZenvaVan.Frontend.Shared.Components
 {
@@ -278,7 +276,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             // when LinkToMaps is blank also hides it.
             builder.OpenComponent<MudAutocomplete<string>>(41);
             builder.AddComponentParameter(42, "Label", "Locatie");
-            builder.AddComponentParameter(43, "SearchFunc", new System.Func<string, Task<IEnumerable<string>>>(SearchLocationAsync));
+            builder.AddComponentParameter(43, "SearchFunc", new System.Func<string, CancellationToken, Task<IEnumerable<string>>>(SearchLocationAsync));
             // CoerceText writes the chosen item back into the input. ResetValueOnEmptyText clears
             // Value when the text is emptied, which sends null through ValueChanged into the
             // Location setter.
@@ -295,7 +293,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         /// <summary>
         /// Supplies the autocomplete's suggestions from the loaded building names.
         /// </summary>
-        private Task<IEnumerable<string>> SearchLocationAsync(string inputValue)
+        private Task<IEnumerable<string>> SearchLocationAsync(string inputValue, CancellationToken token)
         {
             // Empty input returns a single localized prompt entry instead of the full list.
             // Selecting that entry sets it as the Location like any other value.

@@ -1,4 +1,3 @@
-using ZenvaVan.Frontend.Shared.Maps;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.API.Requests;
 using ZenvaVan.Shared.Models.Authentication.Requests;
@@ -6,7 +5,6 @@ using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Shared.Exceptions;
 
 namespace ZenvaVan.Frontend.Shared.Components
 {

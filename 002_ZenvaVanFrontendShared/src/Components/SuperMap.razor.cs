@@ -1,9 +1,7 @@
 using ZenvaVan.Frontend.Shared.Models;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared;
-using ZenvaVan.Shared.ErrorHandling;
 using ZenvaVan.Shared.Models.API;
-using ZenvaVan.Shared.Models.API.Requests.AdministrationRequests;
 using ZenvaVan.Shared.Models.API.Responses;
 using ZenvaVan.Shared.Models.Database;
 using ZenvaVan.Shared.Models.Mappings;
@@ -17,14 +15,10 @@ using System.Globalization;
 using System.Net.Http.Json;
 using System.Text.Json;
 using System.Web;
-using PiT.Shared.Exceptions;
 using ZenvaVan.Frontend.Shared.Extensions;
 using ZenvaVan.Shared.Extensions;
-using PiT.Shared.Extensions;
-using ZenvaVan.Shared.Models.Routing;
+using ZalneVio.Shared.Extensions;
 using Microsoft.Extensions.Localization;
-using PiT.Shared.Services.Responses;
-using ZenvaVan.Shared.Filtering;
 
 namespace ZenvaVan.Frontend.Shared.Components
 {

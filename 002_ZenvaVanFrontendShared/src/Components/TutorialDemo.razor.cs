@@ -2,8 +2,6 @@ using Blazored.FluentValidation;
 using Microsoft.AspNetCore.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.Mappings;
-using ZenvaVan.Shared.Models.API.Auth;
-using ZenvaVan.Shared.Models.API.Requests.Auth;
 using MudBlazor;
 using ZalneVio.Shared.Exceptions;
 using ZalneVio.Blazor.Shared.Services.Interfaces;

@@ -9,9 +9,8 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Blazor.Shared.Models;
-using PiT.Blazor.Shared.Services.Interfaces;
-using PiT.Shared.Exceptions;
+using ZalneVio.Blazor.Shared.Models;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
 using System.Net.Http.Json;
 using System.Text.Json;
 

@@ -4,8 +4,8 @@ using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
-using PiT.Blazor.Shared.Services.Interfaces;
-using PiT.Shared.Extensions;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
+using ZalneVio.Shared.Extensions;
 using System.Globalization;
 
 namespace ZenvaVan.Frontend.Shared.Components

@@ -1,9 +1,7 @@
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.API.Requests.Flux;
 using ZenvaVan.Shared.Models.Mappings.Flux;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Extensions;
-using PiT.Shared.Models;
+using ZalneVio.Shared.Extensions;
 using System.Net.Http.Json;
 using System.Net.Http;
 

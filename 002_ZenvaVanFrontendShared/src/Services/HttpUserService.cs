@@ -2,8 +2,6 @@ using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Exceptions;
 using ZenvaVan.Shared.Models.API.Responses.Authentication;
 using ZenvaVan.Shared.Models.Authentication.Requests;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Models;
 using System.Net;
 using System.Net.Http.Json;
 

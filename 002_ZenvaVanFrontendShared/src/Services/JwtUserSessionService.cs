@@ -4,7 +4,7 @@ using ZenvaVan.Shared.Models.Mappings;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using System.Globalization;
-using PiT.Shared.Extensions;
+using ZalneVio.Shared.Extensions;
 using ZenvaVan.Shared;
 
 

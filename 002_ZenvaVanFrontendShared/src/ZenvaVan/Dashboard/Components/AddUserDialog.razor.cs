@@ -9,8 +9,6 @@ using ZenvaVan.Shared.Translations;
 using MudBlazor;
 using ZenvaVan.Shared.Models.Authentication.Requests;
 using ZenvaVan.Shared.Models.Mappings;
-using PiT.Shared.Exceptions;
-using PiT.Shared.Models;
 
 namespace ZenvaVan.Dashboard.Components;
 

@@ -1,0 +1,59 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Localization;
+using MudBlazor;
+using ZenvaVan.Frontend.Shared.Services.Interfaces;
+using ZenvaVan.Shared.Models.API.Requests;
+using ZenvaVan.Shared.Translations;
+
+namespace ZenvaVan.Frontend.Shared.Components;
+
+/// <summary>
+/// Creates a hotspot group with its five names and marker icon.
+/// </summary>
+public partial class CreateHotspotGroupForm
+{
+    [Inject] public IHotspotService hotspotService { get; set; } = null!;
+    [Inject] public IUserSessionService sessionService { get; set; } = null!;
+    [Inject] public IDialogService DialogService { get; set; } = null!;
+    [Inject] public IStringLocalizer<AdministrativeTexts> _localizer { get; set; } = null!;
+    [Inject] public ISnackbar toastService { get; set; } = null!;
+
+    [Parameter] public Action WhenDone { get; set; } = null!;
+    [Parameter] public EventCallback Close { get; set; }
+
+    private CreateHotspotGroupRequest _model = new() { MarkerIconName = "LocationOn" };
+    private bool _isBusy;
+    private string _errorMessage = string.Empty;
+
+    private async Task SubmitAsync()
+    {
+        _isBusy = true;
+        _errorMessage = string.Empty;
+        try
+        {
+            await hotspotService.CreateHotspotGroupAsync(_model);
+            WhenDone();
+        }
+        catch (UnauthorizedRequestException)
+        {
+            await sessionService.HandleUnauthenticatedRequestAsync();
+        }
+        catch (ApiException e)
+        {
+            _errorMessage = e.Response.Message;
+        }
+        catch (Exception)
+        {
+            _errorMessage = _localizer["UnknownError"];
+        }
+        _isBusy = false;
+    }
+
+    private async Task OpenMarkerPickerDialogAsync()
+    {
+        var options = new DialogOptions { CloseOnEscapeKey = true, FullWidth = true };
+        var result = await DialogService.Show<HotspotMarkerPickerDialog>(_localizer["ChooseMarkerSymbol"], new DialogParameters(), options).Result;
+        if (!result.Canceled)
+            _model.MarkerIconName = result.Data as string ?? string.Empty;
+    }
+}
