@@ -92,7 +92,7 @@ public partial class ChangeUserInfoSettings : ComponentBase
         }
         catch (Exception)
         {
-            _errorMessage = _localizer["unknownError"];
+            _errorMessage = _localizer["UnknownError"];
         }
         // Reached after every caught outcome, so the save button is enabled again.
         _isBusy = false;

@@ -100,7 +100,7 @@ public partial class CreateEventForm : ComponentBase
                 }
                 catch
                 {
-                    toastService.Add(_localizer["unknownError"], Severity.Warning);
+                    toastService.Add(_localizer["UnknownError"], Severity.Warning);
                 }
             }
             
@@ -117,8 +117,6 @@ public partial class CreateEventForm : ComponentBase
         }
         catch (Exception)
         {
-            // This key is "UnknownError" while the upload warning uses "unknownError"; localizer
-            // keys are matched as written.
             _errorMessage = _localizer["UnknownError"];
         }
         // Busy is cleared and navigation happens on every path, including errors, so _errorMessage

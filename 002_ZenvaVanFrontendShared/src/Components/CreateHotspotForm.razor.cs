@@ -214,7 +214,7 @@ public partial class CreateHotspotForm : ComponentBase
                 }
                 catch
                 {
-                    toastService.Add(_localizer["unknownError"], Severity.Warning);
+                    toastService.Add(_localizer["UnknownError"], Severity.Warning);
                 }
             }
             // Reached only after the hotspot was created, so the caller is notified even when the
@@ -224,7 +224,7 @@ public partial class CreateHotspotForm : ComponentBase
         catch (ApiException e)
         {
             // API errors show the server's message in the form; other failures fall back to the
-            // localized unknownError text.
+            // localized UnknownError text.
             var response = e.Response;
             _errorMessage = response.Message;
         }
@@ -234,7 +234,7 @@ public partial class CreateHotspotForm : ComponentBase
         }
         catch (Exception)
         {
-            _errorMessage = _localizer["unknownError"];
+            _errorMessage = _localizer["UnknownError"];
         }
         // Runs after every handled exception as well as on success, so the form leaves its busy
         // state whichever path was taken.

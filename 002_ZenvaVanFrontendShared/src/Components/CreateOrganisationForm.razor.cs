@@ -75,7 +75,7 @@ public partial class CreateOrganisationForm : ComponentBase
                 }
                 catch
                 {
-                    toastService.Add(_localizer["unknownError"].Value, Severity.Warning);
+                    toastService.Add(_localizer["UnknownError"].Value, Severity.Warning);
                 }
             }
 
@@ -93,7 +93,7 @@ public partial class CreateOrganisationForm : ComponentBase
                 }
                 catch
                 {
-                    toastService.Add(_localizer["unknownError"].Value, Severity.Warning);
+                    toastService.Add(_localizer["UnknownError"].Value, Severity.Warning);
                 }
             }
 
@@ -113,7 +113,7 @@ public partial class CreateOrganisationForm : ComponentBase
         }
         catch (Exception ex)
         {
-            _errorMessage = _localizer["unknownError"].Value;
+            _errorMessage = _localizer["UnknownError"].Value;
         }
 
         // This runs after every catch, so the submit button is enabled again after a failure.

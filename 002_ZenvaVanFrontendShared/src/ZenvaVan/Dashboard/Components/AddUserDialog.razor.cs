@@ -56,7 +56,7 @@ public partial class AddUserDialog
         }
         catch (Exception)
         {
-            toastService.Add(_localizer["unknownError"], Severity.Warning);
+            toastService.Add(_localizer["UnknownError"], Severity.Warning);
         }
 
         // Reached after success and after either catch, so the form is usable again after a
