@@ -74,7 +74,7 @@ public partial class CreateOrganisationForm : ComponentBase
                 }
                 catch
                 {
-                    toastService.Add(_localizer["unknownError"].Value, Severity.Warning);
+                    toastService.Add(_localizer["UnknownError"].Value, Severity.Warning);
                 }
             }
 
@@ -92,7 +92,7 @@ public partial class CreateOrganisationForm : ComponentBase
                 }
                 catch
                 {
-                    toastService.Add(_localizer["unknownError"].Value, Severity.Warning);
+                    toastService.Add(_localizer["UnknownError"].Value, Severity.Warning);
                 }
             }
 
@@ -112,7 +112,7 @@ public partial class CreateOrganisationForm : ComponentBase
         }
         catch (Exception ex)
         {
-            _errorMessage = _localizer["unknownError"].Value;
+            _errorMessage = _localizer["UnknownError"].Value;
         }
 
         // This runs after every catch, so the submit button is enabled again after a failure.
