@@ -1,0 +1,101 @@
+using System.Text.Json;
+using Blazored.LocalStorage;
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
+using MudBlazor.Services;
+using ZalneVio.Blazor.Shared.Services;
+using ZalneVio.Blazor.Shared.Services.Interfaces;
+using ZenvaVan.Frontend.Shared;
+using ZenvaVan.Frontend.Shared.Services;
+using ZenvaVan.Frontend.Shared.Services.Interfaces;
+
+namespace ZenvaVan.Tests.Frontend;
+
+/// <summary>
+/// A bunit context with the library's real services registered as the dashboard host registers
+/// them; the API is reached through the given handler (stubs/Api in process), behind the
+/// library's AuthorizationMessageHandler. The browser's local storage is kept in memory.
+/// </summary>
+public class Dashboard : BunitContext
+{
+    public MemoryStorage Storage { get; } = new();
+
+    public Dashboard(HttpMessageHandler? api = null)
+    {
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        JSInterop.SetupModule("./_content/ZenvaVan.Frontend.Shared/browser.js")
+            .Setup<ZalneVio.Blazor.Shared.Models.BrowserInfo>("getBrowserInfo").SetResult(new());
+        Services.AddMudServices();
+        Services.AddLocalization();
+        Services.AddSingleton<ILocalStorageService>(Storage);
+        Services.AddScoped<AuthenticationStateProvider, JwtAuthenticationStateProvider>();
+        Services.AddScoped<IUserSessionService, JwtUserSessionService>();
+        Services.AddScoped<IBrowserService, BrowserService>();
+        Services.AddScoped<IClipboardService, ClipboardService>();
+        Services.AddScoped(sp => new HttpClient(new AuthorizationMessageHandler(Storage, sp.GetRequiredService<IUserSessionService>())
+        {
+            InnerHandler = api ?? new HttpClientHandler()
+        })
+        { BaseAddress = new Uri("http://localhost/") });
+        Services.AddScoped<IUserService, HttpUserService>();
+        Services.AddScoped<IAdministrationService, HttpAdministrationService>();
+        Services.AddScoped<IEventService, HttpEventService>();
+        Services.AddScoped<IHotspotService, HttpHotspotService>();
+        Services.AddScoped<IFluxService, HttpFluxService>();
+        Services.AddCascadingAuthenticationState();
+        Services.AddAuthorizationCore();
+    }
+
+    /// <summary>
+    /// MudBlazor's providers, as the host's root holds them, so dialogs, snackbars and popovers show.
+    /// </summary>
+    public IRenderedComponent<MudDialogProvider> RenderProviders()
+    {
+        Render<MudPopoverProvider>();
+        Render<MudSnackbarProvider>();
+        return Render<MudDialogProvider>();
+    }
+}
+
+/// <summary>
+/// The browser's local storage, in memory.
+/// </summary>
+public class MemoryStorage : ILocalStorageService
+{
+    private readonly Dictionary<string, string> _items = new();
+
+    public event EventHandler<ChangingEventArgs>? Changing;
+    public event EventHandler<ChangedEventArgs>? Changed;
+
+    public ValueTask ClearAsync(CancellationToken cancellationToken = default) { _items.Clear(); return ValueTask.CompletedTask; }
+    public ValueTask<T?> GetItemAsync<T>(string key, CancellationToken cancellationToken = default) =>
+        ValueTask.FromResult(_items.TryGetValue(key, out var value) ? JsonSerializer.Deserialize<T>(value) : default);
+    public ValueTask<string?> GetItemAsStringAsync(string key, CancellationToken cancellationToken = default) =>
+        ValueTask.FromResult(_items.GetValueOrDefault(key));
+    public ValueTask<string?> KeyAsync(int index, CancellationToken cancellationToken = default) =>
+        ValueTask.FromResult<string?>(_items.Keys.ElementAtOrDefault(index));
+    public ValueTask<IEnumerable<string>> KeysAsync(CancellationToken cancellationToken = default) =>
+        ValueTask.FromResult<IEnumerable<string>>(_items.Keys.ToList());
+    public ValueTask<bool> ContainKeyAsync(string key, CancellationToken cancellationToken = default) =>
+        ValueTask.FromResult(_items.ContainsKey(key));
+    public ValueTask<int> LengthAsync(CancellationToken cancellationToken = default) => ValueTask.FromResult(_items.Count);
+    public ValueTask RemoveItemAsync(string key, CancellationToken cancellationToken = default) { _items.Remove(key); return ValueTask.CompletedTask; }
+    public ValueTask RemoveItemsAsync(IEnumerable<string> keys, CancellationToken cancellationToken = default)
+    {
+        foreach (var key in keys) _items.Remove(key);
+        return ValueTask.CompletedTask;
+    }
+    public ValueTask SetItemAsync<T>(string key, T data, CancellationToken cancellationToken = default)
+    {
+        _items[key] = JsonSerializer.Serialize(data);
+        return ValueTask.CompletedTask;
+    }
+    public ValueTask SetItemAsStringAsync(string key, string data, CancellationToken cancellationToken = default)
+    {
+        _items[key] = data;
+        return ValueTask.CompletedTask;
+    }
+}
