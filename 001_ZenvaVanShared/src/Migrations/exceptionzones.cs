@@ -11,6 +11,13 @@ namespace ZenvaVan.Shared.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.AddColumn<string>(
+                name: "DisplayName",
+                table: "MapLocations",
+                type: "text",
+                nullable: false,
+                defaultValue: "");
+
             // Nullable so existing coordinate rows, which belong to other shapes, need no value.
             migrationBuilder.AddColumn<int>(
                 name: "ExceptionZoneID",
@@ -74,6 +81,10 @@ namespace ZenvaVan.Shared.Migrations
             migrationBuilder.DropIndex(
                 name: "IX_DbCoords_ExceptionZoneID",
                 table: "DbCoords");
+
+            migrationBuilder.DropColumn(
+                name: "DisplayName",
+                table: "MapLocations");
 
             // Any zone links stored in DbCoords are lost when this is undone.
             migrationBuilder.DropColumn(
