@@ -25,7 +25,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                 content.OpenComponent<MudText>(2);
                 content.AddAttribute(3, "Typo", Typo.body1);
                 content.AddAttribute(4, "ChildContent", (RenderFragment)(text =>
-                    text.AddContent(5, _localizer["CancelCreateRoad?"].Value.Replace("%roadname", NewCountryRoad.Name))));
+                    text.AddContent(5, _localizer["CancelCreateRoad?"].Value.Replace("%roadname%", NewCountryRoad.Name))));
                 content.CloseComponent();
 
                 content.OpenComponent<MudGrid>(7);
