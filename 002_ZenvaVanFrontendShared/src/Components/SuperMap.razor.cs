@@ -368,6 +368,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                 "./_content/ZenvaVan.Frontend.Shared/Components/SuperMap.razor.js");
                 Org = await administrationService.GetCurrentOrganisationInfoAsync();
                 mapInfo = await hotspotService.GetMapInfoAsync();
+                roads = await fluxService.GetCountryRoadsAsync();
             }
             catch (UnauthorizedRequestException)
             {
@@ -428,9 +429,9 @@ namespace ZenvaVan.Frontend.Shared.Components
                 await module.InvokeVoidAsync("addImageOverlay", Org.MapImageUrl, Org.MapImageBottomLeftCoords, Org.MapImageTopRightCoords);
             }
 
-            // Centring reads Org.CentreCoords directly, so it relies on the organisation having
-            // centre coordinates set.
-            await SetCenterAsync(new GeolocationPosition() { Coords = new GeolocationCoordinates() { Latitude = (double)Org.CentreCoords!.Latitude, Longitude = (double)Org.CentreCoords!.Longitude } });
+            // Centring uses the same centre as openMap: the boundary's average point when the
+            // organisation has no valid centre coordinates.
+            await SetCenterAsync((Org.CentreCoords?.isValid() ?? false) ? Org.CentreCoords! : mapInfo.LeafletBoundaryCoordinates.AveragePoint());
 
             try
             {
@@ -631,6 +632,8 @@ namespace ZenvaVan.Frontend.Shared.Components
                 var temp = await eventService.GetEventsByDateWithTranslationsAsync(date.ToUniversalTime());
                 // Events are ordered by start time; events without a start time sort first.
                 this.events = temp.OrderBy(hs => hs.StartTimeUtc);
+                // ShowEventsAsync draws eventsWithoutTranslations, so it is loaded for the same date.
+                await LoadEventsWithoutTranslationsAsync(date);
             }
             catch (UnauthorizedRequestException)
             {
