@@ -309,7 +309,7 @@ namespace ZenvaVan.Frontend.Shared.Components
 
         protected override async Task OnInitializedAsync()
         {
-            module = await JS.InvokeAsync<IJSObjectReference>("import", "./_content/ZenvaVan.Frontend.Shared/Components/QRDialog.razor.js");
+            module = await JS.InvokeAsync<IJSObjectReference>("import", "./_content/ZenvaVan.Frontend.Shared/Components/QRDialog.js");
 
             try
             {
@@ -323,7 +323,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             LinkToMaps = ZenvaVan.Shared.ApiSharedConstants.GetHardcodedMapUrl(orgIdentifier);
             browserInfo = await BrowserService.GetBrowserInfoAsync();
 
-            module = await JS.InvokeAsync<IJSObjectReference>("import", "./_content/ZenvaVan.Frontend.Shared/Components/QRDialog.razor.js");
+            module = await JS.InvokeAsync<IJSObjectReference>("import", "./_content/ZenvaVan.Frontend.Shared/Components/QRDialog.js");
 
 
             // A failed token read is handed to the session service and not rethrown, so

@@ -365,7 +365,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             try
             {
                 module = await JS.InvokeAsync<IJSObjectReference>("import",
-                "./_content/ZenvaVan.Frontend.Shared/Components/SuperMap.razor.js");
+                "./_content/ZenvaVan.Frontend.Shared/Components/SuperMap.js");
                 Org = await administrationService.GetCurrentOrganisationInfoAsync();
                 mapInfo = await hotspotService.GetMapInfoAsync();
                 roads = await fluxService.GetCountryRoadsAsync();
