@@ -77,6 +77,8 @@ export function openMap(language, minZoom, maxZoom, defaultZoom, _5, _6, backgro
     }
     dotnet = dotNetRef;
     options = { language, enableSpawnHotspots, enableSpawnEvents, addEventText, addHotspotText, carColor, footColor, texts: texts[language] || texts.en };
+    // One renderer for every ant path: by default each new ant path leaves an empty SVG behind.
+    options.antRenderer = L.svg();
     markers = {};
     drawKind = null;
     drawing = false;
@@ -258,7 +260,7 @@ function redraw() {
     if (drawKind === 'lot') {
         shape = (points.length > 2 ? L.polygon : L.polyline)(points, { color: options.footColor, weight: 3, dashArray: '5 5' }).addTo(map);
     } else {
-        antPath = L.polyline.antPath(points, { color: options.carColor, weight: 5 }).addTo(map);
+        antPath = L.polyline.antPath(points, { color: options.carColor, weight: 5, renderer: options.antRenderer }).addTo(map);
     }
 }
 
