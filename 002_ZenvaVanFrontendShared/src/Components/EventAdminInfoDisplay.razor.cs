@@ -104,7 +104,7 @@ public class EventAdminInfoDisplay : ComponentBase
 
             // The picture is rendered only when the URL has a path after this storage base
             // address; otherwise no image element is emitted at all.
-            if (StringExtensions.CheckForPathAfterUrl(Event.PictureUrl, "https://storage.example/"))
+            if (StringExtensions.CheckForPathAfterUrl(Event.PictureUrl, Variables.storageBaseUrl))
             {
                 content.OpenComponent<MudImage>(18);
                 content.AddComponentParameter(19, "Fluid", true);
