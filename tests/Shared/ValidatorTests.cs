@@ -64,8 +64,8 @@ public class ValidatorTests
 
         Assert.Equal(["Wachtwoorden moeten een getal bevatten", "Wachtwoorden moeten een hoofdletter bevatten"], Messages("wachtwoord!"));
         Assert.Equal(["Wachtwoorden moeten een kleine letter bevatten", "Wachtwoorden moeten een speciaal teken bevatten"], Messages("WACHTWOORD1"));
-        // Identity's classes: 'é' is neither a lower-case letter nor a digit, so it is the special character.
-        Assert.Equal(["Wachtwoorden moeten een hoofdletter bevatten"], Messages("wachtwoord1é"));
+        // Identity's classes: 'Ä' and 'é' are no ASCII letters, so they count as special characters, not as upper or lower case.
+        Assert.Equal(["Wachtwoorden moeten een hoofdletter bevatten"], Messages("wachtwoord1Ä"));
         Assert.Empty(Messages("Wachtwoord1é"));
     }
 }
