@@ -63,7 +63,8 @@ namespace ZenvaVan.Shared.Models.Mappings
             // is always built, even when its key is missing.
             CreateMap<Organisation, PlainOrganisation>()
                 .ForMember(p => p.MapImageUrl, opt => opt.MapFrom(o => string.IsNullOrWhiteSpace(o.MapImagePictureKey) ? string.Empty : $"https://media-storage.example/{o.MapImagePictureKey}"))
-                .ForMember(p => p.PictureUrl, opt => opt.MapFrom(o => $"https://media-storage.example/{o.PictureKey}"));
+                .ForMember(p => p.PictureUrl, opt => opt.MapFrom(o => $"https://media-storage.example/{o.PictureKey}"))
+                .ForMember(p => p.EvtaraEnabled, opt => opt.MapFrom(o => o.UseCustomMapInsteadOfEvtara));
 
             CreateMap<Organisation, PlainShortOrganisation>();
 
