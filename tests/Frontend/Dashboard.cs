@@ -1,5 +1,6 @@
 using System.Text.Json;
 using Blazored.LocalStorage;
+using Microsoft.AspNetCore.Authorization;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -46,7 +47,9 @@ public class Dashboard : BunitContext
         Services.AddScoped<IHotspotService, HttpHotspotService>();
         Services.AddScoped<IFluxService, HttpFluxService>();
         Services.AddCascadingAuthenticationState();
-        Services.AddAuthorizationCore();
+        // bunit's placeholders for these two refuse to authorize; the host has ASP.NET Core's own.
+        Services.AddAuthorizationCore().AddSingleton<IAuthorizationService, DefaultAuthorizationService>()
+            .AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
     }
 
     /// <summary>
