@@ -2,10 +2,12 @@ using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
 using ZenvaVan.Frontend.Shared;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.Authentication.Requests;
+using ZenvaVan.Stubs.Api;
 
 namespace ZenvaVan.Tests.Frontend;
 
@@ -59,5 +61,63 @@ public class AccountTests
         Assert.False(await dashboard.Storage.ContainKeyAsync("access_token"));
         Assert.False((await auth.GetAuthenticationStateAsync()).User.Identity?.IsAuthenticated ?? false);
         Assert.Equal(ZenvaVan.Shared.ApiSharedConstants.GetHardcodedUnauthorizedUrl(), nav.Uri);
+    }
+
+    [Fact]
+    public async Task F2_ForgottenPasswordIsResetWithTheMailedToken()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        dashboard.RenderProviders();
+        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
+
+        var forgot = dashboard.Render<ForgotPasswordForm>();
+        var before = MailRecord.Sent.LastOrDefault();
+        Fill(forgot, ApiServer.AdminEmail);
+        forgot.WaitForAssertion(() => Assert.NotSame(before, MailRecord.Sent.LastOrDefault()));
+        var token = ApiServer.LastMailTo(ApiServer.AdminEmail).Body.Split("Reset token: ")[1];
+
+        var reset = dashboard.Render<ResetPasswordForm>(p => p.Add(x => x.Token, token));
+        Fill(reset, ApiServer.AdminEmail, "Kort1!", "Kort1!");
+        reset.WaitForAssertion(() => Assert.Contains("Wachtwoorden moeten minstens 8 tekens hebben", reset.Find(".validation-errors").TextContent));
+        Fill(reset, ApiServer.AdminEmail, "Nieuw!2025", "Nieuw!2025");
+        reset.WaitForAssertion(() => Assert.EndsWith("/authentication/login", nav.Uri));
+
+        await SignIn(dashboard, ApiServer.AdminEmail, "Nieuw!2025");
+        Assert.True(await dashboard.Services.GetRequiredService<IUserSessionService>().IsLoggedInAsync());
+    }
+
+    [Fact]
+    public async Task F4_OwnPasswordUserInfoAndLanguageChange()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        var providers = dashboard.RenderProviders();
+        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
+        var users = dashboard.Services.GetRequiredService<IUserService>();
+        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+
+        var password = dashboard.Render<ChangePasswordSettings>();
+        Fill(password, ApiServer.AdminPassword, "Kort1!", "Kort1!");
+        password.WaitForAssertion(() => Assert.Contains("Nieuw wachtwoorden moeten minstens 8 tekens hebben", password.Find(".validation-errors").TextContent));
+        Fill(password, "Onjuist!2024", "Nieuw!2025", "Nieuw!2025");
+        password.WaitForAssertion(() => Assert.Contains("Het oude wachtwoord is onjuist", password.Find(".mud-alert").TextContent));
+        Fill(password, ApiServer.AdminPassword, "Nieuw!2025", "Nieuw!2025");
+        password.WaitForAssertion(() => Assert.Contains(dashboard.Services.GetRequiredService<ISnackbar>().ShownSnackbars,
+            t => t.Message == "Het is gelukt om het wachtwoord te wijzigen"));
+
+        var info = dashboard.Render<ChangeUserInfoSettings>();
+        Assert.Equal(ApiServer.AdminEmail, info.FindAll("input")[2].GetAttribute("value"));
+        Fill(info, "Anna", "Visser", "anna@park.test");
+        info.WaitForAssertion(() => Assert.EndsWith("/admin", nav.Uri));
+        var user = (await dashboard.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync()).User;
+        Assert.Equal(["Anna", "Visser", "anna@park.test"], new[] { "GivenName", "Surname", "Email" }.Select(c => user.FindFirst(c)!.Value));
+        await SignIn(dashboard, "anna@park.test", "Nieuw!2025");
+
+        var settings = dashboard.Render<UserSettings>();
+        settings.WaitForElement("a").Click();
+        providers.WaitForElement("img[src='flags/gb.png']").Closest("button")!.Click();
+        settings.WaitForAssertion(() => Assert.Equal("en-GB", dashboard.Storage.GetItemAsStringAsync("BlazorCulture").Result));
+        Assert.Equal("en-GB", await users.GetUserCultureAsync());
     }
 }
