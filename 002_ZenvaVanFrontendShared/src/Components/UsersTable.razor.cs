@@ -154,7 +154,8 @@ public partial class UsersTable
         // laat dialog zien
         await DialogService.Show<ZenvaVan.Dashboard.Components.AddUserDialog>($"User uitnodigen", dialogOptions).Result;
 
-        // Re-renders after the invite dialog closes, whatever its result.
+        // Reloads and re-renders after the invite dialog closes, whatever its result.
+        Users = await userService.GetUsersAsync();
         StateHasChanged();
     }
 

@@ -1,0 +1,46 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
+using ZenvaVan.Frontend.Shared.Components;
+using ZenvaVan.Frontend.Shared.Services.Interfaces;
+using static ZenvaVan.Tests.Frontend.AccountTests;
+
+namespace ZenvaVan.Tests.Frontend;
+
+/// <summary>
+/// The admin's jobs F5-F8 (users, organisations, park settings, requests) through the library's
+/// components against stubs/Api.
+/// </summary>
+[Collection("Database")]
+public class OrganisationTests
+{
+    static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
+        cut.FindAll("button").First(b => b.TextContent.Trim() == text);
+
+    [Fact]
+    public async Task F5_AdminAddsAUserSeesItInUsersTableAndDeletesIt()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        var popovers = dashboard.Render<MudPopoverProvider>();
+        var dialogs = dashboard.Render<MudDialogProvider>();
+        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+
+        var table = dashboard.Render<UsersTable>();
+        table.WaitForElement(".mud-toolbar button").Click();
+        dialogs.WaitForElement(".mud-select .mud-input-control").Click();
+        popovers.WaitForElement(".mud-list-item").Click();
+        Fill(dialogs, "Piet", "Jansen", ApiServer.AdminEmail, "Piet!2024", "Piet!2024");
+        dialogs.WaitForAssertion(() => Assert.Contains("Er bestaat al een account met dit e-mailadres", dialogs.Find(".mud-alert").TextContent));
+        Fill(dialogs, "Piet", "Jansen", "piet@park.test", "Piet!2024", "Piet!2024");
+        table.WaitForAssertion(() => Assert.Contains("piet@park.test", table.Markup));
+        await using (var other = api.Dashboard()) await SignIn(other, "piet@park.test", "Piet!2024");
+
+        table.FindAll("tr").First(r => r.TextContent.Contains("piet@park.test")).QuerySelector("button")!.Click();
+        dialogs.WaitForAssertion(() => Button(dialogs, "Ja, ik weet het zeker").Click());
+        table.WaitForAssertion(() => Assert.DoesNotContain("piet@park.test", table.Markup));
+        Assert.DoesNotContain(await dashboard.Services.GetRequiredService<IUserService>().GetUsersAsync(), u => u.Email == "piet@park.test");
+    }
+}
