@@ -43,4 +43,41 @@ public class OrganisationTests
         table.WaitForAssertion(() => Assert.DoesNotContain("piet@park.test", table.Markup));
         Assert.DoesNotContain(await dashboard.Services.GetRequiredService<IUserService>().GetUsersAsync(), u => u.Email == "piet@park.test");
     }
+
+    [Fact]
+    public async Task F6_AdminCreatesEditsSwitchesAndSoftDeletesAnOrganisation()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        var popovers = dashboard.Render<MudPopoverProvider>();
+        var dialogs = dashboard.Render<MudDialogProvider>();
+        var session = dashboard.Services.GetRequiredService<IUserSessionService>();
+        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
+        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var park = await session.GetOrganisationIDOrThrowExceptionAsync();
+
+        var table = dashboard.Render<OrganisationsTable>();
+        table.WaitForElement(".mud-toolbar button").Click();
+        dialogs.WaitForElement(".mud-dialog form");
+        Fill(dialogs, "Camping Zon");
+        table.WaitForAssertion(() => Assert.Contains("Camping Zon", table.Markup));
+        var created = (await dashboard.Services.GetRequiredService<IAdministrationService>().GetOrganisationsAsync()).Single(o => o.Name == "Camping Zon");
+        Assert.Equal(created.OrganisationID, await session.GetOrganisationIDOrThrowExceptionAsync());
+
+        table.FindAll("tr").First(r => r.TextContent.Contains("Camping Zon")).QuerySelector("button")!.Click();
+        dialogs.WaitForElement(".mud-dialog form");
+        Fill(dialogs, "Camping Zonneveld");
+        table.WaitForAssertion(() => Assert.Contains("Camping Zonneveld", table.Markup));
+
+        var switcher = await dialogs.InvokeAsync(() => dashboard.Services.GetRequiredService<IDialogService>().ShowAsync<OrganisationSwitcherDialog>("Wisselen"));
+        dialogs.WaitForElement(".mud-dialog input").Input("example");
+        popovers.WaitForElement(".mud-list-item").Click();
+        Assert.False((await switcher.Result)!.Canceled);
+        Assert.Equal(park, await session.GetOrganisationIDOrThrowExceptionAsync());
+        Assert.EndsWith("/admin", nav.Uri);
+
+        table.FindAll("tr").First(r => r.TextContent.Contains("Camping Zonneveld")).QuerySelectorAll("button")[1].Click();
+        dialogs.WaitForAssertion(() => Button(dialogs, "Ja, ik weet het zeker").Click());
+        table.WaitForAssertion(() => Assert.DoesNotContain("Camping Zon", table.Markup));
+    }
 }

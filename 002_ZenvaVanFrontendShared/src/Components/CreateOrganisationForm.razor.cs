@@ -97,9 +97,10 @@ public partial class CreateOrganisationForm : ComponentBase
             }
 
             // This is reached only after creation and any uploads have finished. A failure before
-            // this line leaves the form open with its error shown.
-            Navigation.NavigateTo("/admin");
+            // this line leaves the form open with its error shown. The dialog closes first: a
+            // navigation dismisses open dialogs as cancelled.
             WhenDone();
+            Navigation.NavigateTo("/admin");
         }
         catch (UnauthorizedRequestException ex)
         {
