@@ -17,12 +17,25 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class AccountTests
 {
-    /// <summary>Types the values into the component's inputs, in order, and submits its form.</summary>
-    internal static void Fill<T>(IRenderedComponent<T> cut, params string[] values) where T : IComponent
+    /// <summary>Types the values into the component's text inputs, in order.</summary>
+    internal static void Type<T>(IRenderedComponent<T> cut, params string[] values) where T : IComponent
     {
         var inputs = cut.FindAll("input:not([type=file]):not([type=checkbox])");
         for (var i = 0; i < values.Length; i++) inputs[i].Change(values[i]);
+    }
+
+    /// <summary>Types the values and submits the component's form.</summary>
+    internal static void Fill<T>(IRenderedComponent<T> cut, params string[] values) where T : IComponent
+    {
+        Type(cut, values);
         cut.Find("form").Submit();
+    }
+
+    /// <summary>The newest mail the server recorded, once there is one newer than <paramref name="before"/>.</summary>
+    internal static Mail MailAfter<T>(IRenderedComponent<T> cut, Mail? before) where T : IComponent
+    {
+        cut.WaitForAssertion(() => Assert.NotSame(before, MailRecord.Sent.LastOrDefault()));
+        return MailRecord.Sent.Last();
     }
 
     /// <summary>Signs in as the dashboard does after LoginForm: the token is processed by the session service.</summary>
@@ -74,8 +87,9 @@ public class AccountTests
         var forgot = dashboard.Render<ForgotPasswordForm>();
         var before = MailRecord.Sent.LastOrDefault();
         Fill(forgot, ApiServer.AdminEmail);
-        forgot.WaitForAssertion(() => Assert.NotSame(before, MailRecord.Sent.LastOrDefault()));
-        var token = ApiServer.LastMailTo(ApiServer.AdminEmail).Body.Split("Reset token: ")[1];
+        var mail = MailAfter(forgot, before);
+        Assert.Equal(ApiServer.AdminEmail, mail.To);
+        var token = mail.Body.Split("Reset token: ")[1];
 
         var reset = dashboard.Render<ResetPasswordForm>(p => p.Add(x => x.Token, token));
         Fill(reset, ApiServer.AdminEmail, "Kort1!", "Kort1!");

@@ -1,6 +1,7 @@
 using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using ZenvaVan.Frontend.Shared.Components;
@@ -79,5 +80,34 @@ public class OrganisationTests
         table.FindAll("tr").First(r => r.TextContent.Contains("Camping Zonneveld")).QuerySelectorAll("button")[1].Click();
         dialogs.WaitForAssertion(() => Button(dialogs, "Ja, ik weet het zeker").Click());
         table.WaitForAssertion(() => Assert.DoesNotContain("Camping Zon", table.Markup));
+    }
+
+    [Fact]
+    public async Task F7_ParkSettingsAndLogoAreSavedAndShown()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        dashboard.RenderProviders();
+        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var admin = dashboard.Services.GetRequiredService<IAdministrationService>();
+        var done = false;
+        var settings = dashboard.Render<OrganisationSettings>(p => p
+            .Add(x => x.Organisation, admin.GetCurrentOrganisationInfoAsync().Result).Add(x => x.WhenDone, () => done = true));
+
+        settings.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("PNG", "logo.png", contentType: "image/png"));
+        Fill(settings, "Camping Zon", "Zonweg 1", "1234 AB", "Zonstad", "info@zon.test", "factuur@zon.test", "0612345678", "120");
+        settings.WaitForAssertion(() => Assert.True(done));
+
+        var org = await admin.GetCurrentOrganisationInfoAsync();
+        Assert.Equal(["Camping Zon", "Zonweg 1", "1234 AB", "Zonstad", "info@zon.test", "factuur@zon.test", "0612345678", "120"],
+            new[] { org.Name, org.CampingStreet, org.CampingPostalCode, org.CampingCity, org.EmailContact, org.EmailInvoice, org.PhoneNumber, org.NumberOfLots.ToString() });
+        var info = dashboard.Render<ParkInfo>();
+        info.WaitForAssertion(() => Assert.Equal(org.PictureUrl, info.Find("img").GetAttribute("src")));
+        Assert.Contains("Camping Zon", info.Find("h3").TextContent);
+        (int, string) reported = default;
+        var name = dashboard.Render<CampingName>(p => p.Add(x => x.InitCampingName, org.Name).Add(x => x.CampingIndex, 1).Add(x => x.CampingNameUpdate, v => reported = v));
+        Assert.Equal("Camping Zon", name.Find("input").GetAttribute("value"));
+        name.Find("input").Change("Camping Maan");
+        Assert.Equal((1, "Camping Maan"), reported);
     }
 }
