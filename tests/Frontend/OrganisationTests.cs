@@ -6,6 +6,7 @@ using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
+using ZenvaVan.Stubs.Api;
 using static ZenvaVan.Tests.Frontend.AccountTests;
 
 namespace ZenvaVan.Tests.Frontend;
@@ -109,5 +110,36 @@ public class OrganisationTests
         Assert.Equal("Camping Zon", name.Find("input").GetAttribute("value"));
         name.Find("input").Change("Camping Maan");
         Assert.Equal((1, "Camping Maan"), reported);
+    }
+
+    [Fact]
+    public async Task F8_UpgradeCallBackAndContactRequestsAreSent()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        var dialogs = dashboard.RenderProviders();
+        var dialogService = dashboard.Services.GetRequiredService<IDialogService>();
+        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+
+        var upgrade = await dialogs.InvokeAsync(() => dialogService.ShowAsync<UpgradeDialog>("Upgrade"));
+        dialogs.WaitForElement(".mud-dialog input");
+        Type(dialogs, "10", "20", "30", "Camping Zon", "Zonweg 1", "Zonstad", "1234 AB", "0612345678", "info@zon.test", "factuur@zon.test");
+        for (var i = 0; i < 2; i++) dialogs.FindAll("input[type=checkbox]")[i].Change(true);
+        Button(dialogs, "Aanvragen").Click();
+        Assert.False((await upgrade.Result)!.Canceled);
+        Assert.True((await dashboard.Services.GetRequiredService<IAdministrationService>().GetCurrentOrganisationInfoAsync()).SentUpgradeRequest);
+        Assert.Contains("Zonstad", ApiServer.LastMailTo(ApiServer.AdminEmail).Body);
+
+        var contact = dashboard.Render<ContactForm>();
+        var before = MailRecord.Sent.LastOrDefault();
+        Type(contact, "0687654321");
+        Button(contact, "Versturen").Click();
+        Assert.Contains("0687654321", MailAfter(contact, before).Body);
+
+        var form = await dialogs.InvokeAsync(() => dialogService.ShowAsync<RMContactFormDialog>("Contact"));
+        dialogs.WaitForElement("textarea").Change("Graag meer informatie");
+        Fill(dialogs, "Jan", "jan@zon.test", "Zonwinkel");
+        Assert.False((await form.Result)!.Canceled);
+        Assert.Equal(new Mail(ApiServer.AdminEmail, "Contactformulier Zonwinkel", "Jan <jan@zon.test>: Graag meer informatie"), ApiServer.LastMailTo(ApiServer.AdminEmail));
     }
 }
