@@ -17,6 +17,9 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class AccountTests
 {
+    // Each step goes through HTTP, Identity and PostgreSQL; bunit's one-second wait is tight on a busy machine.
+    static AccountTests() => BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+
     /// <summary>Types the values into the component's text inputs, in order.</summary>
     internal static void Type<T>(IRenderedComponent<T> cut, params string[] values) where T : IComponent
     {

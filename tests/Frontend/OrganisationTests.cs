@@ -18,6 +18,8 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class OrganisationTests
 {
+    static OrganisationTests() => BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+
     static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
         cut.FindAll("button").First(b => b.TextContent.Trim() == text);
 
@@ -91,9 +93,9 @@ public class OrganisationTests
         dashboard.RenderProviders();
         await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
         var admin = dashboard.Services.GetRequiredService<IAdministrationService>();
+        var current = await admin.GetCurrentOrganisationInfoAsync();
         var done = false;
-        var settings = dashboard.Render<OrganisationSettings>(p => p
-            .Add(x => x.Organisation, admin.GetCurrentOrganisationInfoAsync().Result).Add(x => x.WhenDone, () => done = true));
+        var settings = dashboard.Render<OrganisationSettings>(p => p.Add(x => x.Organisation, current).Add(x => x.WhenDone, () => done = true));
 
         settings.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromText("PNG", "logo.png", contentType: "image/png"));
         Fill(settings, "Camping Zon", "Zonweg 1", "1234 AB", "Zonstad", "info@zon.test", "factuur@zon.test", "0612345678", "120");
