@@ -72,9 +72,8 @@ public class LanguagePickerDialog : ComponentBase
             {
                 content.OpenComponent<MudButton>(2);
                 content.AddAttribute(3, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () => UpdateLanguageAsync(culture)));
-                // Reference comparison: the current culture is greyed out only if the session
-                // service returns the same instance held in supportedCultures.
-                content.AddAttribute(4, "Disabled", _isBusy || currentCulture == culture);
+                // Compared by name: the session service returns a new CultureInfo instance.
+                content.AddAttribute(4, "Disabled", _isBusy || currentCulture?.Name == culture.Name);
                 content.AddAttribute(5, "ChildContent", (RenderFragment)(button =>
                 {
                     button.OpenComponent<MudImage>(6);

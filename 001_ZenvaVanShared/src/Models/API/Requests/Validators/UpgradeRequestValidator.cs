@@ -14,9 +14,9 @@ public class UpgradeRequestValidator : AbstractValidator<UpgradeRequest>
         RuleFor(p => p.CampingPostalCode).NotEmpty().WithMessage("Vergeet niet de postcode in te vullen");
         RuleFor(p => p.CampingStreet).NotEmpty().WithMessage("Vergeet niet de straatnaam in te vullen");
         RuleFor(p => p.PhoneNumber).NotEmpty().WithMessage("Vergeet niet uw telefoonnummer in te vullen");
-        // EmailAddress passes null and empty values, so these two addresses are optional. A value
-        // is checked only when one is given.
-        RuleFor(p => p.EmailContact).EmailAddress().WithMessage("Het ingevulde contact-e-mailadres is ongeldig");
-        RuleFor(p => p.EmailInvoice).EmailAddress().WithMessage("Het ingevulde facturatie-e-mailadres is ongeldig");
+        // These two addresses are optional: EmailAddress fails an empty value, so a value is
+        // checked only when one is given.
+        RuleFor(p => p.EmailContact).EmailAddress().WithMessage("Het ingevulde contact-e-mailadres is ongeldig").When(p => !string.IsNullOrEmpty(p.EmailContact));
+        RuleFor(p => p.EmailInvoice).EmailAddress().WithMessage("Het ingevulde facturatie-e-mailadres is ongeldig").When(p => !string.IsNullOrEmpty(p.EmailInvoice));
     }
 }
