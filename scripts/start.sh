@@ -4,7 +4,7 @@
 # comes from ADMIN_EMAIL and ADMIN_PASSWORD, which must be set; Ctrl+C stops both.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-: "${ADMIN_EMAIL:?set ADMIN_EMAIL to the admin's e-mail address}"
+: "${ADMIN_EMAIL:?set ADMIN_EMAIL to the e-mail address of the first admin}"
 : "${ADMIN_PASSWORD:?set ADMIN_PASSWORD (with a digit, an upper- and a lower-case letter and a symbol)}"
 bash scripts/postgres.sh
 
