@@ -44,6 +44,8 @@ var app = builder.Build();
 app.UseRequestLocalization(o => o.AddSupportedCultures(ApiSharedConstants.supportedCultures.Select(c => c.Name).ToArray())
     .AddSupportedUICultures(ApiSharedConstants.supportedCultures.Select(c => c.Name).ToArray())
     .SetDefaultCulture(ApiSharedConstants.DefaultCulture.Name));
+// An unknown address gets the app shell, whose router shows the library's PageNotFound.
+app.UseStatusCodePagesWithReExecute("/authentication/login", createScopeForStatusCodePages: true);
 app.UseStaticFiles();
 app.UseAntiforgery();
 app.MapStaticAssets();
