@@ -656,13 +656,12 @@ namespace ZenvaVan.Frontend.Shared.Components
             await module.InvokeVoidAsync("deleteAllMarkers");
         }
         /// <summary>
-        /// Clears every marker on the map, including hotspot markers, and resets the tracking set
-        /// so that SetEventMarkerAsync redraws each event.
+        /// Clears the event markers, leaving the hotspot markers, and empties the tracking set so
+        /// that SetEventMarkerAsync redraws each event.
         /// </summary>
         public async Task ShowEventsAsync()
         {
-            await DeleteAllMarkersAsync();
-            eventsWithMarker = new();
+            foreach (var shown in eventsWithMarker.ToList()) await DeleteEventMarkerAsync(shown);
             foreach (var plannedEvent in eventsWithoutTranslations)
             {
                 Console.WriteLine("Ik plaats de marker voor " + plannedEvent.Name);
