@@ -149,6 +149,13 @@ public class EditCountryRoadForm : ComponentBase
                 actions.CloseComponent();
             }));
             form.CloseComponent();
+            if (!string.IsNullOrWhiteSpace(_errorMessage))
+            {
+                form.OpenComponent<MudAlert>(81);
+                form.AddComponentParameter(82, "Severity", Severity.Warning);
+                form.AddAttribute(83, "ChildContent", (RenderFragment)(alert => alert.AddContent(84, _errorMessage)));
+                form.CloseComponent();
+            }
         }));
         builder.CloseComponent();
     }
