@@ -32,8 +32,12 @@ static class Admin
     public static string Text(this Dashboard dashboard, string key) => dashboard.Get<IStringLocalizer<AdministrativeTexts>>()[key];
 
     /// <summary>Clicks the button whose text is exactly the given text.</summary>
-    public static Task ClickAsync<T>(this IRenderedComponent<T> cut, string text) where T : Microsoft.AspNetCore.Components.IComponent =>
-        cut.FindAll("button").Single(b => b.TextContent.Trim() == text).ClickAsync(new());
+    public static Task ClickAsync<T>(this IRenderedComponent<T> cut, string text) where T : Microsoft.AspNetCore.Components.IComponent
+    {
+        AngleSharp.Dom.IElement button = null!;
+        cut.WaitForAssertion(() => button = cut.FindAll("button").Single(b => b.TextContent.Trim() == text));
+        return button.ClickAsync(new());
+    }
 }
 
 [Collection("Database")]
