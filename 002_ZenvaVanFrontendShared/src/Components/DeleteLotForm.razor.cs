@@ -179,6 +179,13 @@ namespace ZenvaVan.Frontend.Shared.Components
                     actions.CloseComponent();
                 }));
                 form.CloseComponent();
+                if (!string.IsNullOrWhiteSpace(_errorMessage))
+                {
+                    form.OpenComponent<MudAlert>(90);
+                    form.AddComponentParameter(91, "Severity", Severity.Warning);
+                    form.AddAttribute(92, "ChildContent", (RenderFragment)(alert => alert.AddContent(93, _errorMessage)));
+                    form.CloseComponent();
+                }
             }));
             builder.CloseComponent();
         }
