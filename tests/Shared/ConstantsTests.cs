@@ -8,6 +8,9 @@ using ZenvaVan.Shared.Models.Database;
 namespace ZenvaVan.Tests.Shared;
 
 // S8: instance type from the dashboard address, cache key names, the login address per application.
+// In the "Database" collection only because it sets ApiSharedConstants.TypeOfApplication, which the
+// sign-out test of AccountTests reads.
+[Collection("Database")]
 public class ConstantsTests
 {
     [Theory]
