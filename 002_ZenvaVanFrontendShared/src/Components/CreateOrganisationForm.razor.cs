@@ -98,9 +98,10 @@ public partial class CreateOrganisationForm : ComponentBase
 
             // This is reached only after creation and any uploads have finished. A failure before
             // this line leaves the form open with its error shown. The dialog closes first: a
-            // navigation dismisses open dialogs as cancelled.
+            // navigation dismisses open dialogs as cancelled. The forced reload restarts the app
+            // from the new organisation's session, as OrganisationSwitcher does.
             WhenDone();
-            Navigation.NavigateTo("/admin");
+            Navigation.NavigateTo("/admin", forceLoad: true);
         }
         catch (UnauthorizedRequestException ex)
         {
