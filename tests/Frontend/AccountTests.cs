@@ -6,7 +6,6 @@ using MudBlazor;
 using ZenvaVan.Frontend.Shared;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
-using ZenvaVan.Shared.Models.Authentication.Requests;
 using ZenvaVan.Stubs.Api;
 
 namespace ZenvaVan.Tests.Frontend;
@@ -17,9 +16,6 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class AccountTests
 {
-    // Each step goes through HTTP, Identity and PostgreSQL; bunit's one-second wait is tight on a busy machine.
-    static AccountTests() => BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
-
     /// <summary>Types the values into the component's text inputs, in order.</summary>
     internal static void Type<T>(IRenderedComponent<T> cut, params string[] values) where T : IComponent
     {
@@ -39,13 +35,6 @@ public class AccountTests
     {
         cut.WaitForAssertion(() => Assert.NotSame(before, MailRecord.Sent.LastOrDefault()));
         return MailRecord.Sent.Last();
-    }
-
-    /// <summary>Signs in as the dashboard does after LoginForm: the token is processed by the session service.</summary>
-    internal static async Task SignIn(Dashboard dashboard, string email, string password)
-    {
-        var login = await dashboard.Services.GetRequiredService<IUserService>().TryLoginAsync(new LoginRequest(email, password));
-        await dashboard.Services.GetRequiredService<IUserSessionService>().ProcessJWTAsync(login.Token, login.CultureString);
     }
 
     [Fact]
@@ -100,7 +89,7 @@ public class AccountTests
         Fill(reset, ApiServer.AdminEmail, "Nieuw!2025", "Nieuw!2025");
         reset.WaitForAssertion(() => Assert.EndsWith("/authentication/login", nav.Uri));
 
-        await SignIn(dashboard, ApiServer.AdminEmail, "Nieuw!2025");
+        await dashboard.SignInAsync(ApiServer.AdminEmail, "Nieuw!2025");
         Assert.True(await dashboard.Services.GetRequiredService<IUserSessionService>().IsLoggedInAsync());
     }
 
@@ -112,7 +101,7 @@ public class AccountTests
         var providers = dashboard.RenderProviders();
         var nav = dashboard.Services.GetRequiredService<NavigationManager>();
         var users = dashboard.Services.GetRequiredService<IUserService>();
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
 
         var password = dashboard.Render<ChangePasswordSettings>();
         Fill(password, ApiServer.AdminPassword, "Kort1!", "Kort1!");
@@ -129,7 +118,7 @@ public class AccountTests
         info.WaitForAssertion(() => Assert.EndsWith("/admin", nav.Uri));
         var user = (await dashboard.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync()).User;
         Assert.Equal(["Anna", "Visser", "anna@park.test"], new[] { "GivenName", "Surname", "Email" }.Select(c => user.FindFirst(c)!.Value));
-        await SignIn(dashboard, "anna@park.test", "Nieuw!2025");
+        await dashboard.SignInAsync("anna@park.test", "Nieuw!2025");
 
         var settings = dashboard.Render<UserSettings>();
         settings.WaitForElement("a").Click();

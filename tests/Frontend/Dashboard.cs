@@ -12,6 +12,7 @@ using ZalneVio.Blazor.Shared.Services.Interfaces;
 using ZenvaVan.Frontend.Shared;
 using ZenvaVan.Frontend.Shared.Services;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
+using ZenvaVan.Shared.Models.Authentication.Requests;
 
 namespace ZenvaVan.Tests.Frontend;
 
@@ -23,6 +24,9 @@ namespace ZenvaVan.Tests.Frontend;
 public class Dashboard : BunitContext
 {
     public MemoryStorage Storage { get; } = new();
+
+    // Each step goes through HTTP, Identity and PostgreSQL; bunit's one-second wait is tight on a busy machine.
+    static Dashboard() => DefaultWaitTimeout = TimeSpan.FromSeconds(15);
 
     public Dashboard(HttpMessageHandler? api = null)
     {
@@ -50,6 +54,17 @@ public class Dashboard : BunitContext
         // bunit's placeholders for these two refuse to authorize; the host has ASP.NET Core's own.
         Services.AddAuthorizationCore().AddSingleton<IAuthorizationService, DefaultAuthorizationService>()
             .AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
+    }
+
+    public T Get<T>() where T : notnull => Services.GetRequiredService<T>();
+
+    /// <summary>
+    /// Signs in as the dashboard does after LoginForm: the session service keeps the token.
+    /// </summary>
+    public async Task SignInAsync(string email, string password)
+    {
+        var login = await Get<IUserService>().TryLoginAsync(new LoginRequest(email, password));
+        await Get<IUserSessionService>().ProcessJWTAsync(login.Token, login.CultureString);
     }
 
     /// <summary>

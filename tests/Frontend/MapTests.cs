@@ -1,13 +1,11 @@
 using System.Text.Json;
 using Bunit;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared;
 using ZenvaVan.Shared.Models.API.Requests;
-using ZenvaVan.Shared.Models.Authentication.Requests;
 using ZenvaVan.Shared.Models.Mappings;
 using ZenvaVan.Shared.Models.Mappings.Flux;
 using ZenvaVan.Shared.Translations;
@@ -20,14 +18,10 @@ static class Admin
     /// <summary>Signs in as the admin of the example park; returns MudBlazor's providers (the dialog provider).</summary>
     public static async Task<IRenderedComponent<MudDialogProvider>> SignInAsync(this Dashboard dashboard)
     {
-        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(15);
         var providers = dashboard.RenderProviders();
-        var login = await dashboard.Get<IUserService>().TryLoginAsync(new LoginRequest(ApiServer.AdminEmail, ApiServer.AdminPassword));
-        await dashboard.Get<IUserSessionService>().ProcessJWTAsync(login.Token, login.CultureString);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         return providers;
     }
-
-    public static T Get<T>(this Dashboard dashboard) where T : notnull => dashboard.Services.GetRequiredService<T>();
 
     public static string Text(this Dashboard dashboard, string key) => dashboard.Get<IStringLocalizer<AdministrativeTexts>>()[key];
 

@@ -18,8 +18,6 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class OrganisationTests
 {
-    static OrganisationTests() => BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
-
     static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
         cut.FindAll("button").First(b => b.TextContent.Trim() == text);
 
@@ -30,7 +28,7 @@ public class OrganisationTests
         await using var dashboard = api.Dashboard();
         var popovers = dashboard.Render<MudPopoverProvider>();
         var dialogs = dashboard.Render<MudDialogProvider>();
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
 
         var table = dashboard.Render<UsersTable>();
         table.WaitForElement(".mud-toolbar button").Click();
@@ -40,7 +38,7 @@ public class OrganisationTests
         dialogs.WaitForAssertion(() => Assert.Contains("Er bestaat al een account met dit e-mailadres", dialogs.Find(".mud-alert").TextContent));
         Fill(dialogs, "Piet", "Jansen", "piet@park.test", "Piet!2024", "Piet!2024");
         table.WaitForAssertion(() => Assert.Contains("piet@park.test", table.Markup));
-        await using (var other = api.Dashboard()) await SignIn(other, "piet@park.test", "Piet!2024");
+        await using (var other = api.Dashboard()) await other.SignInAsync("piet@park.test", "Piet!2024");
 
         table.FindAll("tr").First(r => r.TextContent.Contains("piet@park.test")).QuerySelector("button")!.Click();
         dialogs.WaitForAssertion(() => Button(dialogs, "Ja, ik weet het zeker").Click());
@@ -57,7 +55,7 @@ public class OrganisationTests
         var dialogs = dashboard.Render<MudDialogProvider>();
         var session = dashboard.Services.GetRequiredService<IUserSessionService>();
         var nav = dashboard.Services.GetRequiredService<NavigationManager>();
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         var park = await session.GetOrganisationIDOrThrowExceptionAsync();
 
         var table = dashboard.Render<OrganisationsTable>();
@@ -91,7 +89,7 @@ public class OrganisationTests
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
         dashboard.RenderProviders();
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         var admin = dashboard.Services.GetRequiredService<IAdministrationService>();
         var current = await admin.GetCurrentOrganisationInfoAsync();
         var done = false;
@@ -121,7 +119,7 @@ public class OrganisationTests
         await using var dashboard = api.Dashboard();
         var dialogs = dashboard.RenderProviders();
         var dialogService = dashboard.Services.GetRequiredService<IDialogService>();
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
 
         var upgrade = await dialogs.InvokeAsync(() => dialogService.ShowAsync<UpgradeDialog>("Upgrade"));
         dialogs.WaitForElement(".mud-dialog input");

@@ -29,26 +29,17 @@ public class ServiceTests
         public Stream OpenReadStream(long maxAllowedSize = 512000, CancellationToken cancellationToken = default) => new MemoryStream(Bytes);
     }
 
-    static T Get<T>(Dashboard dashboard) where T : notnull => dashboard.Services.GetRequiredService<T>();
-
-    /// <summary>Signs in as LoginForm does: the service's login, then the session keeps the token.</summary>
-    static async Task SignIn(Dashboard dashboard, string email, string password)
-    {
-        var login = await Get<IUserService>(dashboard).TryLoginAsync(new LoginRequest(email, password));
-        await Get<IUserSessionService>(dashboard).ProcessJWTAsync(login.Token, login.CultureString);
-    }
-
     [Fact]
     public async Task UserRegistersThenKeepsTheirOwnAccount()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var users = Get<IUserService>(dashboard);
-        var session = Get<IUserSessionService>(dashboard);
+        var users = dashboard.Get<IUserService>();
+        var session = dashboard.Get<IUserSessionService>();
 
         Assert.True(await users.TryRegisterAsync(new RegisterRequest("Anna", "de Vries", "nl-NL", "anna@park.test", "Kampeer!1", "Kampeer!1",
             ["Camping Noord", "Camping Zuid"], true, true)));
-        await SignIn(dashboard, "anna@park.test", "Kampeer!1");
+        await dashboard.SignInAsync("anna@park.test", "Kampeer!1");
         var orgs = (await users.GetOrganisationsAsync()).ToList();
         Assert.Equal(["Camping Noord", "Camping Zuid"], orgs.Select(o => o.Name));
         Assert.All(orgs, o => Assert.True(o.IsDemo));
@@ -68,11 +59,11 @@ public class ServiceTests
         var renamed = await users.ChangeUserInfoAsync(new UpdateUserInfoRequest("Anneke", "Jansen", "anneke@park.test"));
         Assert.Equal("en-GB", renamed.CultureString);
         await session.ProcessJWTAsync(renamed.Token, renamed.CultureString);
-        var user = (await Get<AuthenticationStateProvider>(dashboard).GetAuthenticationStateAsync()).User;
+        var user = (await dashboard.Get<AuthenticationStateProvider>().GetAuthenticationStateAsync()).User;
         Assert.Equal(("Anneke", "Jansen", "anneke@park.test"), (user.FindFirst("GivenName")!.Value, user.FindFirst("Surname")!.Value, user.FindFirst("Email")!.Value));
 
         await users.ChangePasswordAsync(new ChangePasswordRequest("Kampeer!1", "Kampeer!2", "Kampeer!2"));
-        await SignIn(dashboard, "anneke@park.test", "Kampeer!2");
+        await dashboard.SignInAsync("anneke@park.test", "Kampeer!2");
         Assert.Equal(orgs[1].OrganisationID, await session.GetOrganisationIDOrThrowExceptionAsync());
     }
 
@@ -81,9 +72,9 @@ public class ServiceTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var users = Get<IUserService>(dashboard);
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
-        Assert.True(await Get<IUserSessionService>(dashboard).IsAdminAsync());
+        var users = dashboard.Get<IUserService>();
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        Assert.True(await dashboard.Get<IUserSessionService>().IsAdminAsync());
 
         var park = Assert.Single(await users.GetOrganisationsAsync());
         Assert.Equal("example-park", park.Identifier);
@@ -103,9 +94,9 @@ public class ServiceTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var admin = Get<IAdministrationService>(dashboard);
-        var session = Get<IUserSessionService>(dashboard);
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var admin = dashboard.Get<IAdministrationService>();
+        var session = dashboard.Get<IUserSessionService>();
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         var parkID = await session.GetOrganisationIDOrThrowExceptionAsync();
 
         var jwt = await admin.CreateOrganisationAsync(new CreateOrganisationRequest("Camping Test", "", "en-GB"));
@@ -157,8 +148,8 @@ public class ServiceTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var events = Get<IEventService>(dashboard);
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var events = dashboard.Get<IEventService>();
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
 
         // The agenda asks for a local day as its UTC instant, as AgendaDisplay does.
         var day = DateTime.Today.AddDays(3);
@@ -187,7 +178,7 @@ public class ServiceTests
         Assert.Equal(("Vossenjacht", true), (weekLater.NameTranslation.DutchText, weekLater.RepeatsWeekly));
         Assert.Empty(await events.GetEventsByDateAsync(day.AddDays(-7).ToUniversalTime()));
         Assert.Equal("Vossenjacht", Assert.Single(await events.GetEventsWithTranslationsAsync()).NameTranslation.DutchText);
-        await Get<IUserSessionService>(dashboard).SetLanguageInStorage("en-GB");
+        await dashboard.Get<IUserSessionService>().SetLanguageInStorage("en-GB");
         Assert.Equal(("Treasure hunt", "For children"), (Assert.Single(await events.GetEventsAsync()).Name, (await events.GetEventAsync(id)).Description));
 
         await events.UploadEventPhotoAsync(id, new PickedFile("foto.jpg", "image/jpeg"));
@@ -209,8 +200,8 @@ public class ServiceTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var hotspots = Get<IHotspotService>(dashboard);
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var hotspots = dashboard.Get<IHotspotService>();
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
 
         await hotspots.CreateHotspotGroupAsync(new CreateHotspotGroupRequest("Sport", "Sports", "", "", "", true));
         await hotspots.CreateHotspotGroupAsync(new CreateHotspotGroupRequest("Eten", "Food", "", "", "", false, "fork"));
@@ -269,14 +260,14 @@ public class ServiceTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var flux = Get<IFluxService>(dashboard);
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var flux = dashboard.Get<IFluxService>();
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
 
         var roads = (await flux.GetCountryRoadsAsync()).ToList();
         Assert.Equal(["Parkweg", "Duinpad", "Bospad"], roads.Select(r => r.Name));
         Assert.Equal((15, false, true), (roads[0].MaxSpeed, roads[0].IsOneWay, roads[0].CarsAllowed));
         Assert.False(roads[2].CarsAllowed);
-        var lots = (await Get<IHotspotService>(dashboard).GetMapInfoAsync()).MapLocations.ToList();
+        var lots = (await dashboard.Get<IHotspotService>().GetMapInfoAsync()).MapLocations.ToList();
         var square = new PlainDbCoords?[] { new(52.1m, 5.1m), new(52.1m, 5.2m), new(52.2m, 5.2m), new(52.2m, 5.1m) };
 
         await flux.RequestChangeLotAsync(new ChangeLotRequest("Kavel 1a", lots[1].MapLocationID));
@@ -331,11 +322,11 @@ public class ServiceTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var users = Get<IUserService>(dashboard);
-        var admin = Get<IAdministrationService>(dashboard);
-        var events = Get<IEventService>(dashboard);
-        var hotspots = Get<IHotspotService>(dashboard);
-        var flux = Get<IFluxService>(dashboard);
+        var users = dashboard.Get<IUserService>();
+        var admin = dashboard.Get<IAdministrationService>();
+        var events = dashboard.Get<IEventService>();
+        var hotspots = dashboard.Get<IHotspotService>();
+        var flux = dashboard.Get<IFluxService>();
 
         // No token: 401.
         await Assert.ThrowsAsync<UnauthorizedRequestException>(() => users.GetUsersAsync());
@@ -347,7 +338,7 @@ public class ServiceTests
         // Business rules: 400 with the rule's message.
         Assert.Equal("Het e-mailadres of wachtwoord is onjuist",
             (await Assert.ThrowsAsync<ApiException>(() => users.TryLoginAsync(new LoginRequest(ApiServer.AdminEmail, "Verkeerd!1")))).Message);
-        await SignIn(dashboard, ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         Assert.Equal("Het oude wachtwoord is onjuist",
             (await Assert.ThrowsAsync<ApiException>(() => users.ChangePasswordAsync(new ChangePasswordRequest("Verkeerd!1", "Kampeer!2", "Kampeer!2")))).Message);
 
