@@ -158,7 +158,7 @@ public static class Routes
     static void Upload(RouteGroupBuilder g, string path, string part, Action<Organisation, string> set) =>
         g.MapPost(path, async (int? organisationID, Api a) =>
         {
-            if (organisationID != null && !(await a.Me()).IsAdmin && !(await a.Me()).Organisations.Any(o => o.OrganisationID == organisationID)) throw new Fail(403, "Alleen voor beheerders");
+            if (organisationID != null && await a.Me() is var me && !me.IsAdmin && !me.Organisations.Any(o => o.OrganisationID == organisationID)) throw new Fail(403, "Alleen voor beheerders");
             var org = await a.Org(organisationID);
             set(org, await a.Upload(part));
             await a.Db.SaveChangesAsync();
