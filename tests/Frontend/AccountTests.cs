@@ -1,3 +1,4 @@
+using System.Globalization;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -121,9 +122,14 @@ public class AccountTests
         await dashboard.SignInAsync("anna@park.test", "Nieuw!2025");
 
         var settings = dashboard.Render<UserSettings>();
+        Assert.Contains("Taal van de gebruiker", settings.Markup);
         settings.WaitForElement("a").Click();
         providers.WaitForElement("img[src='flags/gb.png']").Closest("button")!.Click();
         settings.WaitForAssertion(() => Assert.Equal("en-GB", dashboard.Storage.GetItemAsStringAsync("BlazorCulture").Result));
         Assert.Equal("en-GB", await users.GetUserCultureAsync());
+
+        // The reload starts the app in the stored culture, as the host's culture cookie does.
+        CultureInfo.CurrentUICulture = new CultureInfo(await dashboard.Storage.GetItemAsStringAsync("BlazorCulture"));
+        Assert.Contains("User language", dashboard.Render<UserSettings>().Markup);
     }
 }
