@@ -19,12 +19,7 @@ public class OsmTests
     [Fact]
     public void CampingMap_ReadsFeaturesRoadsAndBoundaryBox()
     {
-        var path = Path.Combine(Path.GetTempPath(), $"camping-{Guid.NewGuid():N}.geojson");
-        File.WriteAllText(path, Map);
-        var json = File.ReadAllText(path);
-        File.Delete(path);
-
-        var map = JsonConvert.DeserializeObject<CampingMap>(json);
+        var map = JsonConvert.DeserializeObject<CampingMap>(Map);
         Assert.Equal(("FeatureCollection", "test", 2), (map.type, map.generator, map.features.Count));
         Assert.Equal(("Receptie", "reception", "Polygon"), (map.features[0].properties.name, map.features[0].properties.buildingtype, map.features[0].geometry.type));
         Assert.Equal(("service", "15", "yes"), (map.features[1].properties.highway, map.features[1].properties.maxspeed, map.features[1].properties.oneway));
@@ -33,9 +28,9 @@ public class OsmTests
         Assert.Equal(["52.0:4.1", "52.0:4.3", "52.2:4.3", "52.2:4.1"], map.GetBoundaryBox().Select(c => c.ToSaveableString()));
         Assert.Empty(new CampingMap().GetBoundaryBox());
 
-        var road = JObject.Parse(json)["features"][1].ToObject<Road>();
+        var road = JObject.Parse(Map)["features"][1].ToObject<Road>();
         Assert.Equal(["52.37:4.9", "52.38:4.91"], road.geometry.GetCoordinates().Select(c => c.ToSaveableString()));
-        var polygon = JObject.Parse(json)["features"][0].ToObject<Polygon>();
+        var polygon = JObject.Parse(Map)["features"][0].ToObject<Polygon>();
         Assert.Equal(52.06, polygon.geometry.coordinates[0][2][1]);
     }
 

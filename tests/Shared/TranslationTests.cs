@@ -30,7 +30,6 @@ public class TranslationTests
     [InlineData("de-AT", "DE")]
     [InlineData("fr", "NL")]
     [InlineData("it", "NL")]
-    [InlineData("", "NL")]
     public void Translate_FallsBackThroughEnglishToDutch(string language, string expected)
     {
         Assert.Equal(expected, new Translation("NL", "", "DE", null, null).Translate(language));

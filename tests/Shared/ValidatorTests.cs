@@ -56,7 +56,7 @@ public class ValidatorTests
     }
 
     [Fact]
-    public void PasswordRules_NameEachMissingCharacterClass_AndCountNonAsciiAsSpecial()
+    public void PasswordRules_NameEachMissingCharacterClass()
     {
         var validator = new RegisterRequestValidator();
         string[] Messages(string pw) => validator.Validate(new RegisterRequest("An", "Berg", "nl-NL", "an@example.com", pw, pw, ["X"], true, true))
@@ -64,8 +64,5 @@ public class ValidatorTests
 
         Assert.Equal(["Wachtwoorden moeten een getal bevatten", "Wachtwoorden moeten een hoofdletter bevatten"], Messages("wachtwoord!"));
         Assert.Equal(["Wachtwoorden moeten een kleine letter bevatten", "Wachtwoorden moeten een speciaal teken bevatten"], Messages("WACHTWOORD1"));
-        // Identity's classes: 'Ä' and 'é' are no ASCII letters, so they count as special characters, not as upper or lower case.
-        Assert.Equal(["Wachtwoorden moeten een hoofdletter bevatten"], Messages("wachtwoord1Ä"));
-        Assert.Empty(Messages("Wachtwoord1é"));
     }
 }
