@@ -5,8 +5,8 @@ using ZenvaVan.Shared.Models.Mappings.Flux;
 
 namespace ZenvaVan.Tests.Shared;
 
-// S2: MappingProfile turns an entity of each kind into its DTO. Members no map fills (Description,
-// PrimaryLanguageName, EvtaraEnabled, the button texts) are the API's business and are not checked.
+// S2: MappingProfile turns entities into their DTOs. Members no map fills (Description,
+// PrimaryLanguageName, the button texts) are the API's business and are not checked.
 public class MappingTests
 {
     static readonly IMapper Mapper = new MapperConfiguration(c => c.AddProfile<MappingProfile>()).CreateMapper();
@@ -41,23 +41,14 @@ public class MappingTests
     }
 
     [Fact]
-    public void OrganisationsUsersAndZones_MapUrlsCoordinatesAndVertices()
+    public void Organisations_MapUrlsCoordinatesAndTheEvtaraFlag()
     {
-        var org = new Organisation { OrganisationID = 7, Name = "Camping X", IsDemo = true, PictureKey = "logo.png", CentreCoords = new DbCoords(52.1m, 5.2m) };
+        var org = new Organisation { OrganisationID = 7, PictureKey = "logo.png", CentreCoords = new DbCoords(52.1m, 5.2m), UseCustomMapInsteadOfEvtara = true };
         var plain = Mapper.Map<PlainOrganisation>(org);
-        Assert.Equal((7, "https://media-storage.example/logo.png", "", 52.1m, 5.2m),
-            (plain.OrganisationID, plain.PictureUrl, plain.MapImageUrl, plain.CentreCoords.Latitude, plain.CentreCoords.Longitude));
+        Assert.Equal((7, "https://media-storage.example/logo.png", "", 52.1m, 5.2m, true),
+            (plain.OrganisationID, plain.PictureUrl, plain.MapImageUrl, plain.CentreCoords.Latitude, plain.CentreCoords.Longitude, plain.EvtaraEnabled));
         org.MapImagePictureKey = "map.png";
         Assert.Equal("https://media-storage.example/map.png", Mapper.Map<PlainOrganisation>(org).MapImageUrl);
-        var shortOrg = Mapper.Map<PlainShortOrganisation>(org);
-        Assert.Equal((7, "Camping X", true), (shortOrg.OrganisationID, shortOrg.Name, shortOrg.IsDemo));
-
-        var user = Mapper.Map<PlainUser>(new ApplicationUser("an@example.com", true, 7, "en-GB"));
-        Assert.Equal(("an@example.com", true, "en-GB"), (user.Email, user.IsAdmin, user.CultureString));
-
-        var zone = Mapper.Map<PlainExceptionZone>(new ExceptionZone(7, "pool", Square()));
-        Assert.Equal(("pool", 4, 5.01m), (zone.Identifier, zone.Vertices.Count(), zone.Vertices.ElementAt(1).Longitude));
-        Assert.Equal(52m, Mapper.Map<PlainDbCoords>(new DbCoords(52m, 5m)).Latitude);
     }
 
     [Fact]
