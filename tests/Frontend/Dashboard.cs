@@ -5,6 +5,7 @@ using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Localization;
 using MudBlazor;
 using MudBlazor.Services;
 using ZalneVio.Blazor.Shared.Services;
@@ -13,6 +14,7 @@ using ZenvaVan.Frontend.Shared;
 using ZenvaVan.Frontend.Shared.Services;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.Authentication.Requests;
+using ZenvaVan.Shared.Translations;
 
 namespace ZenvaVan.Tests.Frontend;
 
@@ -75,6 +77,28 @@ public class Dashboard : BunitContext
         Render<MudPopoverProvider>();
         Render<MudSnackbarProvider>();
         return Render<MudDialogProvider>();
+    }
+}
+
+/// <summary>Signs a dashboard in and reaches its services and texts.</summary>
+static class Admin
+{
+    /// <summary>Signs in as the admin of the example park; returns MudBlazor's providers (the dialog provider).</summary>
+    public static async Task<IRenderedComponent<MudDialogProvider>> SignInAsync(this Dashboard dashboard)
+    {
+        var providers = dashboard.RenderProviders();
+        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        return providers;
+    }
+
+    public static string Text(this Dashboard dashboard, string key) => dashboard.Get<IStringLocalizer<AdministrativeTexts>>()[key];
+
+    /// <summary>Clicks the button whose text is exactly the given text.</summary>
+    public static Task ClickAsync<T>(this IRenderedComponent<T> cut, string text) where T : Microsoft.AspNetCore.Components.IComponent
+    {
+        AngleSharp.Dom.IElement button = null!;
+        cut.WaitForAssertion(() => button = cut.FindAll("button").Single(b => b.TextContent.Trim() == text));
+        return button.ClickAsync(new());
     }
 }
 

@@ -1,38 +1,13 @@
 using System.Text.Json;
 using Bunit;
-using Microsoft.Extensions.Localization;
-using MudBlazor;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared;
 using ZenvaVan.Shared.Models.API.Requests;
 using ZenvaVan.Shared.Models.Mappings;
 using ZenvaVan.Shared.Models.Mappings.Flux;
-using ZenvaVan.Shared.Translations;
 
 namespace ZenvaVan.Tests.Frontend;
-
-/// <summary>Signs a dashboard in and reaches its services and texts.</summary>
-static class Admin
-{
-    /// <summary>Signs in as the admin of the example park; returns MudBlazor's providers (the dialog provider).</summary>
-    public static async Task<IRenderedComponent<MudDialogProvider>> SignInAsync(this Dashboard dashboard)
-    {
-        var providers = dashboard.RenderProviders();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
-        return providers;
-    }
-
-    public static string Text(this Dashboard dashboard, string key) => dashboard.Get<IStringLocalizer<AdministrativeTexts>>()[key];
-
-    /// <summary>Clicks the button whose text is exactly the given text.</summary>
-    public static Task ClickAsync<T>(this IRenderedComponent<T> cut, string text) where T : Microsoft.AspNetCore.Components.IComponent
-    {
-        AngleSharp.Dom.IElement button = null!;
-        cut.WaitForAssertion(() => button = cut.FindAll("button").Single(b => b.TextContent.Trim() == text));
-        return button.ClickAsync(new());
-    }
-}
 
 [Collection("Database")]
 public class MapTests
