@@ -1,7 +1,6 @@
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
-using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using ZenvaVan.Frontend.Shared;
 using ZenvaVan.Frontend.Shared.Components;
@@ -42,8 +41,8 @@ public class AccountTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
-        var auth = dashboard.Services.GetRequiredService<AuthenticationStateProvider>();
+        var nav = dashboard.Get<NavigationManager>();
+        var auth = dashboard.Get<AuthenticationStateProvider>();
         dashboard.Render<RequireLogin>();
         Assert.EndsWith("/authentication/login", nav.Uri);
 
@@ -56,13 +55,13 @@ public class AccountTests
         var user = (await auth.GetAuthenticationStateAsync()).User;
         Assert.True(user.Identity!.IsAuthenticated);
         Assert.True(BlazorUtils.IsAdmin(await auth.GetAuthenticationStateAsync()));
-        var org = await dashboard.Services.GetRequiredService<IAdministrationService>().GetCurrentOrganisationInfoAsync();
+        var org = await dashboard.Get<IAdministrationService>().GetCurrentOrganisationInfoAsync();
         Assert.Equal("example-park", org.Identifier);
         Assert.Equal(org.OrganisationID.ToString(), user.FindFirst("OrganisationID")!.Value);
         dashboard.Render<RequireLogin>();
         Assert.EndsWith("/admin", nav.Uri);
 
-        await dashboard.Renderer.Dispatcher.InvokeAsync(() => dashboard.Services.GetRequiredService<IUserSessionService>().LogoutAsync());
+        await dashboard.Renderer.Dispatcher.InvokeAsync(() => dashboard.Get<IUserSessionService>().LogoutAsync());
         Assert.False(await dashboard.Storage.ContainKeyAsync("access_token"));
         Assert.False((await auth.GetAuthenticationStateAsync()).User.Identity?.IsAuthenticated ?? false);
         Assert.Equal(ZenvaVan.Shared.ApiSharedConstants.GetHardcodedUnauthorizedUrl(), nav.Uri);
@@ -74,7 +73,7 @@ public class AccountTests
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
         dashboard.RenderProviders();
-        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
+        var nav = dashboard.Get<NavigationManager>();
 
         var forgot = dashboard.Render<ForgotPasswordForm>();
         var before = MailRecord.Sent.LastOrDefault();
@@ -90,7 +89,7 @@ public class AccountTests
         reset.WaitForAssertion(() => Assert.EndsWith("/authentication/login", nav.Uri));
 
         await dashboard.SignInAsync(ApiServer.AdminEmail, "Nieuw!2025");
-        Assert.True(await dashboard.Services.GetRequiredService<IUserSessionService>().IsLoggedInAsync());
+        Assert.True(await dashboard.Get<IUserSessionService>().IsLoggedInAsync());
     }
 
     [Fact]
@@ -98,10 +97,9 @@ public class AccountTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var providers = dashboard.RenderProviders();
-        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
-        var users = dashboard.Services.GetRequiredService<IUserService>();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var providers = await dashboard.SignInAsync();
+        var nav = dashboard.Get<NavigationManager>();
+        var users = dashboard.Get<IUserService>();
 
         var password = dashboard.Render<ChangePasswordSettings>();
         Fill(password, ApiServer.AdminPassword, "Kort1!", "Kort1!");
@@ -109,14 +107,14 @@ public class AccountTests
         Fill(password, "Onjuist!2024", "Nieuw!2025", "Nieuw!2025");
         password.WaitForAssertion(() => Assert.Contains("Het oude wachtwoord is onjuist", password.Find(".mud-alert").TextContent));
         Fill(password, ApiServer.AdminPassword, "Nieuw!2025", "Nieuw!2025");
-        password.WaitForAssertion(() => Assert.Contains(dashboard.Services.GetRequiredService<ISnackbar>().ShownSnackbars,
+        password.WaitForAssertion(() => Assert.Contains(dashboard.Get<ISnackbar>().ShownSnackbars,
             t => t.Message == "Het is gelukt om het wachtwoord te wijzigen"));
 
         var info = dashboard.Render<ChangeUserInfoSettings>();
         Assert.Equal(ApiServer.AdminEmail, info.FindAll("input")[2].GetAttribute("value"));
         Fill(info, "Anna", "Visser", "anna@park.test");
         info.WaitForAssertion(() => Assert.EndsWith("/admin", nav.Uri));
-        var user = (await dashboard.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync()).User;
+        var user = (await dashboard.Get<AuthenticationStateProvider>().GetAuthenticationStateAsync()).User;
         Assert.Equal(["Anna", "Visser", "anna@park.test"], new[] { "GivenName", "Surname", "Email" }.Select(c => user.FindFirst(c)!.Value));
         await dashboard.SignInAsync("anna@park.test", "Nieuw!2025");
 

@@ -1,8 +1,6 @@
-using AngleSharp.Dom;
 using Bunit;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
-using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
 using ZenvaVan.Frontend.Shared.Components;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
@@ -18,9 +16,6 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class OrganisationTests
 {
-    static IElement Button<T>(IRenderedComponent<T> cut, string text) where T : IComponent =>
-        cut.FindAll("button").First(b => b.TextContent.Trim() == text);
-
     [Fact]
     public async Task F5_AdminAddsAUserSeesItInUsersTableAndDeletesIt()
     {
@@ -41,9 +36,9 @@ public class OrganisationTests
         await using (var other = api.Dashboard()) await other.SignInAsync("piet@park.test", "Piet!2024");
 
         table.FindAll("tr").First(r => r.TextContent.Contains("piet@park.test")).QuerySelector("button")!.Click();
-        dialogs.WaitForAssertion(() => Button(dialogs, "Ja, ik weet het zeker").Click());
+        await dialogs.ClickAsync(dashboard.Text("IAmSure"));
         table.WaitForAssertion(() => Assert.DoesNotContain("piet@park.test", table.Markup));
-        Assert.DoesNotContain(await dashboard.Services.GetRequiredService<IUserService>().GetUsersAsync(), u => u.Email == "piet@park.test");
+        Assert.DoesNotContain(await dashboard.Get<IUserService>().GetUsersAsync(), u => u.Email == "piet@park.test");
     }
 
     [Fact]
@@ -53,8 +48,8 @@ public class OrganisationTests
         await using var dashboard = api.Dashboard();
         var popovers = dashboard.Render<MudPopoverProvider>();
         var dialogs = dashboard.Render<MudDialogProvider>();
-        var session = dashboard.Services.GetRequiredService<IUserSessionService>();
-        var nav = dashboard.Services.GetRequiredService<NavigationManager>();
+        var session = dashboard.Get<IUserSessionService>();
+        var nav = dashboard.Get<NavigationManager>();
         await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         var park = await session.GetOrganisationIDOrThrowExceptionAsync();
 
@@ -63,7 +58,7 @@ public class OrganisationTests
         dialogs.WaitForElement(".mud-dialog form");
         Fill(dialogs, "Camping Zon");
         table.WaitForAssertion(() => Assert.Contains("Camping Zon", table.Markup));
-        var created = (await dashboard.Services.GetRequiredService<IAdministrationService>().GetOrganisationsAsync()).Single(o => o.Name == "Camping Zon");
+        var created = (await dashboard.Get<IAdministrationService>().GetOrganisationsAsync()).Single(o => o.Name == "Camping Zon");
         Assert.Equal(created.OrganisationID, await session.GetOrganisationIDOrThrowExceptionAsync());
 
         table.FindAll("tr").First(r => r.TextContent.Contains("Camping Zon")).QuerySelector("button")!.Click();
@@ -71,7 +66,7 @@ public class OrganisationTests
         Fill(dialogs, "Camping Zonneveld");
         table.WaitForAssertion(() => Assert.Contains("Camping Zonneveld", table.Markup));
 
-        var switcher = await dialogs.InvokeAsync(() => dashboard.Services.GetRequiredService<IDialogService>().ShowAsync<OrganisationSwitcherDialog>("Wisselen"));
+        var switcher = await dialogs.InvokeAsync(() => dashboard.Get<IDialogService>().ShowAsync<OrganisationSwitcherDialog>("Wisselen"));
         dialogs.WaitForElement(".mud-dialog input").Input("example");
         popovers.WaitForElement(".mud-list-item").Click();
         Assert.False((await switcher.Result)!.Canceled);
@@ -79,7 +74,7 @@ public class OrganisationTests
         Assert.EndsWith("/admin", nav.Uri);
 
         table.FindAll("tr").First(r => r.TextContent.Contains("Camping Zonneveld")).QuerySelectorAll("button")[1].Click();
-        dialogs.WaitForAssertion(() => Button(dialogs, "Ja, ik weet het zeker").Click());
+        await dialogs.ClickAsync(dashboard.Text("IAmSure"));
         table.WaitForAssertion(() => Assert.DoesNotContain("Camping Zon", table.Markup));
     }
 
@@ -88,9 +83,8 @@ public class OrganisationTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        dashboard.RenderProviders();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
-        var admin = dashboard.Services.GetRequiredService<IAdministrationService>();
+        await dashboard.SignInAsync();
+        var admin = dashboard.Get<IAdministrationService>();
         var current = await admin.GetCurrentOrganisationInfoAsync();
         var done = false;
         var settings = dashboard.Render<OrganisationSettings>(p => p.Add(x => x.Organisation, current).Add(x => x.WhenDone, () => done = true));
@@ -117,23 +111,22 @@ public class OrganisationTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var dialogs = dashboard.RenderProviders();
-        var dialogService = dashboard.Services.GetRequiredService<IDialogService>();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var dialogs = await dashboard.SignInAsync();
+        var dialogService = dashboard.Get<IDialogService>();
 
         var upgrade = await dialogs.InvokeAsync(() => dialogService.ShowAsync<UpgradeDialog>("Upgrade"));
         dialogs.WaitForElement(".mud-dialog input");
         Type(dialogs, "10", "20", "30", "Camping Zon", "Zonweg 1", "Zonstad", "1234 AB", "0612345678", "info@zon.test", "factuur@zon.test");
         for (var i = 0; i < 2; i++) dialogs.FindAll("input[type=checkbox]")[i].Change(true);
-        Button(dialogs, "Aanvragen").Click();
+        await dialogs.ClickAsync("Aanvragen");
         Assert.False((await upgrade.Result)!.Canceled);
-        Assert.True((await dashboard.Services.GetRequiredService<IAdministrationService>().GetCurrentOrganisationInfoAsync()).SentUpgradeRequest);
+        Assert.True((await dashboard.Get<IAdministrationService>().GetCurrentOrganisationInfoAsync()).SentUpgradeRequest);
         Assert.Contains("Zonstad", ApiServer.LastMailTo(ApiServer.AdminEmail).Body);
 
         var contact = dashboard.Render<ContactForm>();
         var before = MailRecord.Sent.LastOrDefault();
         Type(contact, "0687654321");
-        Button(contact, "Versturen").Click();
+        await contact.ClickAsync(dashboard.Text("Submit"));
         Assert.Contains("0687654321", MailAfter(contact, before).Body);
 
         var form = await dialogs.InvokeAsync(() => dialogService.ShowAsync<RMContactFormDialog>("Contact"));
