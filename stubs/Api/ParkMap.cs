@@ -13,13 +13,16 @@ public static class ParkMap
     /// <summary>The organisation with that identifier, created (named after it) when missing.</summary>
     public static async Task<Organisation> Organisation(DatabaseContext db, string identifier)
     {
-        var org = await db.Organisations.Include(o => o.LeafletBoundaryCoords).FirstOrDefaultAsync(o => o.Identifier == identifier);
-        if (org != null) return org;
-        org = Api.NewOrganisation(identifier, false, "nl-NL");
-        org.Identifier = identifier;
-        db.Organisations.Add(org);
+        var organisation = await db.Organisations
+            .Include(o => o.LeafletBoundaryCoords)
+            .FirstOrDefaultAsync(o => o.Identifier == identifier);
+        if (organisation != null)
+            return organisation;
+        organisation = Api.NewOrganisation(identifier, false, "nl-NL");
+        organisation.Identifier = identifier;
+        db.Organisations.Add(organisation);
         await db.SaveChangesAsync();
-        return org;
+        return organisation;
     }
 
     /// <summary>
@@ -27,11 +30,17 @@ public static class ParkMap
     /// once: LineStrings with a highway become country roads, polygons with an exceptionidentifier
     /// exception zones, other polygons map locations; the bbox is the boundary.
     /// </summary>
-    public static void Load(DatabaseContext db, IConfiguration cfg, ILogger log)
+    public static void Load(DatabaseContext db, IConfiguration configuration, ILogger logger)
     {
-        if (cfg["PARK_MAP_FILE"] is not { Length: > 0 } file) return;
-        var org = Organisation(db, cfg["PARK_MAP_ORGANISATION"] ?? cfg["ADMIN_ORGANISATION"] ?? "example-park").Result;
-        if (db.MapLocations.Any(m => m.OrganisationID == org.OrganisationID) || db.CountryRoads.Any(r => r.OrganisationID == org.OrganisationID)) return;
+        var file = configuration["PARK_MAP_FILE"];
+        if (string.IsNullOrEmpty(file))
+            return;
+        var identifier = configuration["PARK_MAP_ORGANISATION"] ?? configuration["ADMIN_ORGANISATION"] ?? "example-park";
+        var organisation = Organisation(db, identifier).Result;
+        var organisationId = organisation.OrganisationID;
+        if (db.MapLocations.Any(m => m.OrganisationID == organisationId) || db.CountryRoads.Any(r => r.OrganisationID == organisationId))
+            return;
+
         var raw = JObject.Parse(File.ReadAllText(file));
         var map = raw.ToObject<CampingMap>()!;
         foreach (var (feature, json) in map.features.Zip(raw["features"]!))
@@ -39,28 +48,36 @@ public static class ParkMap
             if (feature.geometry.type == "LineString" && feature.properties.highway != null)
             {
                 var road = json.ToObject<Road>()!;
-                db.CountryRoads.Add(new CountryRoad(road.properties.name ?? "", int.TryParse(road.properties.maxspeed, out var speed) ? speed : null,
-                    road.properties.oneway == "yes", road.geometry.GetCoordinates(), road.properties.surface ?? "", org.OrganisationID, road.properties.motor_vehicle != "no"));
+                var properties = road.properties;
+                int? maxSpeed = int.TryParse(properties.maxspeed, out var speed) ? speed : null;
+                db.CountryRoads.Add(new CountryRoad(properties.name ?? "", maxSpeed, properties.oneway == "yes",
+                    road.geometry.GetCoordinates(), properties.surface ?? "", organisationId, properties.motor_vehicle != "no"));
             }
             else if (feature.geometry.type == "Polygon")
             {
                 var polygon = json.ToObject<Polygon>()!;
                 var vertices = polygon.geometry.coordinates[0].Select(c => new DbCoords((decimal)c[1], (decimal)c[0])).ToList();
                 if (polygon.properties.exceptionidentifier != null)
-                    db.ExceptionZones.Add(new ExceptionZone(org.OrganisationID, polygon.properties.exceptionidentifier, vertices));
+                {
+                    db.ExceptionZones.Add(new ExceptionZone(organisationId, polygon.properties.exceptionidentifier, vertices));
+                }
                 else
-                    db.MapLocations.Add(new MapLocation(org.OrganisationID, polygon.properties.name, new DbCoords(vertices.Average(v => v.Latitude), vertices.Average(v => v.Longitude)),
-                        vertices, feature.properties.buildingtype ?? polygon.properties.building, feature.properties.displayname ?? ""));
+                {
+                    var marker = new DbCoords(vertices.Average(v => v.Latitude), vertices.Average(v => v.Longitude));
+                    var buildingType = feature.properties.buildingtype ?? polygon.properties.building;
+                    db.MapLocations.Add(new MapLocation(organisationId, polygon.properties.name, marker, vertices,
+                        buildingType, feature.properties.displayname ?? ""));
+                }
             }
         }
         var box = map.GetBoundaryBox();
         if (box.Count == 4)
         {
             var (minX, maxX, minY, maxY) = box.FitOnOsm();
-            org.SetBoundaryCoords(box, minX, maxX, minY, maxY);
-            org.CentreCoords = new DbCoords(box.Average(c => c.Latitude), box.Average(c => c.Longitude));
+            organisation.SetBoundaryCoords(box, minX, maxX, minY, maxY);
+            organisation.CentreCoords = new DbCoords(box.Average(c => c.Latitude), box.Average(c => c.Longitude));
         }
         db.SaveChanges();
-        log.LogInformation("Loaded park map {File} into organisation {Identifier}", file, org.Identifier);
+        logger.LogInformation("Loaded park map {File} into organisation {Identifier}", file, organisation.Identifier);
     }
 }
