@@ -21,17 +21,17 @@ public static class ContentRoutes
 
     static T Copy<T>(object update) => JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(update))!;
 
-    static int Id(HttpContext ctx, string name) => int.TryParse(ctx.Request.Query[name], out var id) ? id : throw Bad("Geen id opgegeven");
+    static int Id(HttpContext ctx, string name) => int.TryParse(ctx.Request.Query[name], out var id) ? id : throw BadRequest("Geen id opgegeven");
 
     static async Task<E> One<E>(Api a, IQueryable<E> q, int id) where E : class =>
-        await q.FirstOrDefaultAsync(e => EF.Property<int>(e, typeof(E).Name + "ID") == id) ?? throw Bad("Niet gevonden");
+        await q.FirstOrDefaultAsync(e => EF.Property<int>(e, typeof(E).Name + "ID") == id) ?? throw BadRequest("Niet gevonden");
 
     /// <summary>Fills the names, descriptions and button texts of the DTOs from the loaded entities in the request's language.</summary>
     static object Loc(Api a, object dto, HashSet<object>? seen = null)
     {
         seen ??= new(ReferenceEqualityComparer.Instance);
         if (!seen.Add(dto)) return dto;
-        string L(Translation t) => t?.Translate(a.Lang)!;
+        string L(Translation t) => t?.Translate(a.Language)!;
         switch (dto)
         {
             case IPlainHotspot p:
@@ -61,10 +61,10 @@ public static class ContentRoutes
     /// <summary>The four reads of one kind: list, list with translations, one, one with translations.</summary>
     static void Reads<E, P, X>(RouteGroupBuilder g, string name, string idName, Func<Api, int, IQueryable<E>> query) where E : class
     {
-        g.MapGet($"get{name}s", async (Api a) => R((await query(a, await a.OrgId()).ToListAsync()).Select(e => (P)Loc(a, a.Map.Map<P>(e)!)).ToList()));
-        g.MapGet($"get{name}swithtranslations", async (Api a) => R((await query(a, await a.OrgId()).ToListAsync()).Select(e => (X)Loc(a, a.Map.Map<X>(e)!)).ToList()));
-        g.MapGet($"get{name}", async (HttpContext ctx, Api a) => R((P)Loc(a, a.Map.Map<P>(await One(a, query(a, await a.OrgId()), Id(ctx, idName)))!)));
-        g.MapGet($"get{name}withtranslations", async (HttpContext ctx, Api a) => R((X)Loc(a, a.Map.Map<X>(await One(a, query(a, await a.OrgId()), Id(ctx, idName)))!)));
+        g.MapGet($"get{name}s", async (Api a) => Success((await query(a, await a.CurrentOrganisationId()).ToListAsync()).Select(e => (P)Loc(a, a.Mapper.Map<P>(e)!)).ToList()));
+        g.MapGet($"get{name}swithtranslations", async (Api a) => Success((await query(a, await a.CurrentOrganisationId()).ToListAsync()).Select(e => (X)Loc(a, a.Mapper.Map<X>(e)!)).ToList()));
+        g.MapGet($"get{name}", async (HttpContext ctx, Api a) => Success((P)Loc(a, a.Mapper.Map<P>(await One(a, query(a, await a.CurrentOrganisationId()), Id(ctx, idName)))!)));
+        g.MapGet($"get{name}withtranslations", async (HttpContext ctx, Api a) => Success((X)Loc(a, a.Mapper.Map<X>(await One(a, query(a, await a.CurrentOrganisationId()), Id(ctx, idName)))!)));
     }
 
     /// <summary>Create, update, delete, picture upload and id-by-Dutch-name of one kind.</summary>
@@ -74,37 +74,37 @@ public static class ContentRoutes
         u.MapPost($"create{name}", async (C r, Api a) =>
         {
             var e = new E();
-            await apply(a, e, a.Valid(r));
+            await apply(a, e, a.Validated(r));
             a.Db.Add(e);
             await a.Db.SaveChangesAsync();
-            return Done();
+            return Success();
         });
         u.MapPost($"update{name}", async (U r, Api a) =>
         {
-            await apply(a, await One(a, query(a, await a.OrgId()), id(a.Valid(r))), Copy<C>(r));
+            await apply(a, await One(a, query(a, await a.CurrentOrganisationId()), id(a.Validated(r))), Copy<C>(r));
             await a.Db.SaveChangesAsync();
-            return Done();
+            return Success();
         });
         u.MapDelete($"delete{name}", async ([FromBody] int id, Api a) =>
         {
-            remove(a, await One(a, query(a, await a.OrgId()), id));
+            remove(a, await One(a, query(a, await a.CurrentOrganisationId()), id));
             await a.Db.SaveChangesAsync();
-            return Done();
+            return Success();
         });
         if (picture != null)
             u.MapPost("uploadpicture", async (HttpContext ctx, Api a) =>
             {
-                picture(await One(a, query(a, await a.OrgId()), Id(ctx, pictureId!)), await a.Upload("profilepicture"));
+                picture(await One(a, query(a, await a.CurrentOrganisationId()), Id(ctx, pictureId!)), await a.SaveUpload("profilepicture"));
                 await a.Db.SaveChangesAsync();
-                return Done();
+                return Success();
             });
         if (dutchName != null)
             u.MapGet($"get{name}id", async (HttpContext ctx, Api a) =>
             {
                 var wanted = ctx.Request.Query[nameQuery!].ToString();
-                var all = await query(a, await a.OrgId()).ToListAsync();
+                var all = await query(a, await a.CurrentOrganisationId()).ToListAsync();
                 var ids = all.Where(e => dutchName(e) == wanted).Select(e => a.Db.Entry(e).Property<int>(typeof(E).Name + "ID").CurrentValue).ToList();
-                return R(ids.Count > 0 ? ids.Max() : throw Bad("Niet gevonden"));
+                return Success(ids.Count > 0 ? ids.Max() : throw BadRequest("Niet gevonden"));
             });
     }
 
@@ -142,13 +142,13 @@ public static class ContentRoutes
             eg.MapGet(path, async (long unixTimestamp, Api a) =>
             {
                 var day = Day(DateTime.FromFileTimeUtc(unixTimestamp));
-                var events = (await Events(a, await a.OrgId()).ToListAsync()).Where(e => Day(e.Date) == day
+                var events = (await Events(a, await a.CurrentOrganisationId()).ToListAsync()).Where(e => Day(e.Date) == day
                     || (e.RepeatsDaily && Day(e.Date) <= day) || (e.RepeatsWeekly && Day(e.Date) <= day && Day(e.Date).DayOfWeek == day.DayOfWeek));
-                return R(events.Select(e => Loc(a, expanded ? a.Map.Map<PlainEventExpanded>(e) : a.Map.Map<PlainEvent>(e))).ToList());
+                return Success(events.Select(e => Loc(a, expanded ? a.Mapper.Map<PlainEventExpanded>(e) : a.Mapper.Map<PlainEvent>(e))).ToList());
             });
         Writes<Event, CreateEventRequest, UpdateEventRequest>(eu, "event", Events, r => r.EventID, async (a, e, r) =>
         {
-            if (e.EventID == 0) (e.OrganisationID, e.CreationDateUtc) = (await a.OrgId(), DateTime.UtcNow);
+            if (e.EventID == 0) (e.OrganisationID, e.CreationDateUtc) = (await a.CurrentOrganisationId(), DateTime.UtcNow);
             (e.Latitude, e.Longitude, e.MarkerIconName, e.Date, e.IsVisible) = (r.Latitude, r.Longitude, r.MarkerIconName, r.Date.ToUniversalTime(), r.IsVisible);
             (e.StartingTimeUtc, e.EndingTimeUtc) = (r.StartTimeUtc?.ToDateTime(), r.EndTimeUtc?.ToDateTime());
             (e.RepeatsDaily, e.RepeatsWeekly, e.AllowOnlineEnroll, e.MaxParticipants, e.CurrentParticipants) = (r.RepeatsDaily, r.RepeatsWeekly, r.AllowOnlineEnroll, r.MaxParticipants, r.CurrentParticipants);
@@ -165,17 +165,17 @@ public static class ContentRoutes
         Reads<Hotspot, PlainHotspot, PlainHotspotExpanded>(hg, "hotspot", "hotspotid", Hotspots);
         Reads<HotspotGroup, PlainHotspotGroup, PlainHotspotGroupExpanded>(hg, "hotspotgroup", "hotspotgroupid", Groups);
         hg.MapGet("gethotspotswithoutgroup", async (Api a) =>
-            R((await Hotspots(a, await a.OrgId()).Where(h => h.HotspotGroupID == null).ToListAsync()).Select(h => (PlainHotspot)Loc(a, a.Map.Map<PlainHotspot>(h))).ToList()));
+            Success((await Hotspots(a, await a.CurrentOrganisationId()).Where(h => h.HotspotGroupID == null).ToListAsync()).Select(h => (PlainHotspot)Loc(a, a.Mapper.Map<PlainHotspot>(h))).ToList()));
         Writes<Hotspot, CreateHotspotRequest, UpdateHotspotRequest>(hu, "hotspot", Hotspots, r => r.HotspotID, async (a, h, r) =>
         {
-            var org = await a.OrgId();
+            var org = await a.CurrentOrganisationId();
             if (h.HotspotID == 0)
             {
                 (h.OrganisationID, h.CreationDateUtc) = (org, DateTime.UtcNow);
                 h.Order = (await a.Db.Hotspots.Where(x => x.OrganisationID == org).MaxAsync(x => (int?)x.Order) ?? 0) + 1;
                 h.FileKey = await a.Db.FileKeys.FindAsync(r.FileKeyID) ?? new FileKey { Key = string.Empty };
             }
-            if (r.HotspotGroupID != null && !await a.Db.HotspotGroups.AnyAsync(g => g.HotspotGroupID == r.HotspotGroupID && g.OrganisationID == org)) throw Bad("Categorie niet gevonden");
+            if (r.HotspotGroupID != null && !await a.Db.HotspotGroups.AnyAsync(g => g.HotspotGroupID == r.HotspotGroupID && g.OrganisationID == org)) throw BadRequest("Categorie niet gevonden");
             (h.Latitude, h.Longitude, h.HotspotGroupID, h.MarkerIconName, h.IsVisible, h.DefaultVisible) = (r.Latitude, r.Longitude, r.HotspotGroupID, r.MarkerIconName ?? "", r.IsVisible, r.DefaultVisible);
             (h.HasOpeningTimes, h.HasButtonToExternalSite, h.LastUpdateUtc) = (r.HasOpeningTimes, r.HasButtonToExternalSite, DateTime.UtcNow);
             var t = r.OpeningTimes;
@@ -193,7 +193,7 @@ public static class ContentRoutes
         {
             if (g.HotspotGroupID == 0)
             {
-                var org = await a.OrgId();
+                var org = await a.CurrentOrganisationId();
                 (g.OrganisationID, g.CreationDateUtc) = (org, DateTime.UtcNow);
                 g.Order = (await a.Db.HotspotGroups.Where(x => x.OrganisationID == org).MaxAsync(x => (int?)x.Order) ?? 0) + 1;
             }
@@ -206,22 +206,22 @@ public static class ContentRoutes
         });
         hu.MapPost("sethotspotposition", async (SetHotspotPositionRequest r, Api a) =>
         {
-            var all = await Hotspots(a, await a.OrgId()).ToListAsync();
-            var item = all.FirstOrDefault(h => h.HotspotID == a.Valid(r).HotspotID) ?? throw Bad("Niet gevonden");
+            var all = await Hotspots(a, await a.CurrentOrganisationId()).ToListAsync();
+            var item = all.FirstOrDefault(h => h.HotspotID == a.Validated(r).HotspotID) ?? throw BadRequest("Niet gevonden");
             await Position(all.Where(h => h.HotspotGroupID == item.HotspotGroupID).ToList(), item, r.Position, (h, i) => h.Order = i, () => a.Db.SaveChangesAsync());
-            return Done();
+            return Success();
         });
         hu.MapPost("sethotspotgroupposition", async (SetHotspotGroupPositionRequest r, Api a) =>
         {
-            var all = await Groups(a, await a.OrgId()).ToListAsync();
-            var item = all.FirstOrDefault(g => g.HotspotGroupID == a.Valid(r).HotspotGroupID) ?? throw Bad("Niet gevonden");
+            var all = await Groups(a, await a.CurrentOrganisationId()).ToListAsync();
+            var item = all.FirstOrDefault(g => g.HotspotGroupID == a.Validated(r).HotspotGroupID) ?? throw BadRequest("Niet gevonden");
             await Position(all, item, r.Position, (g, i) => g.Order = i, () => a.Db.SaveChangesAsync());
-            return Done();
+            return Success();
         });
         hg.MapPost("submitcontactform", (ContactFormRequest r, Api a) =>
         {
-            a.Mail.Send(a.Cfg["ADMIN_EMAIL"] ?? "", $"Contactformulier {r.StoreName}", $"{r.Name} <{r.Email}>: {r.Message}");
-            return Done();
+            a.Mail.Send(a.Configuration["ADMIN_EMAIL"] ?? "", $"Contactformulier {r.StoreName}", $"{r.Name} <{r.Email}>: {r.Message}");
+            return Success();
         });
     }
 }

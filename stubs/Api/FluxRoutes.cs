@@ -18,14 +18,14 @@ public static class FluxRoutes
     {
         var outstanding = Expression.Lambda<Func<E, bool>>(Expression.Not(applied.Body), applied.Parameters);
         var kind = name.EndsWith("Lots") ? name[..^1] : name[..^5] + "Road";
-        g.MapGet("GetAlreadyApplied" + name, async (Api a) => R(a.Map.Map<List<P>>(await query(a.Db, await a.OrgId()).Where(applied).ToListAsync())));
-        g.MapGet("GetOutstanding" + name, async (Api a) => R(a.Map.Map<List<P>>(await query(a.Db, await a.OrgId()).Where(outstanding).ToListAsync())));
+        g.MapGet("GetAlreadyApplied" + name, async (Api a) => Success(a.Mapper.Map<List<P>>(await query(a.Db, await a.CurrentOrganisationId()).Where(applied).ToListAsync())));
+        g.MapGet("GetOutstanding" + name, async (Api a) => Success(a.Mapper.Map<List<P>>(await query(a.Db, await a.CurrentOrganisationId()).Where(outstanding).ToListAsync())));
         g.MapDelete($"Delete{kind}Request", async ([FromBody] int id, Api a) =>
         {
-            a.Db.Remove(await query(a.Db, await a.OrgId()).Where(outstanding).FirstOrDefaultAsync(e => EF.Property<int>(e, typeof(E).Name + "ID") == id)
-                ?? throw Bad("Dit verzoek bestaat niet (meer)"));
+            a.Db.Remove(await query(a.Db, await a.CurrentOrganisationId()).Where(outstanding).FirstOrDefaultAsync(e => EF.Property<int>(e, typeof(E).Name + "ID") == id)
+                ?? throw BadRequest("Dit verzoek bestaat niet (meer)"));
             await a.Db.SaveChangesAsync();
-            return Done();
+            return Success();
         });
     }
 
@@ -33,23 +33,23 @@ public static class FluxRoutes
 
     static async Task<CountryRoad> Road(Api a, int id)
     {
-        var org = await a.OrgId();
+        var org = await a.CurrentOrganisationId();
         return
-        await a.Db.CountryRoads.FirstOrDefaultAsync(r => r.CountryRoadID == id && r.OrganisationID == org && !r.IsDeleted) ?? throw Bad("Deze weg bestaat niet");
+        await a.Db.CountryRoads.FirstOrDefaultAsync(r => r.CountryRoadID == id && r.OrganisationID == org && !r.IsDeleted) ?? throw BadRequest("Deze weg bestaat niet");
     }
 
     static async Task<MapLocation> Lot(Api a, int id)
     {
-        var org = await a.OrgId();
+        var org = await a.CurrentOrganisationId();
         return
-        await a.Db.MapLocations.FirstOrDefaultAsync(m => m.MapLocationID == id && m.OrganisationID == org && !m.IsDeleted) ?? throw Bad("Deze kavel bestaat niet");
+        await a.Db.MapLocations.FirstOrDefaultAsync(m => m.MapLocationID == id && m.OrganisationID == org && !m.IsDeleted) ?? throw BadRequest("Deze kavel bestaat niet");
     }
 
     static async Task<ZalneVio.Shared.Models.ApiResponse> Add(Api a, object request)
     {
         a.Db.Add(request);
         await a.Db.SaveChangesAsync();
-        return Done();
+        return Success();
     }
 
     public static void Map(WebApplication app)
@@ -57,8 +57,8 @@ public static class FluxRoutes
         var g = app.MapGroup("/flux").SignedIn();
         g.MapGet("GetCountryRoads", async (Api a) =>
         {
-            var org = await a.OrgId();
-            return R(a.Map.Map<List<PlainCountryRoad>>(await a.Db.CountryRoads.Where(r => r.OrganisationID == org && !r.IsDeleted).OrderBy(r => r.CountryRoadID).ToListAsync()));
+            var org = await a.CurrentOrganisationId();
+            return Success(a.Mapper.Map<List<PlainCountryRoad>>(await a.Db.CountryRoads.Where(r => r.OrganisationID == org && !r.IsDeleted).OrderBy(r => r.CountryRoadID).ToListAsync()));
         });
         Family<ChangeCountryRoad, PlainChangeCountryRoad>(g, "ChangeCountryRoads", (db, o) => db.ChangeCountryRoads.Include(x => x.CountryRoad).Where(x => x.CountryRoad.OrganisationID == o), x => x.ChangeAppliedDateUtc != null);
         Family<NewCountryRoad, PlainNewCountryRoad>(g, "NewCountryRoads", (db, o) => db.NewCountryRoads.Where(x => x.OrganisationID == o), x => x.ChangeAppliedDateUtc != null);
@@ -70,35 +70,35 @@ public static class FluxRoutes
         g.MapPost("RequestChangeCountryRoad", async (ChangeCountryRoadRequest r, Api a) =>
         {
             var road = await Road(a, r.CountryRoadID);
-            if (await a.Db.ChangeCountryRoads.AnyAsync(x => x.CountryRoadID == road.CountryRoadID && x.ChangeAppliedDateUtc == null)) throw Bad("Er staat al een wijzigingsverzoek open voor deze weg");
-            return await Add(a, new ChangeCountryRoad(r.Name, r.MaxSpeed, r.IsOneWay, r.Surface ?? road.Surface, road.CountryRoadID, a.Claim("UserID"), r.FlipRoadDirection, r.CarsAllowed));
+            if (await a.Db.ChangeCountryRoads.AnyAsync(x => x.CountryRoadID == road.CountryRoadID && x.ChangeAppliedDateUtc == null)) throw BadRequest("Er staat al een wijzigingsverzoek open voor deze weg");
+            return await Add(a, new ChangeCountryRoad(r.Name, r.MaxSpeed, r.IsOneWay, r.Surface ?? road.Surface, road.CountryRoadID, a.ClaimValue("UserID"), r.FlipRoadDirection, r.CarsAllowed));
         });
         g.MapPost("RequestNewCountryRoad", async (NewCountryRoadRequest r, Api a) =>
-            await Add(a, new NewCountryRoad(r.Name ?? "", r.MaxSpeed, r.IsOneWay, Coords(r.Vertices), r.Surface ?? "", await a.OrgId(), a.Claim("UserID"),
+            await Add(a, new NewCountryRoad(r.Name ?? "", r.MaxSpeed, r.IsOneWay, Coords(r.Vertices), r.Surface ?? "", await a.CurrentOrganisationId(), a.ClaimValue("UserID"),
                 r.StartPointConnectsToCountryRoadID, r.EndPointConnectsToCountryRoadID, r.CarsAllowed)));
         g.MapPost("RequestDeleteCountryRoad", async (DeleteCountryRoadRequest r, Api a) =>
         {
             var road = await Road(a, r.CountryRoadID);
-            if (await a.Db.DeleteCountryRoads.AnyAsync(x => x.CountryRoadID == road.CountryRoadID && x.ChangeAppliedDateUtc == null)) throw Bad("Er staat al een verwijderverzoek open voor deze weg");
-            return await Add(a, new DeleteCountryRoad(road.CountryRoadID, a.Claim("UserID")));
+            if (await a.Db.DeleteCountryRoads.AnyAsync(x => x.CountryRoadID == road.CountryRoadID && x.ChangeAppliedDateUtc == null)) throw BadRequest("Er staat al een verwijderverzoek open voor deze weg");
+            return await Add(a, new DeleteCountryRoad(road.CountryRoadID, a.ClaimValue("UserID")));
         });
         g.MapPost("RequestChangeLot", async (ChangeLotRequest r, Api a) =>
         {
             var lot = await Lot(a, r.MapLocationID);
-            if (await a.Db.ChangeLots.AnyAsync(x => x.MapLocationID == lot.MapLocationID && x.ChangeAppliedUtc == null)) throw Bad("Er staat al een wijzigingsverzoek open voor deze kavel");
-            return await Add(a, new ChangeLot(r.NewName ?? "", lot.MapLocationID, a.Claim("UserID")));
+            if (await a.Db.ChangeLots.AnyAsync(x => x.MapLocationID == lot.MapLocationID && x.ChangeAppliedUtc == null)) throw BadRequest("Er staat al een wijzigingsverzoek open voor deze kavel");
+            return await Add(a, new ChangeLot(r.NewName ?? "", lot.MapLocationID, a.ClaimValue("UserID")));
         });
         g.MapPost("RequestNewLot", async (NewLotRequest r, Api a) =>
         {
             var vertices = Coords(r.Vertices);
             var marker = r.MarkerLocation ?? vertices.Select(v => new PlainDbCoords(v.Latitude, v.Longitude)).AveragePoint();
-            return await Add(a, new NewLot(await a.OrgId(), r.Name ?? "", new DbCoords(marker.Latitude, marker.Longitude), vertices, a.Claim("UserID")));
+            return await Add(a, new NewLot(await a.CurrentOrganisationId(), r.Name ?? "", new DbCoords(marker.Latitude, marker.Longitude), vertices, a.ClaimValue("UserID")));
         });
         g.MapPost("RequestDeleteLot", async (DeleteLotRequest r, Api a) =>
         {
             var lot = await Lot(a, r.MapLocationID);
-            if (await a.Db.DeleteLots.AnyAsync(x => x.MapLocationID == lot.MapLocationID && x.ChangeAppliedUtc == null)) throw Bad("Er staat al een verwijderverzoek open voor deze kavel");
-            return await Add(a, new DeleteLot(lot.MapLocationID, a.Claim("UserID")));
+            if (await a.Db.DeleteLots.AnyAsync(x => x.MapLocationID == lot.MapLocationID && x.ChangeAppliedUtc == null)) throw BadRequest("Er staat al een verwijderverzoek open voor deze kavel");
+            return await Add(a, new DeleteLot(lot.MapLocationID, a.ClaimValue("UserID")));
         });
     }
 }

@@ -21,17 +21,17 @@ public static class Routes
 
     /// <summary>Signed in and a stored admin flag.</summary>
     public static RouteGroupBuilder Admin(this RouteGroupBuilder g) => g.SignedIn()
-        .AddEndpointFilter(async (ic, next) => { await ic.HttpContext.RequestServices.GetRequiredService<Api>().Admin(); return await next(ic); });
+        .AddEndpointFilter(async (ic, next) => { await ic.HttpContext.RequestServices.GetRequiredService<Api>().RequireAdmin(); return await next(ic); });
 
-    static async Task<LoginResponse> Login(Api a, ApplicationUser u) => new(await a.Token(u), u.CultureString);
+    static async Task<LoginResponse> Login(Api a, ApplicationUser u) => new(await a.TokenFor(u), u.CultureString);
 
     static async Task NewUser(Api a, string email, string password, string given, string surname, string culture, List<Organisation> orgs)
     {
-        if (await a.Users.FindByEmailAsync(email) != null) throw Bad("Er bestaat al een account met dit e-mailadres");
-        if (orgs.Count == 0) throw Bad("Organisatie niet gevonden");
+        if (await a.Users.FindByEmailAsync(email) != null) throw BadRequest("Er bestaat al een account met dit e-mailadres");
+        if (orgs.Count == 0) throw BadRequest("Organisatie niet gevonden");
         var user = new ApplicationUser(email, false, orgs[0].OrganisationID, culture ?? "nl-NL") { Organisations = orgs };
-        Check(await a.Users.CreateAsync(user, password));
-        Check(await a.Users.AddClaimsAsync(user, [new Claim("GivenName", given ?? ""), new Claim("Surname", surname ?? "")]));
+        EnsureSucceeded(await a.Users.CreateAsync(user, password));
+        EnsureSucceeded(await a.Users.AddClaimsAsync(user, [new Claim("GivenName", given ?? ""), new Claim("Surname", surname ?? "")]));
     }
 
     public static void MapUsers(WebApplication app)
@@ -42,97 +42,97 @@ public static class Routes
 
         p.MapPost("login", async (LoginRequest r, Api a) =>
         {
-            a.Valid(r);
+            a.Validated(r);
             var user = await a.Users.FindByEmailAsync(r.Email);
-            if (user == null || !await a.Users.CheckPasswordAsync(user, r.Password)) throw Bad("Het e-mailadres of wachtwoord is onjuist");
+            if (user == null || !await a.Users.CheckPasswordAsync(user, r.Password)) throw BadRequest("Het e-mailadres of wachtwoord is onjuist");
             user.LastLoginUtc = DateTime.UtcNow;
-            Check(await a.Users.UpdateAsync(user));
-            return R(await Login(a, user));
+            EnsureSucceeded(await a.Users.UpdateAsync(user));
+            return Success(await Login(a, user));
         });
         p.MapPost("register", async (RegisterRequest r, Api a) =>
         {
-            a.Valid(r);
-            if (await a.Users.FindByEmailAsync(r.Email) != null) throw Bad("Er bestaat al een account met dit e-mailadres");
+            a.Validated(r);
+            if (await a.Users.FindByEmailAsync(r.Email) != null) throw BadRequest("Er bestaat al een account met dit e-mailadres");
             var orgs = r.CampingNames.Select(n => NewOrganisation(n, true, r.CultureString)).ToList();
             a.Db.Organisations.AddRange(orgs);
             await a.Db.SaveChangesAsync();
             await NewUser(a, r.Email, r.Password, r.FirstName, r.LastName, r.CultureString, orgs);
-            return Done();
+            return Success();
         });
         p.MapPost("forgotpassword", async ([FromBody] string email, Api a) =>
         {
             if (await a.Users.FindByEmailAsync(email ?? "") is { } user)
                 a.Mail.Send(user.Email!, "Wachtwoord vergeten", $"Reset token: {await a.Users.GeneratePasswordResetTokenAsync(user)}");
-            return Done();
+            return Success();
         });
         p.MapPost("resetpassword", async (ResetPasswordRequest r, Api a) =>
         {
-            a.Valid(r);
-            var user = await a.Users.FindByEmailAsync(r.Email) ?? throw Bad("De wachtwoordvergeten code is ongeldig");
+            a.Validated(r);
+            var user = await a.Users.FindByEmailAsync(r.Email) ?? throw BadRequest("De wachtwoordvergeten code is ongeldig");
             var result = await a.Users.ResetPasswordAsync(user, r.Token, r.NewPassword);
-            if (result.Errors.Any(e => e.Code == "InvalidToken")) throw Bad("De wachtwoordvergeten code is ongeldig");
-            Check(result);
-            return Done();
+            if (result.Errors.Any(e => e.Code == "InvalidToken")) throw BadRequest("De wachtwoordvergeten code is ongeldig");
+            EnsureSucceeded(result);
+            return Success();
         });
         u.MapPost("changepassword", async (ChangePasswordRequest r, Api a) =>
         {
-            a.Valid(r);
-            var result = await a.Users.ChangePasswordAsync(await a.Me(), r.OldPassword, r.NewPassword);
-            if (result.Errors.Any(e => e.Code == "PasswordMismatch")) throw Bad("Het oude wachtwoord is onjuist");
-            Check(result);
-            return Done();
+            a.Validated(r);
+            var result = await a.Users.ChangePasswordAsync(await a.CurrentUser(), r.OldPassword, r.NewPassword);
+            if (result.Errors.Any(e => e.Code == "PasswordMismatch")) throw BadRequest("Het oude wachtwoord is onjuist");
+            EnsureSucceeded(result);
+            return Success();
         });
         u.MapPost("changeuserinfo", async (UpdateUserInfoRequest r, Api a) =>
         {
-            var user = await a.Me();
-            if (r.Email != user.Email && await a.Users.FindByEmailAsync(r.Email ?? "") != null) throw Bad("Er bestaat al een account met dit e-mailadres");
+            var user = await a.CurrentUser();
+            if (r.Email != user.Email && await a.Users.FindByEmailAsync(r.Email ?? "") != null) throw BadRequest("Er bestaat al een account met dit e-mailadres");
             user.Email = user.UserName = r.Email;
-            Check(await a.Users.UpdateAsync(user));
+            EnsureSucceeded(await a.Users.UpdateAsync(user));
             foreach (var (type, value) in new[] { ("GivenName", r.GivenName), ("Surname", r.SurName) })
             {
-                Check(await a.Users.RemoveClaimsAsync(user, (await a.Users.GetClaimsAsync(user)).Where(c => c.Type == type)));
-                Check(await a.Users.AddClaimAsync(user, new Claim(type, value ?? "")));
+                EnsureSucceeded(await a.Users.RemoveClaimsAsync(user, (await a.Users.GetClaimsAsync(user)).Where(c => c.Type == type)));
+                EnsureSucceeded(await a.Users.AddClaimAsync(user, new Claim(type, value ?? "")));
             }
-            return R(await Login(a, user));
+            return Success(await Login(a, user));
         });
         u.MapGet("getusers", async (Api a) =>
         {
-            var me = await a.Me();
-            var org = me.IsAdmin ? 0 : await a.OrgId();
-            return R(a.Map.Map<List<PlainUser>>(await a.Db.Users.Where(x => me.IsAdmin || x.Organisations.Any(o => o.OrganisationID == org)).OrderBy(x => x.Email).ToListAsync()));
+            var me = await a.CurrentUser();
+            var org = me.IsAdmin ? 0 : await a.CurrentOrganisationId();
+            return Success(a.Mapper.Map<List<PlainUser>>(await a.Db.Users.Where(x => me.IsAdmin || x.Organisations.Any(o => o.OrganisationID == org)).OrderBy(x => x.Email).ToListAsync()));
         });
         ad.MapGet("getuser", async (string userid, Api a) =>
-            R(a.Map.Map<PlainUser>(await a.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden"))));
+            Success(a.Mapper.Map<PlainUser>(await a.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden"))));
         ad.MapDelete("deleteuser", async (string userid, Api a) =>
         {
-            Check(await a.Users.DeleteAsync(await a.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden")));
-            return Done();
+            EnsureSucceeded(await a.Users.DeleteAsync(await a.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden")));
+            return Success();
         });
         u.MapPost("updateuserculture", async ([FromBody] string culture, Api a) =>
         {
-            var user = await a.Me();
+            var user = await a.CurrentUser();
             user.CultureString = culture;
-            Check(await a.Users.UpdateAsync(user));
-            return Done();
+            EnsureSucceeded(await a.Users.UpdateAsync(user));
+            return Success();
         });
-        u.MapGet("getuserculture", async (Api a) => R((await a.Me()).CultureString));
+        u.MapGet("getuserculture", async (Api a) => Success((await a.CurrentUser()).CultureString));
         u.MapPost("changeUserOrganisation", async ([FromBody] int organisationID, Api a) =>
         {
-            var user = await a.Me();
-            if (!user.IsAdmin && !user.Organisations.Any(o => o.OrganisationID == organisationID)) throw Bad("Deze organisatie is niet aan u gekoppeld");
-            user.CurrentOrganisationID = (await a.Org(organisationID)).OrganisationID;
-            Check(await a.Users.UpdateAsync(user));
-            return R(await Login(a, user));
+            var user = await a.CurrentUser();
+            if (!user.IsAdmin && !user.Organisations.Any(o => o.OrganisationID == organisationID)) throw BadRequest("Deze organisatie is niet aan u gekoppeld");
+            user.CurrentOrganisationID = (await a.CurrentOrganisation(organisationID)).OrganisationID;
+            EnsureSucceeded(await a.Users.UpdateAsync(user));
+            return Success(await Login(a, user));
         });
         ad.MapPost("adduser", async (AddUserRequest r, Api a) =>
         {
-            a.Valid(r);
+            a.Validated(r);
             var ids = r.Organisations.Select(o => o.OrganisationID).ToList();
             var orgs = await a.Db.Organisations.Where(o => ids.Contains(o.OrganisationID) && !o.SoftDeleted).ToListAsync();
             var password = r.PasswordByMail ? "Zv-" + Guid.NewGuid().ToString("N")[..12] + "aA1!" : r.Password;
             await NewUser(a, r.Email, password, r.FirstName, r.LastName, "nl-NL", orgs);
             if (r.PasswordByMail) a.Mail.Send(r.Email, "Uw account", $"Uw wachtwoord: {password}");
-            return Done();
+            return Success();
         });
     }
 
@@ -140,7 +140,7 @@ public static class Routes
         q.Include(o => o.CentreCoords).Include(o => o.MapImageTopRightCoords).Include(o => o.MapImageBottomLeftCoords);
 
     static async Task<Organisation> Load(Api a, int id) =>
-        await a.Db.Organisations.Full().FirstOrDefaultAsync(o => o.OrganisationID == id && !o.SoftDeleted) ?? throw Bad("Organisatie niet gevonden");
+        await a.Db.Organisations.Full().FirstOrDefaultAsync(o => o.OrganisationID == id && !o.SoftDeleted) ?? throw BadRequest("Organisatie niet gevonden");
 
     static void Update(Organisation o, UpdateOrganisationRequest r, bool all)
     {
@@ -158,11 +158,11 @@ public static class Routes
     static void Upload(RouteGroupBuilder g, string path, string part, Action<Organisation, string> set) =>
         g.MapPost(path, async (int? organisationID, Api a) =>
         {
-            if (organisationID != null && await a.Me() is var me && !me.IsAdmin && !me.Organisations.Any(o => o.OrganisationID == organisationID)) throw new Fail(403, "Alleen voor beheerders");
-            var org = await a.Org(organisationID);
-            set(org, await a.Upload(part));
+            if (organisationID != null && await a.CurrentUser() is var me && !me.IsAdmin && !me.Organisations.Any(o => o.OrganisationID == organisationID)) throw new Fail(403, "Alleen voor beheerders");
+            var org = await a.CurrentOrganisation(organisationID);
+            set(org, await a.SaveUpload(part));
             await a.Db.SaveChangesAsync();
-            return (ApiResponse)Done();
+            return (ApiResponse)Success();
         });
 
     public static void MapOrganisations(WebApplication app)
@@ -173,40 +173,40 @@ public static class Routes
 
         u.MapPost("createorganisation", async (CreateOrganisationRequest r, Api a) =>
         {
-            a.Valid(r);
-            var user = await a.Me();
+            a.Validated(r);
+            var user = await a.CurrentUser();
             var org = NewOrganisation(r.Name, true, r.CultureString);
             user.Organisations.Add(org);
             await a.Db.SaveChangesAsync();
             user.CurrentOrganisationID = org.OrganisationID;
             await a.Db.SaveChangesAsync();
-            return R(await a.Token(user));
+            return Success(await a.TokenFor(user));
         });
         ad.MapPost("updateorganisation", async (UpdateOrganisationRequest r, Api a) =>
         {
-            Update(await Load(a, a.Valid(r).OrganisationID), r, true);
+            Update(await Load(a, a.Validated(r).OrganisationID), r, true);
             await a.Db.SaveChangesAsync();
-            return Done();
+            return Success();
         });
         u.MapPost("updateorganisationbyuser", async (UpdateOrganisationRequest r, Api a) =>
         {
-            Update(await Load(a, (await a.Org()).OrganisationID), a.Valid(r), false);
+            Update(await Load(a, (await a.CurrentOrganisation()).OrganisationID), a.Validated(r), false);
             await a.Db.SaveChangesAsync();
-            return Done();
+            return Success();
         });
-        g.MapGet("getorganisationinfo", async (Api a) => R(a.Map.Map<PlainOrganisation>(await Load(a, await a.OrgId()))));
-        ad.MapGet("getorganisation", async (int organisationid, Api a) => R(a.Map.Map<PlainOrganisation>(await Load(a, organisationid))));
+        g.MapGet("getorganisationinfo", async (Api a) => Success(a.Mapper.Map<PlainOrganisation>(await Load(a, await a.CurrentOrganisationId()))));
+        ad.MapGet("getorganisation", async (int organisationid, Api a) => Success(a.Mapper.Map<PlainOrganisation>(await Load(a, organisationid))));
         ad.MapGet("getorganisations", async (Api a) =>
-            R(a.Map.Map<List<PlainOrganisation>>(await a.Db.Organisations.Full().Where(o => !o.SoftDeleted).OrderBy(o => o.OrganisationID).ToListAsync())));
+            Success(a.Mapper.Map<List<PlainOrganisation>>(await a.Db.Organisations.Full().Where(o => !o.SoftDeleted).OrderBy(o => o.OrganisationID).ToListAsync())));
         u.MapGet("getorganisationsforuser", async (Api a) =>
-            R(a.Map.Map<List<PlainOrganisation>>(await a.Db.Organisations.Full().Where(o => !o.SoftDeleted && o.ApplicationUsers.Any(x => x.Id == a.Claim("UserID"))).OrderBy(o => o.OrganisationID).ToListAsync())));
-        g.MapGet("getorganisationname", async (Api a) => R((await a.Org()).Name));
+            Success(a.Mapper.Map<List<PlainOrganisation>>(await a.Db.Organisations.Full().Where(o => !o.SoftDeleted && o.ApplicationUsers.Any(x => x.Id == a.ClaimValue("UserID"))).OrderBy(o => o.OrganisationID).ToListAsync())));
+        g.MapGet("getorganisationname", async (Api a) => Success((await a.CurrentOrganisation()).Name));
         ad.MapDelete("softdeleteorganisation", async ([FromBody] int organisationID, Api a) =>
         {
-            var org = await a.Org(organisationID);
+            var org = await a.CurrentOrganisation(organisationID);
             org.SoftDeleted = true;
             await a.Db.SaveChangesAsync();
-            return R($"Organisatie {org.Name} verwijderd");
+            return Success($"Organisatie {org.Name} verwijderd");
         });
         Upload(u, "uploadorganisationmapimage", "mappicture", (o, key) => o.MapImagePictureKey = key);
         Upload(u, "uploadmapimage", "mappicture", (o, key) => o.MapImagePictureKey = key);
@@ -214,29 +214,29 @@ public static class Routes
         Upload(u, "uploadpicture", "profilepicture", (o, key) => o.PictureKey = key);
         u.MapPost("sendupgraderequestmail", async (UpgradeRequest r, Api a) =>
         {
-            a.Valid(r);
-            var org = await a.Org();
+            a.Validated(r);
+            var org = await a.CurrentOrganisation();
             org.SentUpgradeRequest = true;
             await a.Db.SaveChangesAsync();
-            a.Mail.Send(a.Cfg["ADMIN_EMAIL"] ?? "", $"Upgrade-aanvraag {org.Identifier}",
+            a.Mail.Send(a.Configuration["ADMIN_EMAIL"] ?? "", $"Upgrade-aanvraag {org.Identifier}",
                 $"{r.CampingName}, {r.CampingStreet}, {r.CampingPostalCode} {r.CampingCity}; tel. {r.PhoneNumber}; contact {r.EmailContact}; factuur {r.EmailInvoice}; " +
                 $"plaatsen: {r.NumberOfLotsAnnual} jaar, {r.NumberOfLotsCamping} camping, {r.NumberOfLotsRental} verhuur");
-            return Done();
+            return Success();
         });
         u.MapPost("sendcallrequestmail", async (CallRequest r, Api a) =>
         {
-            a.Valid(r);
-            a.Mail.Send(a.Cfg["ADMIN_EMAIL"] ?? "", $"Terugbelverzoek {(await a.Org()).Identifier}", $"{r.PhoneNumber} ({r.Preference}), {a.Claim("Email")}");
-            return Done();
+            a.Validated(r);
+            a.Mail.Send(a.Configuration["ADMIN_EMAIL"] ?? "", $"Terugbelverzoek {(await a.CurrentOrganisation()).Identifier}", $"{r.PhoneNumber} ({r.Preference}), {a.ClaimValue("Email")}");
+            return Success();
         });
         g.MapGet("GetMapInfo", async (int? organisationID, Api a) =>
         {
-            var id = (await a.Org(organisationID)).OrganisationID;
+            var id = (await a.CurrentOrganisation(organisationID)).OrganisationID;
             var org = await a.Db.Organisations.AsSplitQuery().Include(o => o.LeafletBoundaryCoords).Include(o => o.MapLocations)
                 .Include(o => o.ExceptionZones).ThenInclude(z => z.Vertices).FirstAsync(o => o.OrganisationID == id);
-            return R(new MapInfoResponse(a.Map.Map<List<PlainDbCoords>>(org.LeafletBoundaryCoords.OrderBy(c => c.DbCoordsID)),
-                a.Map.Map<List<PlainMapLocation>>(org.MapLocations.Where(m => !m.IsDeleted).OrderBy(m => m.MapLocationID)),
-                a.Map.Map<List<PlainExceptionZone>>(org.ExceptionZones.OrderBy(z => z.ExceptionZoneID))));
+            return Success(new MapInfoResponse(a.Mapper.Map<List<PlainDbCoords>>(org.LeafletBoundaryCoords.OrderBy(c => c.DbCoordsID)),
+                a.Mapper.Map<List<PlainMapLocation>>(org.MapLocations.Where(m => !m.IsDeleted).OrderBy(m => m.MapLocationID)),
+                a.Mapper.Map<List<PlainExceptionZone>>(org.ExceptionZones.OrderBy(z => z.ExceptionZoneID))));
         });
     }
 }
