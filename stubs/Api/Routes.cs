@@ -16,227 +16,335 @@ namespace ZenvaVan.Stubs.Api;
 public static class Routes
 {
     /// <summary>401 unless the request carries a valid token.</summary>
-    public static RouteGroupBuilder SignedIn(this RouteGroupBuilder g) =>
-        g.AddEndpointFilter(async (ic, next) => ic.HttpContext.User.FindFirst("UserID") != null ? await next(ic) : Results.Unauthorized());
+    public static RouteGroupBuilder SignedIn(this RouteGroupBuilder routes) =>
+        routes.AddEndpointFilter(async (context, next) =>
+        {
+            if (context.HttpContext.User.FindFirst("UserID") == null)
+                return Results.Unauthorized();
+            return await next(context);
+        });
 
     /// <summary>Signed in and a stored admin flag.</summary>
-    public static RouteGroupBuilder Admin(this RouteGroupBuilder g) => g.SignedIn()
-        .AddEndpointFilter(async (ic, next) => { await ic.HttpContext.RequestServices.GetRequiredService<Api>().RequireAdmin(); return await next(ic); });
+    public static RouteGroupBuilder Admin(this RouteGroupBuilder routes) =>
+        routes.SignedIn().AddEndpointFilter(async (context, next) =>
+        {
+            await context.HttpContext.RequestServices.GetRequiredService<Api>().RequireAdmin();
+            return await next(context);
+        });
 
-    static async Task<LoginResponse> Login(Api a, ApplicationUser u) => new(await a.TokenFor(u), u.CultureString);
+    static async Task<LoginResponse> Login(Api api, ApplicationUser user) =>
+        new(await api.TokenFor(user), user.CultureString);
 
-    static async Task NewUser(Api a, string email, string password, string given, string surname, string culture, List<Organisation> orgs)
+    static async Task NewUser(Api api, string email, string password, string givenName, string surname, string culture,
+        List<Organisation> organisations)
     {
-        if (await a.Users.FindByEmailAsync(email) != null) throw BadRequest("Er bestaat al een account met dit e-mailadres");
-        if (orgs.Count == 0) throw BadRequest("Organisatie niet gevonden");
-        var user = new ApplicationUser(email, false, orgs[0].OrganisationID, culture ?? "nl-NL") { Organisations = orgs };
-        EnsureSucceeded(await a.Users.CreateAsync(user, password));
-        EnsureSucceeded(await a.Users.AddClaimsAsync(user, [new Claim("GivenName", given ?? ""), new Claim("Surname", surname ?? "")]));
+        if (await api.Users.FindByEmailAsync(email) != null)
+            throw BadRequest("Er bestaat al een account met dit e-mailadres");
+        if (organisations.Count == 0)
+            throw BadRequest("Organisatie niet gevonden");
+        var user = new ApplicationUser(email, false, organisations[0].OrganisationID, culture ?? "nl-NL")
+        {
+            Organisations = organisations,
+        };
+        EnsureSucceeded(await api.Users.CreateAsync(user, password));
+        Claim[] names = [new Claim("GivenName", givenName ?? ""), new Claim("Surname", surname ?? "")];
+        EnsureSucceeded(await api.Users.AddClaimsAsync(user, names));
     }
 
     public static void MapUsers(WebApplication app)
     {
-        var p = app.MapGroup("/authentication");
-        var u = app.MapGroup("/authentication").SignedIn();
-        var ad = app.MapGroup("/authentication").Admin();
+        var publicRoutes = app.MapGroup("/authentication");
+        var signedInRoutes = app.MapGroup("/authentication").SignedIn();
+        var adminRoutes = app.MapGroup("/authentication").Admin();
 
-        p.MapPost("login", async (LoginRequest r, Api a) =>
+        publicRoutes.MapPost("login", async (LoginRequest request, Api api) =>
         {
-            a.Validated(r);
-            var user = await a.Users.FindByEmailAsync(r.Email);
-            if (user == null || !await a.Users.CheckPasswordAsync(user, r.Password)) throw BadRequest("Het e-mailadres of wachtwoord is onjuist");
+            api.Validated(request);
+            var user = await api.Users.FindByEmailAsync(request.Email);
+            if (user == null || !await api.Users.CheckPasswordAsync(user, request.Password))
+                throw BadRequest("Het e-mailadres of wachtwoord is onjuist");
             user.LastLoginUtc = DateTime.UtcNow;
-            EnsureSucceeded(await a.Users.UpdateAsync(user));
-            return Success(await Login(a, user));
+            EnsureSucceeded(await api.Users.UpdateAsync(user));
+            return Success(await Login(api, user));
         });
-        p.MapPost("register", async (RegisterRequest r, Api a) =>
+        publicRoutes.MapPost("register", async (RegisterRequest request, Api api) =>
         {
-            a.Validated(r);
-            if (await a.Users.FindByEmailAsync(r.Email) != null) throw BadRequest("Er bestaat al een account met dit e-mailadres");
-            var orgs = r.CampingNames.Select(n => NewOrganisation(n, true, r.CultureString)).ToList();
-            a.Db.Organisations.AddRange(orgs);
-            await a.Db.SaveChangesAsync();
-            await NewUser(a, r.Email, r.Password, r.FirstName, r.LastName, r.CultureString, orgs);
+            api.Validated(request);
+            if (await api.Users.FindByEmailAsync(request.Email) != null)
+                throw BadRequest("Er bestaat al een account met dit e-mailadres");
+            var organisations = request.CampingNames
+                .Select(name => NewOrganisation(name, true, request.CultureString))
+                .ToList();
+            api.Db.Organisations.AddRange(organisations);
+            await api.Db.SaveChangesAsync();
+            await NewUser(api, request.Email, request.Password, request.FirstName, request.LastName, request.CultureString,
+                organisations);
             return Success();
         });
-        p.MapPost("forgotpassword", async ([FromBody] string email, Api a) =>
+        publicRoutes.MapPost("forgotpassword", async ([FromBody] string email, Api api) =>
         {
-            if (await a.Users.FindByEmailAsync(email ?? "") is { } user)
-                a.Mail.Send(user.Email!, "Wachtwoord vergeten", $"Reset token: {await a.Users.GeneratePasswordResetTokenAsync(user)}");
-            return Success();
-        });
-        p.MapPost("resetpassword", async (ResetPasswordRequest r, Api a) =>
-        {
-            a.Validated(r);
-            var user = await a.Users.FindByEmailAsync(r.Email) ?? throw BadRequest("De wachtwoordvergeten code is ongeldig");
-            var result = await a.Users.ResetPasswordAsync(user, r.Token, r.NewPassword);
-            if (result.Errors.Any(e => e.Code == "InvalidToken")) throw BadRequest("De wachtwoordvergeten code is ongeldig");
-            EnsureSucceeded(result);
-            return Success();
-        });
-        u.MapPost("changepassword", async (ChangePasswordRequest r, Api a) =>
-        {
-            a.Validated(r);
-            var result = await a.Users.ChangePasswordAsync(await a.CurrentUser(), r.OldPassword, r.NewPassword);
-            if (result.Errors.Any(e => e.Code == "PasswordMismatch")) throw BadRequest("Het oude wachtwoord is onjuist");
-            EnsureSucceeded(result);
-            return Success();
-        });
-        u.MapPost("changeuserinfo", async (UpdateUserInfoRequest r, Api a) =>
-        {
-            var user = await a.CurrentUser();
-            if (r.Email != user.Email && await a.Users.FindByEmailAsync(r.Email ?? "") != null) throw BadRequest("Er bestaat al een account met dit e-mailadres");
-            user.Email = user.UserName = r.Email;
-            EnsureSucceeded(await a.Users.UpdateAsync(user));
-            foreach (var (type, value) in new[] { ("GivenName", r.GivenName), ("Surname", r.SurName) })
+            var user = await api.Users.FindByEmailAsync(email ?? "");
+            if (user != null)
             {
-                EnsureSucceeded(await a.Users.RemoveClaimsAsync(user, (await a.Users.GetClaimsAsync(user)).Where(c => c.Type == type)));
-                EnsureSucceeded(await a.Users.AddClaimAsync(user, new Claim(type, value ?? "")));
+                var token = await api.Users.GeneratePasswordResetTokenAsync(user);
+                api.Mail.Send(user.Email!, "Wachtwoord vergeten", $"Reset token: {token}");
             }
-            return Success(await Login(a, user));
-        });
-        u.MapGet("getusers", async (Api a) =>
-        {
-            var me = await a.CurrentUser();
-            var org = me.IsAdmin ? 0 : await a.CurrentOrganisationId();
-            return Success(a.Mapper.Map<List<PlainUser>>(await a.Db.Users.Where(x => me.IsAdmin || x.Organisations.Any(o => o.OrganisationID == org)).OrderBy(x => x.Email).ToListAsync()));
-        });
-        ad.MapGet("getuser", async (string userid, Api a) =>
-            Success(a.Mapper.Map<PlainUser>(await a.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden"))));
-        ad.MapDelete("deleteuser", async (string userid, Api a) =>
-        {
-            EnsureSucceeded(await a.Users.DeleteAsync(await a.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden")));
             return Success();
         });
-        u.MapPost("updateuserculture", async ([FromBody] string culture, Api a) =>
+        publicRoutes.MapPost("resetpassword", async (ResetPasswordRequest request, Api api) =>
         {
-            var user = await a.CurrentUser();
+            api.Validated(request);
+            var user = await api.Users.FindByEmailAsync(request.Email)
+                ?? throw BadRequest("De wachtwoordvergeten code is ongeldig");
+            var result = await api.Users.ResetPasswordAsync(user, request.Token, request.NewPassword);
+            if (result.Errors.Any(error => error.Code == "InvalidToken"))
+                throw BadRequest("De wachtwoordvergeten code is ongeldig");
+            EnsureSucceeded(result);
+            return Success();
+        });
+        signedInRoutes.MapPost("changepassword", async (ChangePasswordRequest request, Api api) =>
+        {
+            api.Validated(request);
+            var user = await api.CurrentUser();
+            var result = await api.Users.ChangePasswordAsync(user, request.OldPassword, request.NewPassword);
+            if (result.Errors.Any(error => error.Code == "PasswordMismatch"))
+                throw BadRequest("Het oude wachtwoord is onjuist");
+            EnsureSucceeded(result);
+            return Success();
+        });
+        signedInRoutes.MapPost("changeuserinfo", async (UpdateUserInfoRequest request, Api api) =>
+        {
+            var user = await api.CurrentUser();
+            if (request.Email != user.Email && await api.Users.FindByEmailAsync(request.Email ?? "") != null)
+                throw BadRequest("Er bestaat al een account met dit e-mailadres");
+            user.Email = request.Email;
+            user.UserName = request.Email;
+            EnsureSucceeded(await api.Users.UpdateAsync(user));
+            foreach (var (type, value) in new[] { ("GivenName", request.GivenName), ("Surname", request.SurName) })
+            {
+                var oldClaims = (await api.Users.GetClaimsAsync(user)).Where(claim => claim.Type == type);
+                EnsureSucceeded(await api.Users.RemoveClaimsAsync(user, oldClaims));
+                EnsureSucceeded(await api.Users.AddClaimAsync(user, new Claim(type, value ?? "")));
+            }
+            return Success(await Login(api, user));
+        });
+        signedInRoutes.MapGet("getusers", async (Api api) =>
+        {
+            var me = await api.CurrentUser();
+            var organisationId = me.IsAdmin ? 0 : await api.CurrentOrganisationId();
+            var users = await api.Db.Users
+                .Where(user => me.IsAdmin || user.Organisations.Any(o => o.OrganisationID == organisationId))
+                .OrderBy(user => user.Email)
+                .ToListAsync();
+            return Success(api.Mapper.Map<List<PlainUser>>(users));
+        });
+        adminRoutes.MapGet("getuser", async (string userid, Api api) =>
+        {
+            var user = await api.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden");
+            return Success(api.Mapper.Map<PlainUser>(user));
+        });
+        adminRoutes.MapDelete("deleteuser", async (string userid, Api api) =>
+        {
+            var user = await api.Users.FindByIdAsync(userid) ?? throw new Fail(404, "Gebruiker niet gevonden");
+            EnsureSucceeded(await api.Users.DeleteAsync(user));
+            return Success();
+        });
+        signedInRoutes.MapPost("updateuserculture", async ([FromBody] string culture, Api api) =>
+        {
+            var user = await api.CurrentUser();
             user.CultureString = culture;
-            EnsureSucceeded(await a.Users.UpdateAsync(user));
+            EnsureSucceeded(await api.Users.UpdateAsync(user));
             return Success();
         });
-        u.MapGet("getuserculture", async (Api a) => Success((await a.CurrentUser()).CultureString));
-        u.MapPost("changeUserOrganisation", async ([FromBody] int organisationID, Api a) =>
+        signedInRoutes.MapGet("getuserculture", async (Api api) => Success((await api.CurrentUser()).CultureString));
+        signedInRoutes.MapPost("changeUserOrganisation", async ([FromBody] int organisationID, Api api) =>
         {
-            var user = await a.CurrentUser();
-            if (!user.IsAdmin && !user.Organisations.Any(o => o.OrganisationID == organisationID)) throw BadRequest("Deze organisatie is niet aan u gekoppeld");
-            user.CurrentOrganisationID = (await a.CurrentOrganisation(organisationID)).OrganisationID;
-            EnsureSucceeded(await a.Users.UpdateAsync(user));
-            return Success(await Login(a, user));
+            var user = await api.CurrentUser();
+            if (!user.IsAdmin && !user.Organisations.Any(o => o.OrganisationID == organisationID))
+                throw BadRequest("Deze organisatie is niet aan u gekoppeld");
+            var organisation = await api.CurrentOrganisation(organisationID);
+            user.CurrentOrganisationID = organisation.OrganisationID;
+            EnsureSucceeded(await api.Users.UpdateAsync(user));
+            return Success(await Login(api, user));
         });
-        ad.MapPost("adduser", async (AddUserRequest r, Api a) =>
+        adminRoutes.MapPost("adduser", async (AddUserRequest request, Api api) =>
         {
-            a.Validated(r);
-            var ids = r.Organisations.Select(o => o.OrganisationID).ToList();
-            var orgs = await a.Db.Organisations.Where(o => ids.Contains(o.OrganisationID) && !o.SoftDeleted).ToListAsync();
-            var password = r.PasswordByMail ? "Zv-" + Guid.NewGuid().ToString("N")[..12] + "aA1!" : r.Password;
-            await NewUser(a, r.Email, password, r.FirstName, r.LastName, "nl-NL", orgs);
-            if (r.PasswordByMail) a.Mail.Send(r.Email, "Uw account", $"Uw wachtwoord: {password}");
+            api.Validated(request);
+            var ids = request.Organisations.Select(o => o.OrganisationID).ToList();
+            var organisations = await api.Db.Organisations
+                .Where(o => ids.Contains(o.OrganisationID) && !o.SoftDeleted)
+                .ToListAsync();
+            var password = request.PasswordByMail ? "Zv-" + Guid.NewGuid().ToString("N")[..12] + "aA1!" : request.Password;
+            await NewUser(api, request.Email, password, request.FirstName, request.LastName, "nl-NL", organisations);
+            if (request.PasswordByMail)
+                api.Mail.Send(request.Email, "Uw account", $"Uw wachtwoord: {password}");
             return Success();
         });
     }
 
-    static IQueryable<Organisation> Full(this IQueryable<Organisation> q) =>
-        q.Include(o => o.CentreCoords).Include(o => o.MapImageTopRightCoords).Include(o => o.MapImageBottomLeftCoords);
+    static IQueryable<Organisation> WithCoordinates(this IQueryable<Organisation> organisations) =>
+        organisations
+            .Include(o => o.CentreCoords)
+            .Include(o => o.MapImageTopRightCoords)
+            .Include(o => o.MapImageBottomLeftCoords);
 
-    static async Task<Organisation> Load(Api a, int id) =>
-        await a.Db.Organisations.Full().FirstOrDefaultAsync(o => o.OrganisationID == id && !o.SoftDeleted) ?? throw BadRequest("Organisatie niet gevonden");
-
-    static void Update(Organisation o, UpdateOrganisationRequest r, bool all)
+    static async Task<Organisation> LoadOrganisation(Api api, int organisationId)
     {
-        o.Name = r.Name; o.CultureString = r.CultureString ?? o.CultureString; o.CampingStreet = r.CampingStreet ?? ""; o.CampingPostalCode = r.CampingPostalCode ?? "";
-        o.CampingCity = r.CampingCity ?? ""; o.EmailInvoice = r.EmailInvoice ?? ""; o.EmailContact = r.EmailContact ?? ""; o.PhoneNumber = r.PhoneNumber ?? "";
-        o.NumberOfLots = r.NumberOfLots; o.MinimumZoom = r.MinimumZoom; o.MaximumZoom = r.MaximumZoom; o.DefaultZoom = r.DefaultZoom;
-        o.CentreCoords = new DbCoords(r.CentreLatitude, r.CentreLongitude);
-        o.MapImageTopRightCoords = new DbCoords(r.MapImageTopRightLatitude, r.MapImageTopRightLongitude);
-        o.MapImageBottomLeftCoords = new DbCoords(r.MapImageBottomLeftLatitude, r.MapImageBottomLeftLongitude);
-        o.MapRotationEnabled = r.MapRotationEnabled;
-        o.LastUpdateUtc = DateTime.UtcNow;
-        if (all) { o.IsDemo = r.IsDemo; o.SentUpgradeRequest = r.SentUpgradeRequest; o.UseCustomMapInsteadOfEvtara = r.UseCustomMapInsteadOfEvtara; }
+        var organisation = await api.Db.Organisations.WithCoordinates()
+            .FirstOrDefaultAsync(o => o.OrganisationID == organisationId && !o.SoftDeleted);
+        return organisation ?? throw BadRequest("Organisatie niet gevonden");
     }
 
-    static void Upload(RouteGroupBuilder g, string path, string part, Action<Organisation, string> set) =>
-        g.MapPost(path, async (int? organisationID, Api a) =>
+    /// <summary>Copies the request onto the organisation; the demo and upgrade flags only when byAdmin.</summary>
+    static void ApplyUpdate(Organisation organisation, UpdateOrganisationRequest request, bool byAdmin)
+    {
+        organisation.Name = request.Name;
+        organisation.CultureString = request.CultureString ?? organisation.CultureString;
+        organisation.CampingStreet = request.CampingStreet ?? "";
+        organisation.CampingPostalCode = request.CampingPostalCode ?? "";
+        organisation.CampingCity = request.CampingCity ?? "";
+        organisation.EmailInvoice = request.EmailInvoice ?? "";
+        organisation.EmailContact = request.EmailContact ?? "";
+        organisation.PhoneNumber = request.PhoneNumber ?? "";
+        organisation.NumberOfLots = request.NumberOfLots;
+        organisation.MinimumZoom = request.MinimumZoom;
+        organisation.MaximumZoom = request.MaximumZoom;
+        organisation.DefaultZoom = request.DefaultZoom;
+        organisation.CentreCoords = new DbCoords(request.CentreLatitude, request.CentreLongitude);
+        organisation.MapImageTopRightCoords = new DbCoords(request.MapImageTopRightLatitude, request.MapImageTopRightLongitude);
+        organisation.MapImageBottomLeftCoords = new DbCoords(request.MapImageBottomLeftLatitude, request.MapImageBottomLeftLongitude);
+        organisation.MapRotationEnabled = request.MapRotationEnabled;
+        organisation.LastUpdateUtc = DateTime.UtcNow;
+        if (byAdmin)
         {
-            if (organisationID != null && await a.CurrentUser() is var me && !me.IsAdmin && !me.Organisations.Any(o => o.OrganisationID == organisationID)) throw new Fail(403, "Alleen voor beheerders");
-            var org = await a.CurrentOrganisation(organisationID);
-            set(org, await a.SaveUpload(part));
-            await a.Db.SaveChangesAsync();
-            return (ApiResponse)Success();
+            organisation.IsDemo = request.IsDemo;
+            organisation.SentUpgradeRequest = request.SentUpgradeRequest;
+            organisation.UseCustomMapInsteadOfEvtara = request.UseCustomMapInsteadOfEvtara;
+        }
+    }
+
+    /// <summary>A picture upload of the current (or the given, if the user's) organisation.</summary>
+    static void MapUpload(RouteGroupBuilder routes, string path, string part, Action<Organisation, string> setKey) =>
+        routes.MapPost(path, async (int? organisationID, Api api) =>
+        {
+            if (organisationID != null)
+            {
+                var user = await api.CurrentUser();
+                if (!user.IsAdmin && !user.Organisations.Any(o => o.OrganisationID == organisationID))
+                    throw new Fail(403, "Alleen voor beheerders");
+            }
+            var organisation = await api.CurrentOrganisation(organisationID);
+            setKey(organisation, await api.SaveUpload(part));
+            await api.Db.SaveChangesAsync();
+            return Success();
         });
 
     public static void MapOrganisations(WebApplication app)
     {
-        var g = app.MapGroup("/administrative");
-        var u = app.MapGroup("/administrative").SignedIn();
-        var ad = app.MapGroup("/administrative").Admin();
+        var publicRoutes = app.MapGroup("/administrative");
+        var signedInRoutes = app.MapGroup("/administrative").SignedIn();
+        var adminRoutes = app.MapGroup("/administrative").Admin();
 
-        u.MapPost("createorganisation", async (CreateOrganisationRequest r, Api a) =>
+        signedInRoutes.MapPost("createorganisation", async (CreateOrganisationRequest request, Api api) =>
         {
-            a.Validated(r);
-            var user = await a.CurrentUser();
-            var org = NewOrganisation(r.Name, true, r.CultureString);
-            user.Organisations.Add(org);
-            await a.Db.SaveChangesAsync();
-            user.CurrentOrganisationID = org.OrganisationID;
-            await a.Db.SaveChangesAsync();
-            return Success(await a.TokenFor(user));
+            api.Validated(request);
+            var user = await api.CurrentUser();
+            var organisation = NewOrganisation(request.Name, true, request.CultureString);
+            user.Organisations.Add(organisation);
+            await api.Db.SaveChangesAsync();
+            user.CurrentOrganisationID = organisation.OrganisationID;
+            await api.Db.SaveChangesAsync();
+            return Success(await api.TokenFor(user));
         });
-        ad.MapPost("updateorganisation", async (UpdateOrganisationRequest r, Api a) =>
+        adminRoutes.MapPost("updateorganisation", async (UpdateOrganisationRequest request, Api api) =>
         {
-            Update(await Load(a, a.Validated(r).OrganisationID), r, true);
-            await a.Db.SaveChangesAsync();
+            api.Validated(request);
+            ApplyUpdate(await LoadOrganisation(api, request.OrganisationID), request, true);
+            await api.Db.SaveChangesAsync();
             return Success();
         });
-        u.MapPost("updateorganisationbyuser", async (UpdateOrganisationRequest r, Api a) =>
+        signedInRoutes.MapPost("updateorganisationbyuser", async (UpdateOrganisationRequest request, Api api) =>
         {
-            Update(await Load(a, (await a.CurrentOrganisation()).OrganisationID), a.Validated(r), false);
-            await a.Db.SaveChangesAsync();
+            var current = await api.CurrentOrganisation();
+            var organisation = await LoadOrganisation(api, current.OrganisationID);
+            ApplyUpdate(organisation, api.Validated(request), false);
+            await api.Db.SaveChangesAsync();
             return Success();
         });
-        g.MapGet("getorganisationinfo", async (Api a) => Success(a.Mapper.Map<PlainOrganisation>(await Load(a, await a.CurrentOrganisationId()))));
-        ad.MapGet("getorganisation", async (int organisationid, Api a) => Success(a.Mapper.Map<PlainOrganisation>(await Load(a, organisationid))));
-        ad.MapGet("getorganisations", async (Api a) =>
-            Success(a.Mapper.Map<List<PlainOrganisation>>(await a.Db.Organisations.Full().Where(o => !o.SoftDeleted).OrderBy(o => o.OrganisationID).ToListAsync())));
-        u.MapGet("getorganisationsforuser", async (Api a) =>
-            Success(a.Mapper.Map<List<PlainOrganisation>>(await a.Db.Organisations.Full().Where(o => !o.SoftDeleted && o.ApplicationUsers.Any(x => x.Id == a.ClaimValue("UserID"))).OrderBy(o => o.OrganisationID).ToListAsync())));
-        g.MapGet("getorganisationname", async (Api a) => Success((await a.CurrentOrganisation()).Name));
-        ad.MapDelete("softdeleteorganisation", async ([FromBody] int organisationID, Api a) =>
+        publicRoutes.MapGet("getorganisationinfo", async (Api api) =>
         {
-            var org = await a.CurrentOrganisation(organisationID);
-            org.SoftDeleted = true;
-            await a.Db.SaveChangesAsync();
-            return Success($"Organisatie {org.Name} verwijderd");
+            var organisation = await LoadOrganisation(api, await api.CurrentOrganisationId());
+            return Success(api.Mapper.Map<PlainOrganisation>(organisation));
         });
-        Upload(u, "uploadorganisationmapimage", "mappicture", (o, key) => o.MapImagePictureKey = key);
-        Upload(u, "uploadmapimage", "mappicture", (o, key) => o.MapImagePictureKey = key);
-        Upload(u, "uploadorganisationpicture", "profilepicture", (o, key) => o.PictureKey = key);
-        Upload(u, "uploadpicture", "profilepicture", (o, key) => o.PictureKey = key);
-        u.MapPost("sendupgraderequestmail", async (UpgradeRequest r, Api a) =>
+        adminRoutes.MapGet("getorganisation", async (int organisationid, Api api) =>
         {
-            a.Validated(r);
-            var org = await a.CurrentOrganisation();
-            org.SentUpgradeRequest = true;
-            await a.Db.SaveChangesAsync();
-            a.Mail.Send(a.Configuration["ADMIN_EMAIL"] ?? "", $"Upgrade-aanvraag {org.Identifier}",
-                $"{r.CampingName}, {r.CampingStreet}, {r.CampingPostalCode} {r.CampingCity}; tel. {r.PhoneNumber}; contact {r.EmailContact}; factuur {r.EmailInvoice}; " +
-                $"plaatsen: {r.NumberOfLotsAnnual} jaar, {r.NumberOfLotsCamping} camping, {r.NumberOfLotsRental} verhuur");
+            var organisation = await LoadOrganisation(api, organisationid);
+            return Success(api.Mapper.Map<PlainOrganisation>(organisation));
+        });
+        adminRoutes.MapGet("getorganisations", async (Api api) =>
+        {
+            var organisations = await api.Db.Organisations.WithCoordinates()
+                .Where(o => !o.SoftDeleted)
+                .OrderBy(o => o.OrganisationID)
+                .ToListAsync();
+            return Success(api.Mapper.Map<List<PlainOrganisation>>(organisations));
+        });
+        signedInRoutes.MapGet("getorganisationsforuser", async (Api api) =>
+        {
+            var userId = api.ClaimValue("UserID");
+            var organisations = await api.Db.Organisations.WithCoordinates()
+                .Where(o => !o.SoftDeleted && o.ApplicationUsers.Any(user => user.Id == userId))
+                .OrderBy(o => o.OrganisationID)
+                .ToListAsync();
+            return Success(api.Mapper.Map<List<PlainOrganisation>>(organisations));
+        });
+        publicRoutes.MapGet("getorganisationname", async (Api api) => Success((await api.CurrentOrganisation()).Name));
+        adminRoutes.MapDelete("softdeleteorganisation", async ([FromBody] int organisationID, Api api) =>
+        {
+            var organisation = await api.CurrentOrganisation(organisationID);
+            organisation.SoftDeleted = true;
+            await api.Db.SaveChangesAsync();
+            return Success($"Organisatie {organisation.Name} verwijderd");
+        });
+        MapUpload(signedInRoutes, "uploadorganisationmapimage", "mappicture", (organisation, key) => organisation.MapImagePictureKey = key);
+        MapUpload(signedInRoutes, "uploadmapimage", "mappicture", (organisation, key) => organisation.MapImagePictureKey = key);
+        MapUpload(signedInRoutes, "uploadorganisationpicture", "profilepicture", (organisation, key) => organisation.PictureKey = key);
+        MapUpload(signedInRoutes, "uploadpicture", "profilepicture", (organisation, key) => organisation.PictureKey = key);
+        signedInRoutes.MapPost("sendupgraderequestmail", async (UpgradeRequest request, Api api) =>
+        {
+            api.Validated(request);
+            var organisation = await api.CurrentOrganisation();
+            organisation.SentUpgradeRequest = true;
+            await api.Db.SaveChangesAsync();
+            var body = $"{request.CampingName}, {request.CampingStreet}, {request.CampingPostalCode} {request.CampingCity}; " +
+                $"tel. {request.PhoneNumber}; contact {request.EmailContact}; factuur {request.EmailInvoice}; " +
+                $"plaatsen: {request.NumberOfLotsAnnual} jaar, {request.NumberOfLotsCamping} camping, " +
+                $"{request.NumberOfLotsRental} verhuur";
+            api.Mail.Send(api.Configuration["ADMIN_EMAIL"] ?? "", $"Upgrade-aanvraag {organisation.Identifier}", body);
             return Success();
         });
-        u.MapPost("sendcallrequestmail", async (CallRequest r, Api a) =>
+        signedInRoutes.MapPost("sendcallrequestmail", async (CallRequest request, Api api) =>
         {
-            a.Validated(r);
-            a.Mail.Send(a.Configuration["ADMIN_EMAIL"] ?? "", $"Terugbelverzoek {(await a.CurrentOrganisation()).Identifier}", $"{r.PhoneNumber} ({r.Preference}), {a.ClaimValue("Email")}");
+            api.Validated(request);
+            var organisation = await api.CurrentOrganisation();
+            api.Mail.Send(api.Configuration["ADMIN_EMAIL"] ?? "", $"Terugbelverzoek {organisation.Identifier}",
+                $"{request.PhoneNumber} ({request.Preference}), {api.ClaimValue("Email")}");
             return Success();
         });
-        g.MapGet("GetMapInfo", async (int? organisationID, Api a) =>
+        publicRoutes.MapGet("GetMapInfo", async (int? organisationID, Api api) =>
         {
-            var id = (await a.CurrentOrganisation(organisationID)).OrganisationID;
-            var org = await a.Db.Organisations.AsSplitQuery().Include(o => o.LeafletBoundaryCoords).Include(o => o.MapLocations)
-                .Include(o => o.ExceptionZones).ThenInclude(z => z.Vertices).FirstAsync(o => o.OrganisationID == id);
-            return Success(new MapInfoResponse(a.Mapper.Map<List<PlainDbCoords>>(org.LeafletBoundaryCoords.OrderBy(c => c.DbCoordsID)),
-                a.Mapper.Map<List<PlainMapLocation>>(org.MapLocations.Where(m => !m.IsDeleted).OrderBy(m => m.MapLocationID)),
-                a.Mapper.Map<List<PlainExceptionZone>>(org.ExceptionZones.OrderBy(z => z.ExceptionZoneID))));
+            var organisationId = (await api.CurrentOrganisation(organisationID)).OrganisationID;
+            var organisation = await api.Db.Organisations.AsSplitQuery()
+                .Include(o => o.LeafletBoundaryCoords)
+                .Include(o => o.MapLocations)
+                .Include(o => o.ExceptionZones).ThenInclude(z => z.Vertices)
+                .FirstAsync(o => o.OrganisationID == organisationId);
+            var boundary = organisation.LeafletBoundaryCoords.OrderBy(c => c.DbCoordsID);
+            var locations = organisation.MapLocations.Where(m => !m.IsDeleted).OrderBy(m => m.MapLocationID);
+            var zones = organisation.ExceptionZones.OrderBy(z => z.ExceptionZoneID);
+            return Success(new MapInfoResponse(api.Mapper.Map<List<PlainDbCoords>>(boundary),
+                api.Mapper.Map<List<PlainMapLocation>>(locations),
+                api.Mapper.Map<List<PlainExceptionZone>>(zones)));
         });
     }
 }
