@@ -14,91 +14,137 @@ namespace ZenvaVan.Stubs.Api;
 public static class FluxRoutes
 {
     /// <summary>The already-applied and outstanding lists and the withdrawal of one kind of request.</summary>
-    static void Family<E, P>(RouteGroupBuilder g, string name, Func<DatabaseContext, int, IQueryable<E>> query, Expression<Func<E, bool>> applied) where E : class
+    static void MapRequestKind<TEntity, TPlain>(RouteGroupBuilder routes, string name,
+        Func<DatabaseContext, int, IQueryable<TEntity>> query, Expression<Func<TEntity, bool>> applied) where TEntity : class
     {
-        var outstanding = Expression.Lambda<Func<E, bool>>(Expression.Not(applied.Body), applied.Parameters);
+        var outstanding = Expression.Lambda<Func<TEntity, bool>>(Expression.Not(applied.Body), applied.Parameters);
         var kind = name.EndsWith("Lots") ? name[..^1] : name[..^5] + "Road";
-        g.MapGet("GetAlreadyApplied" + name, async (Api a) => Success(a.Mapper.Map<List<P>>(await query(a.Db, await a.CurrentOrganisationId()).Where(applied).ToListAsync())));
-        g.MapGet("GetOutstanding" + name, async (Api a) => Success(a.Mapper.Map<List<P>>(await query(a.Db, await a.CurrentOrganisationId()).Where(outstanding).ToListAsync())));
-        g.MapDelete($"Delete{kind}Request", async ([FromBody] int id, Api a) =>
+        routes.MapGet("GetAlreadyApplied" + name, async (Api api) =>
         {
-            a.Db.Remove(await query(a.Db, await a.CurrentOrganisationId()).Where(outstanding).FirstOrDefaultAsync(e => EF.Property<int>(e, typeof(E).Name + "ID") == id)
-                ?? throw BadRequest("Dit verzoek bestaat niet (meer)"));
-            await a.Db.SaveChangesAsync();
+            var requests = await query(api.Db, await api.CurrentOrganisationId()).Where(applied).ToListAsync();
+            return Success(api.Mapper.Map<List<TPlain>>(requests));
+        });
+        routes.MapGet("GetOutstanding" + name, async (Api api) =>
+        {
+            var requests = await query(api.Db, await api.CurrentOrganisationId()).Where(outstanding).ToListAsync();
+            return Success(api.Mapper.Map<List<TPlain>>(requests));
+        });
+        routes.MapDelete($"Delete{kind}Request", async ([FromBody] int id, Api api) =>
+        {
+            var request = await query(api.Db, await api.CurrentOrganisationId())
+                .Where(outstanding)
+                .FirstOrDefaultAsync(e => EF.Property<int>(e, typeof(TEntity).Name + "ID") == id);
+            api.Db.Remove(request ?? throw BadRequest("Dit verzoek bestaat niet (meer)"));
+            await api.Db.SaveChangesAsync();
             return Success();
         });
     }
 
-    static List<DbCoords> Coords(IEnumerable<PlainDbCoords?>? vertices) => (vertices ?? []).OfType<PlainDbCoords>().Select(v => new DbCoords(v.Latitude, v.Longitude)).ToList();
+    static List<DbCoords> ToDbCoords(IEnumerable<PlainDbCoords?>? vertices) =>
+        (vertices ?? []).OfType<PlainDbCoords>().Select(v => new DbCoords(v.Latitude, v.Longitude)).ToList();
 
-    static async Task<CountryRoad> Road(Api a, int id)
+    static async Task<CountryRoad> FindRoad(Api api, int countryRoadId)
     {
-        var org = await a.CurrentOrganisationId();
-        return
-        await a.Db.CountryRoads.FirstOrDefaultAsync(r => r.CountryRoadID == id && r.OrganisationID == org && !r.IsDeleted) ?? throw BadRequest("Deze weg bestaat niet");
+        var organisationId = await api.CurrentOrganisationId();
+        var road = await api.Db.CountryRoads
+            .FirstOrDefaultAsync(r => r.CountryRoadID == countryRoadId && r.OrganisationID == organisationId && !r.IsDeleted);
+        return road ?? throw BadRequest("Deze weg bestaat niet");
     }
 
-    static async Task<MapLocation> Lot(Api a, int id)
+    static async Task<MapLocation> FindLot(Api api, int mapLocationId)
     {
-        var org = await a.CurrentOrganisationId();
-        return
-        await a.Db.MapLocations.FirstOrDefaultAsync(m => m.MapLocationID == id && m.OrganisationID == org && !m.IsDeleted) ?? throw BadRequest("Deze kavel bestaat niet");
+        var organisationId = await api.CurrentOrganisationId();
+        var lot = await api.Db.MapLocations
+            .FirstOrDefaultAsync(m => m.MapLocationID == mapLocationId && m.OrganisationID == organisationId && !m.IsDeleted);
+        return lot ?? throw BadRequest("Deze kavel bestaat niet");
     }
 
-    static async Task<ZalneVio.Shared.Models.ApiResponse> Add(Api a, object request)
+    static async Task<ZalneVio.Shared.Models.ApiResponse> AddRequest(Api api, object request)
     {
-        a.Db.Add(request);
-        await a.Db.SaveChangesAsync();
+        api.Db.Add(request);
+        await api.Db.SaveChangesAsync();
         return Success();
     }
 
     public static void Map(WebApplication app)
     {
-        var g = app.MapGroup("/flux").SignedIn();
-        g.MapGet("GetCountryRoads", async (Api a) =>
+        var fluxRoutes = app.MapGroup("/flux").SignedIn();
+        fluxRoutes.MapGet("GetCountryRoads", async (Api api) =>
         {
-            var org = await a.CurrentOrganisationId();
-            return Success(a.Mapper.Map<List<PlainCountryRoad>>(await a.Db.CountryRoads.Where(r => r.OrganisationID == org && !r.IsDeleted).OrderBy(r => r.CountryRoadID).ToListAsync()));
+            var organisationId = await api.CurrentOrganisationId();
+            var roads = await api.Db.CountryRoads
+                .Where(r => r.OrganisationID == organisationId && !r.IsDeleted)
+                .OrderBy(r => r.CountryRoadID)
+                .ToListAsync();
+            return Success(api.Mapper.Map<List<PlainCountryRoad>>(roads));
         });
-        Family<ChangeCountryRoad, PlainChangeCountryRoad>(g, "ChangeCountryRoads", (db, o) => db.ChangeCountryRoads.Include(x => x.CountryRoad).Where(x => x.CountryRoad.OrganisationID == o), x => x.ChangeAppliedDateUtc != null);
-        Family<NewCountryRoad, PlainNewCountryRoad>(g, "NewCountryRoads", (db, o) => db.NewCountryRoads.Where(x => x.OrganisationID == o), x => x.ChangeAppliedDateUtc != null);
-        Family<DeleteCountryRoad, PlainDeleteCountryRoad>(g, "DeleteCountryRoads", (db, o) => db.DeleteCountryRoads.Include(x => x.CountryRoad).Where(x => x.CountryRoad.OrganisationID == o), x => x.ChangeAppliedDateUtc != null);
-        Family<ChangeLot, PlainChangeLot>(g, "ChangeLots", (db, o) => db.ChangeLots.Include(x => x.MapLocation).Where(x => x.MapLocation.OrganisationID == o), x => x.ChangeAppliedUtc != null);
-        Family<NewLot, PlainNewLot>(g, "NewLots", (db, o) => db.NewLots.Where(x => x.OrganisationID == o), x => x.ChangeAppliedUtc != null);
-        Family<DeleteLot, PlainDeleteLot>(g, "DeleteLots", (db, o) => db.DeleteLots.Include(x => x.MapLocation).Where(x => x.MapLocation.OrganisationID == o), x => x.ChangeAppliedUtc != null);
+        MapRequestKind<ChangeCountryRoad, PlainChangeCountryRoad>(fluxRoutes, "ChangeCountryRoads",
+            (db, organisationId) => db.ChangeCountryRoads.Include(c => c.CountryRoad)
+                .Where(c => c.CountryRoad.OrganisationID == organisationId),
+            c => c.ChangeAppliedDateUtc != null);
+        MapRequestKind<NewCountryRoad, PlainNewCountryRoad>(fluxRoutes, "NewCountryRoads",
+            (db, organisationId) => db.NewCountryRoads.Where(n => n.OrganisationID == organisationId),
+            n => n.ChangeAppliedDateUtc != null);
+        MapRequestKind<DeleteCountryRoad, PlainDeleteCountryRoad>(fluxRoutes, "DeleteCountryRoads",
+            (db, organisationId) => db.DeleteCountryRoads.Include(d => d.CountryRoad)
+                .Where(d => d.CountryRoad.OrganisationID == organisationId),
+            d => d.ChangeAppliedDateUtc != null);
+        MapRequestKind<ChangeLot, PlainChangeLot>(fluxRoutes, "ChangeLots",
+            (db, organisationId) => db.ChangeLots.Include(c => c.MapLocation)
+                .Where(c => c.MapLocation.OrganisationID == organisationId),
+            c => c.ChangeAppliedUtc != null);
+        MapRequestKind<NewLot, PlainNewLot>(fluxRoutes, "NewLots",
+            (db, organisationId) => db.NewLots.Where(n => n.OrganisationID == organisationId),
+            n => n.ChangeAppliedUtc != null);
+        MapRequestKind<DeleteLot, PlainDeleteLot>(fluxRoutes, "DeleteLots",
+            (db, organisationId) => db.DeleteLots.Include(d => d.MapLocation)
+                .Where(d => d.MapLocation.OrganisationID == organisationId),
+            d => d.ChangeAppliedUtc != null);
 
-        g.MapPost("RequestChangeCountryRoad", async (ChangeCountryRoadRequest r, Api a) =>
+        fluxRoutes.MapPost("RequestChangeCountryRoad", async (ChangeCountryRoadRequest request, Api api) =>
         {
-            var road = await Road(a, r.CountryRoadID);
-            if (await a.Db.ChangeCountryRoads.AnyAsync(x => x.CountryRoadID == road.CountryRoadID && x.ChangeAppliedDateUtc == null)) throw BadRequest("Er staat al een wijzigingsverzoek open voor deze weg");
-            return await Add(a, new ChangeCountryRoad(r.Name, r.MaxSpeed, r.IsOneWay, r.Surface ?? road.Surface, road.CountryRoadID, a.ClaimValue("UserID"), r.FlipRoadDirection, r.CarsAllowed));
+            var road = await FindRoad(api, request.CountryRoadID);
+            if (await api.Db.ChangeCountryRoads.AnyAsync(c => c.CountryRoadID == road.CountryRoadID && c.ChangeAppliedDateUtc == null))
+                throw BadRequest("Er staat al een wijzigingsverzoek open voor deze weg");
+            return await AddRequest(api, new ChangeCountryRoad(request.Name, request.MaxSpeed, request.IsOneWay,
+                request.Surface ?? road.Surface, road.CountryRoadID, api.ClaimValue("UserID"), request.FlipRoadDirection,
+                request.CarsAllowed));
         });
-        g.MapPost("RequestNewCountryRoad", async (NewCountryRoadRequest r, Api a) =>
-            await Add(a, new NewCountryRoad(r.Name ?? "", r.MaxSpeed, r.IsOneWay, Coords(r.Vertices), r.Surface ?? "", await a.CurrentOrganisationId(), a.ClaimValue("UserID"),
-                r.StartPointConnectsToCountryRoadID, r.EndPointConnectsToCountryRoadID, r.CarsAllowed)));
-        g.MapPost("RequestDeleteCountryRoad", async (DeleteCountryRoadRequest r, Api a) =>
+        fluxRoutes.MapPost("RequestNewCountryRoad", async (NewCountryRoadRequest request, Api api) =>
         {
-            var road = await Road(a, r.CountryRoadID);
-            if (await a.Db.DeleteCountryRoads.AnyAsync(x => x.CountryRoadID == road.CountryRoadID && x.ChangeAppliedDateUtc == null)) throw BadRequest("Er staat al een verwijderverzoek open voor deze weg");
-            return await Add(a, new DeleteCountryRoad(road.CountryRoadID, a.ClaimValue("UserID")));
+            var newRoad = new NewCountryRoad(request.Name ?? "", request.MaxSpeed, request.IsOneWay, ToDbCoords(request.Vertices),
+                request.Surface ?? "", await api.CurrentOrganisationId(), api.ClaimValue("UserID"),
+                request.StartPointConnectsToCountryRoadID, request.EndPointConnectsToCountryRoadID, request.CarsAllowed);
+            return await AddRequest(api, newRoad);
         });
-        g.MapPost("RequestChangeLot", async (ChangeLotRequest r, Api a) =>
+        fluxRoutes.MapPost("RequestDeleteCountryRoad", async (DeleteCountryRoadRequest request, Api api) =>
         {
-            var lot = await Lot(a, r.MapLocationID);
-            if (await a.Db.ChangeLots.AnyAsync(x => x.MapLocationID == lot.MapLocationID && x.ChangeAppliedUtc == null)) throw BadRequest("Er staat al een wijzigingsverzoek open voor deze kavel");
-            return await Add(a, new ChangeLot(r.NewName ?? "", lot.MapLocationID, a.ClaimValue("UserID")));
+            var road = await FindRoad(api, request.CountryRoadID);
+            if (await api.Db.DeleteCountryRoads.AnyAsync(d => d.CountryRoadID == road.CountryRoadID && d.ChangeAppliedDateUtc == null))
+                throw BadRequest("Er staat al een verwijderverzoek open voor deze weg");
+            return await AddRequest(api, new DeleteCountryRoad(road.CountryRoadID, api.ClaimValue("UserID")));
         });
-        g.MapPost("RequestNewLot", async (NewLotRequest r, Api a) =>
+        fluxRoutes.MapPost("RequestChangeLot", async (ChangeLotRequest request, Api api) =>
         {
-            var vertices = Coords(r.Vertices);
-            var marker = r.MarkerLocation ?? vertices.Select(v => new PlainDbCoords(v.Latitude, v.Longitude)).AveragePoint();
-            return await Add(a, new NewLot(await a.CurrentOrganisationId(), r.Name ?? "", new DbCoords(marker.Latitude, marker.Longitude), vertices, a.ClaimValue("UserID")));
+            var lot = await FindLot(api, request.MapLocationID);
+            if (await api.Db.ChangeLots.AnyAsync(c => c.MapLocationID == lot.MapLocationID && c.ChangeAppliedUtc == null))
+                throw BadRequest("Er staat al een wijzigingsverzoek open voor deze kavel");
+            return await AddRequest(api, new ChangeLot(request.NewName ?? "", lot.MapLocationID, api.ClaimValue("UserID")));
         });
-        g.MapPost("RequestDeleteLot", async (DeleteLotRequest r, Api a) =>
+        fluxRoutes.MapPost("RequestNewLot", async (NewLotRequest request, Api api) =>
         {
-            var lot = await Lot(a, r.MapLocationID);
-            if (await a.Db.DeleteLots.AnyAsync(x => x.MapLocationID == lot.MapLocationID && x.ChangeAppliedUtc == null)) throw BadRequest("Er staat al een verwijderverzoek open voor deze kavel");
-            return await Add(a, new DeleteLot(lot.MapLocationID, a.ClaimValue("UserID")));
+            var vertices = ToDbCoords(request.Vertices);
+            var marker = request.MarkerLocation ?? vertices.Select(v => new PlainDbCoords(v.Latitude, v.Longitude)).AveragePoint();
+            var newLot = new NewLot(await api.CurrentOrganisationId(), request.Name ?? "",
+                new DbCoords(marker.Latitude, marker.Longitude), vertices, api.ClaimValue("UserID"));
+            return await AddRequest(api, newLot);
+        });
+        fluxRoutes.MapPost("RequestDeleteLot", async (DeleteLotRequest request, Api api) =>
+        {
+            var lot = await FindLot(api, request.MapLocationID);
+            if (await api.Db.DeleteLots.AnyAsync(d => d.MapLocationID == lot.MapLocationID && d.ChangeAppliedUtc == null))
+                throw BadRequest("Er staat al een verwijderverzoek open voor deze kavel");
+            return await AddRequest(api, new DeleteLot(lot.MapLocationID, api.ClaimValue("UserID")));
         });
     }
 }
