@@ -1,4 +1,3 @@
-
 namespace ZenvaVan.Shared.Models.API.Requests;
 
 /// <summary>
