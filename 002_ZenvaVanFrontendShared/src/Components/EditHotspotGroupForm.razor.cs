@@ -17,7 +17,6 @@ public partial class EditHotspotGroupForm
     [Inject] public IUserSessionService sessionService { get; set; } = null!;
     [Inject] public IDialogService DialogService { get; set; } = null!;
     [Inject] public IStringLocalizer<AdministrativeTexts> _localizer { get; set; } = null!;
-    [Inject] public ISnackbar toastService { get; set; } = null!;
 
     [Parameter] public Action WhenDone { get; set; } = null!;
     [Parameter] public EventCallback Close { get; set; }
