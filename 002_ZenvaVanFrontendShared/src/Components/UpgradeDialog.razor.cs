@@ -92,7 +92,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             }
         }
         private BrowserInfo browserInfo { get; set; } = new();
-        async void Submit()
+        async Task Submit()
         {
             _errorMessage = string.Empty;
             try
