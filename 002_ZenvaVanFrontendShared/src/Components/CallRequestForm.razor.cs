@@ -92,6 +92,13 @@ namespace ZenvaVan.Frontend.Shared.Components
                     actions.CloseComponent();
                 }));
                 form.CloseComponent();
+                if (!string.IsNullOrWhiteSpace(_errorMessage))
+                {
+                    form.OpenComponent<MudAlert>(25);
+                    form.AddComponentParameter(26, "Severity", Severity.Warning);
+                    form.AddAttribute(27, "ChildContent", (RenderFragment)(alert => alert.AddContent(28, _errorMessage)));
+                    form.CloseComponent();
+                }
             }));
             builder.CloseComponent();
         }
@@ -102,6 +109,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         /// </summary>
         public async Task SendPhoneRequestAsync()
         {
+            _errorMessage = string.Empty;
             try
             {
                 var request = new CallRequest(PhoneNumber, Preference);
@@ -122,7 +130,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             }
             catch (ApiException e)
             {
-                // The server message is stored but the render tree shown does not display it.
+                // The server message is shown under the button until the next send.
                 _errorMessage = e.Response.Message;
             }
 
