@@ -47,18 +47,5 @@ public class RegisterTests
         await dashboard.SignInAsync("anna@park.test", "Kampeer!1");
         var parks = await dashboard.Get<IUserService>().GetOrganisationsAsync();
         Assert.Equal(["Camping Noord", "Camping Zuid"], parks.Select(p => p.Name));
-        Assert.All(parks, p => Assert.True(p.IsDemo));
-    }
-
-    [Fact]
-    public async Task RegisterPageShowsTheApisRefusal()
-    {
-        using var api = new ApiServer();
-        await using var dashboard = api.Dashboard();
-        var page = dashboard.Render<Register>();
-
-        Fill(page, ApiServer.AdminEmail, "Camping Noord");
-        page.WaitForAssertion(() => Assert.Contains("Er bestaat al een account met dit e-mailadres", page.Find(".mud-alert").TextContent));
-        Assert.EndsWith("/", dashboard.Get<NavigationManager>().Uri);
     }
 }

@@ -2,30 +2,16 @@ using ZalneVio.Shared.Exceptions;
 using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Exceptions;
 using ZenvaVan.Shared.Models.API.Requests;
-using ZenvaVan.Shared.Models.Authentication.Requests;
 
 namespace ZenvaVan.Tests.Frontend;
 
 /// <summary>
 /// The library's Http*Service classes, behind AuthorizationMessageHandler, against stubs/Api on a
-/// fresh database: F3, which no component calls, and the refusals that no component test reaches.
+/// fresh database: the refusals that no component test reaches.
 /// </summary>
 [Collection("Database")]
 public class ServiceTests
 {
-    [Fact]
-    public async Task UserRegistersThenSignsIn()
-    {
-        using var api = new ApiServer();
-        await using var dashboard = api.Dashboard();
-        var users = dashboard.Get<IUserService>();
-
-        Assert.True(await users.TryRegisterAsync(new RegisterRequest("Anna", "de Vries", "nl-NL", "anna@park.test", "Kampeer!1", "Kampeer!1",
-            ["Camping Noord", "Camping Zuid"], true, true)));
-        await dashboard.SignInAsync("anna@park.test", "Kampeer!1");
-        Assert.Equal(["Camping Noord", "Camping Zuid"], (await users.GetOrganisationsAsync()).Select(o => o.Name));
-    }
-
     [Fact]
     public async Task RefusalsBecomeTheServicesExceptions()
     {
