@@ -74,6 +74,10 @@ export function openMap(language, minZoom, maxZoom, defaultZoom, _5, _6, backgro
     carColor, footColor, alreadyTraveledColor, carOptionColor, footOptionColor, _28, _29, exceptionZonesJson, _31) {
     if (map) {
         map.remove();
+        // Forgotten at once: when the page has no #map any more (CreateEventForm went on to
+        // /events), L.map below fails, and removing the old map again on the next page would
+        // throw "Map container is being reused by another instance".
+        map = null;
     }
     dotnet = dotNetRef;
     options = { language, enableSpawnHotspots, enableSpawnEvents, addEventText, addHotspotText, carColor, footColor, texts: texts[language] || texts.en };
