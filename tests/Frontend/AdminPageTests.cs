@@ -17,8 +17,7 @@ public class AdminPageTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        dashboard.RenderProviders();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync();
         var page = dashboard.Render<AdminPage>();
         page.WaitForState(() => page.HasComponent<OrganisationSettings>());
         var settings = page.FindComponent<OrganisationSettings>();

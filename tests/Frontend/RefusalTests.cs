@@ -16,8 +16,7 @@ public class RefusalTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        var dialogs = dashboard.RenderProviders();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        var dialogs = await dashboard.SignInAsync();
 
         await dialogs.InvokeAsync(() => dashboard.Get<IDialogService>().ShowAsync<UpgradeDialog>("Upgrade"));
         dialogs.WaitForElement(".mud-dialog input");
@@ -39,8 +38,7 @@ public class RefusalTests
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
-        dashboard.RenderProviders();
-        await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
+        await dashboard.SignInAsync();
 
         var create = dashboard.Render<CreateOrganisationForm>();
         create.Find("form").Submit();
