@@ -13,14 +13,19 @@ namespace ZenvaVan.Tests.Frontend;
 [Collection("Database")]
 public class RegisterTests
 {
-    /// <summary>Fills the page's fields: names, e-mail, the password twice, then a park name per field.</summary>
+    /// <summary>
+    /// Fills the page's fields: names, e-mail (left untouched when empty), the password twice, then a park name per field.
+    /// </summary>
     static void Fill(IRenderedComponent<Register> page, string email, params string[] parks)
     {
         var inputs = page.FindAll("input:not([type=checkbox])");
         string[] values = ["Anna", "de Vries", email, "Kampeer!1", "Kampeer!1"];
         for (var i = 0; i < values.Length; i++)
         {
-            inputs[i].Change(values[i]);
+            if (values[i].Length > 0)
+            {
+                inputs[i].Change(values[i]);
+            }
         }
         for (var i = 0; i < parks.Length; i++)
         {
@@ -47,5 +52,16 @@ public class RegisterTests
         await dashboard.SignInAsync("anna@park.test", "Kampeer!1");
         var parks = await dashboard.Get<IUserService>().GetOrganisationsAsync();
         Assert.Equal(["Camping Noord", "Camping Zuid"], parks.Select(p => p.Name));
+    }
+
+    [Fact]
+    public async Task F3_AnUntouchedEmailFieldIsRefusedOnThePage()
+    {
+        using var api = new ApiServer();
+        await using var dashboard = api.Dashboard();
+        var page = dashboard.Render<Register>();
+
+        Fill(page, "", "Camping Noord");
+        page.WaitForAssertion(() => Assert.Contains("Het ingevulde e-mailadres is ongeldig", page.Markup));
     }
 }
