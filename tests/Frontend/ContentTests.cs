@@ -101,6 +101,9 @@ public class ContentTests
         await agenda.InvokeAsync(() => agenda.FindComponent<MudDatePicker>().Instance.DateChanged.InvokeAsync(day));
         agenda.WaitForAssertion(() => Assert.Contains("Bingo", agenda.Markup));
         Assert.Contains("20:00", agenda.Markup);
+        var plain = (await events.GetEventsByDateAsync(day.ToUniversalTime())).Single();
+        var card = dashboard.Render<EventBasicMobileDisplay>(p => p.Add(x => x.Event, plain));
+        card.WaitForAssertion(() => Assert.Contains(day.ToString("dd\\/MM") + ")", card.Markup));
 
         var bingo = (await events.GetEventsWithTranslationsAsync()).Single();
         var edit = dashboard.Render<EditEventForm>(p => p.Add(x => x.Event, bingo).Add(x => x.WhenDone, () => done++));

@@ -43,16 +43,24 @@ public class EventAdminInfoDisplay : ComponentBase
     protected override async Task OnInitializedAsync()
     {
         currentCulture = await sessionService.GetCurrentLanguageAsync();
+        eventDateString = GetEventDateString(Event, currentCulture, _localizer);
+    }
+
+    /// <summary>
+    /// The date or repeat text of an event's card, as the admin card and the mobile card show it.
+    /// </summary>
+    internal static string GetEventDateString(PlainEvent plainEvent, CultureInfo culture, IStringLocalizer<AdministrativeTexts> localizer)
+    {
         // The day name is taken in the session culture, not the thread culture, so it matches the
         // language of the localized texts.
-        string dayName = currentCulture.DateTimeFormat.GetDayName(Event.Date.DayOfWeek).ToString();
+        string dayName = culture.DateTimeFormat.GetDayName(plainEvent.Date.DayOfWeek).ToString();
         // Daily takes precedence over weekly; only when neither is set is the actual date shown.
-        if (Event.RepeatsDaily)
-            eventDateString = _localizer["Daily"].ToString();
-        else if (Event.RepeatsWeekly)
-            eventDateString = _localizer["Each"].ToString() + " " + dayName;
+        if (plainEvent.RepeatsDaily)
+            return localizer["Daily"].ToString();
+        else if (plainEvent.RepeatsWeekly)
+            return localizer["Each"].ToString() + " " + dayName;
         else
-            eventDateString = char.ToUpper(dayName[0]) + dayName[1..] + ' ' + Event.Date.ToString("dd\\/MM");
+            return char.ToUpper(dayName[0]) + dayName[1..] + ' ' + plainEvent.Date.ToString("dd\\/MM");
     }
 
     /// <summary>

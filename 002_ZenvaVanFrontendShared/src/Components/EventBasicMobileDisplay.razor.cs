@@ -1,3 +1,4 @@
+using ZenvaVan.Frontend.Shared.Services.Interfaces;
 using ZenvaVan.Shared.Models.Mappings;
 using ZenvaVan.Shared.Translations;
 using Microsoft.AspNetCore.Components;
@@ -27,12 +28,19 @@ public class EventBasicMobileDisplay : ComponentBase
     public EventCallback SetRoute { get; set; }
     [Inject]
     public IStringLocalizer<AdministrativeTexts> _localizer { get; set; } = default!;
+    [Inject]
+    public IUserSessionService sessionService { get; set; } = default!;
 
     public CultureInfo currentCulture { get; set; } = CultureInfo.CurrentCulture;
     /// <summary>
-    /// Never assigned in this class, so the parenthesised date part renders empty.
+    /// The parenthesised date part, built at first render as on the admin card.
     /// </summary>
     private string eventDateString { get; set; } = string.Empty;
+    protected override async Task OnInitializedAsync()
+    {
+        currentCulture = await sessionService.GetCurrentLanguageAsync();
+        eventDateString = EventAdminInfoDisplay.GetEventDateString(Event, currentCulture, _localizer);
+    }
     /// <summary>
     /// The basic info panel is hidden before the route is requested, so the route is set with the
     /// panel already closed.
