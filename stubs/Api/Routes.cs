@@ -211,8 +211,6 @@ public static class Routes
         organisation.MaximumZoom = request.MaximumZoom;
         organisation.DefaultZoom = request.DefaultZoom;
         organisation.CentreCoords = new DbCoords(request.CentreLatitude, request.CentreLongitude);
-        organisation.MapImageTopRightCoords = new DbCoords(request.MapImageTopRightLatitude, request.MapImageTopRightLongitude);
-        organisation.MapImageBottomLeftCoords = new DbCoords(request.MapImageBottomLeftLatitude, request.MapImageBottomLeftLongitude);
         organisation.MapRotationEnabled = request.MapRotationEnabled;
         organisation.LastUpdateUtc = DateTime.UtcNow;
         if (byAdmin)
@@ -220,6 +218,8 @@ public static class Routes
             organisation.IsDemo = request.IsDemo;
             organisation.SentUpgradeRequest = request.SentUpgradeRequest;
             organisation.UseCustomMapInsteadOfEvtara = request.UseCustomMapInsteadOfEvtara;
+            organisation.MapImageTopRightCoords = new DbCoords(request.MapImageTopRightLatitude, request.MapImageTopRightLongitude);
+            organisation.MapImageBottomLeftCoords = new DbCoords(request.MapImageBottomLeftLatitude, request.MapImageBottomLeftLongitude);
         }
     }
 
