@@ -33,7 +33,7 @@ public class ValidatorTests
         { new CreateHotspotRequestValidator(), OpenMondayOnly(new CreateHotspotRequest(), Eight, Five), OpenMondayOnly(new CreateHotspotRequest(), Five, Eight), 1 },
         { new CreateOrganisationRequestValidator(), new CreateOrganisationRequest("Camping X", "", "nl-NL"), new CreateOrganisationRequest(" ", "", "nl-NL"), 1 },
         { new LoginRequestValidator(), new LoginRequest("an@example.com", "x"), new LoginRequest("geen-adres", ""), 2 },
-        { new RegisterRequestValidator(), new RegisterRequest("An", "Berg", "nl-NL", "an@example.com", Pw, Pw, ["Camping X"], true, true), new RegisterRequest(), 10 },
+        { new RegisterRequestValidator(), new RegisterRequest("An", "Berg", "nl-NL", "an@example.com", Pw, Pw, ["Camping X"], true, true), new RegisterRequest(), 11 },
         { new ResetPasswordRequestValidator(), new ResetPasswordRequest { Email = "an@example.com", Token = "t", NewPassword = Pw, NewConfirmPassword = Pw },
             new ResetPasswordRequest { Email = "geen-adres", Token = "t", NewPassword = "wachtwoord", NewConfirmPassword = "wachtwoord" }, 4 },
         { new SetHotspotGroupPositionRequestValidator(), new SetHotspotGroupPositionRequest(3, 2), new SetHotspotGroupPositionRequest(0, 2), 1 },

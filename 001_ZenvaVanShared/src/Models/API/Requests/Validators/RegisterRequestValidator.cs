@@ -13,7 +13,7 @@ namespace ZenvaVan.Shared.Models.API.Requests.Validators
         {
             RuleFor(p => p.FirstName).NotEmpty().WithMessage("Vergeet uw voornaam niet in te vullen");
             RuleFor(p => p.LastName).NotEmpty().WithMessage("Vergeet uw achternaam niet in te vullen");
-            RuleFor(p => p.Email).EmailAddress(FluentValidation.Validators.EmailValidationMode.AspNetCoreCompatible).WithMessage("Het ingevulde e-mailadres is ongeldig");
+            RuleFor(p => p.Email).NotEmpty().WithMessage("Vergeet uw e-mailadres niet in te vullen").EmailAddress(FluentValidation.Validators.EmailValidationMode.AspNetCoreCompatible).WithMessage("Het ingevulde e-mailadres is ongeldig");
             // The checks in this chain all run by default, so a weak password lists every missing
             // character class, not just the first.
             RuleFor(p => p.Password)
