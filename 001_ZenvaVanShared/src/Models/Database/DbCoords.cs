@@ -326,8 +326,8 @@ namespace ZenvaVan.Shared.Models.Database
 
         public override int GetHashCode()
         {
-            int hashCode = unchecked(23 * 37 + Latitude.GetHashCode());
-            hashCode = hashCode * 37 + Longitude.GetHashCode();
+            int hashCode = unchecked(23 * 37 + Math.Round(Latitude, 7).GetHashCode());
+            hashCode = unchecked(hashCode * 37 + Math.Round(Longitude, 7).GetHashCode());
             return hashCode;
         }
     }
