@@ -122,12 +122,13 @@ namespace ZenvaVan.Shared.Models.Database
             // constructor receives null.
             LeafletBoundaryCoords.Clear();
 
+            // Lowest longitude first; ties go to the highest latitude.
+            DbCoords topLeft = coords.OrderBy(c => c.Longitude).ThenByDescending(c => c.Latitude).First();
             // Lowest longitude first; ties go to the lowest latitude.
-            DbCoords topLeft = coords.OrderBy(c => c.Longitude).ThenBy(c => c.Latitude).First();
-            // The last item of this same order, which has the highest longitude and, among ties,
+            DbCoords bottomLeft = coords.OrderBy(c => c.Longitude).ThenBy(c => c.Latitude).First();
+            // The last item of that order, which has the highest longitude and, among ties,
             // the highest latitude.
-            DbCoords bottomLeft = coords.OrderBy(c => c.Longitude).ThenBy(c => c.Latitude).Last();
-            DbCoords topRight = coords.OrderBy(c => c.Longitude).ThenByDescending(c => c.Latitude).First();
+            DbCoords topRight = coords.OrderBy(c => c.Longitude).ThenBy(c => c.Latitude).Last();
             DbCoords bottomRight = coords.OrderBy(c => c.Longitude).ThenByDescending(c => c.Latitude).Last();
 
             LeafletBoundaryCoords.Add(topLeft);

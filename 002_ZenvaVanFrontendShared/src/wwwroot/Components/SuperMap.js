@@ -100,7 +100,7 @@ export function openMap(language, minZoom, maxZoom, defaultZoom, _5, _6, backgro
 
     const boundary = toLatLngs(parse(boundaryJson));
     if (boundary.length) {
-        L.polygon(boundary, { color: '#37474f', weight: 3, fill: false, interactive: false }).addTo(map);
+        L.rectangle(boundary, { color: '#37474f', weight: 3, fill: false, interactive: false }).addTo(map);
     }
     for (const zone of parse(exceptionZonesJson) || []) {
         L.polygon(toLatLngs(get(zone, 'Vertices')), { color: '#c62828', weight: 2, dashArray: '6 4', fillOpacity: 0.1, interactive: false }).addTo(map);
