@@ -87,6 +87,7 @@ public partial class CreateEventForm : ComponentBase
         // rather than null.
         SetNullTranslationsToEmptyString();
 
+        var succeeded = false;
         try
         {
             await eventService.CreateEventAsync(_model);
@@ -112,6 +113,7 @@ public partial class CreateEventForm : ComponentBase
             }
             
             WhenDone();
+            succeeded = true;
         }
         catch (UnauthorizedRequestException)
         {
@@ -126,12 +128,13 @@ public partial class CreateEventForm : ComponentBase
         {
             _errorMessage = _localizer["UnknownError"];
         }
-        // Busy is cleared and navigation happens on every path, including errors, so _errorMessage
-        // is set just before the page leaves.
+        // Busy is cleared on every path; navigation happens only after a successful save, so
+        // _errorMessage stays visible on the form after an error.
         _isBusy = false;
 
         // Navigate to the events page.
-        Navigation.NavigateTo($"/events", false);
+        if (succeeded)
+            Navigation.NavigateTo($"/events", false);
     }
 
     /// <summary>
