@@ -177,9 +177,9 @@ public partial class CreateHotspotForm : ComponentBase
     {
         _model.Latitude = Latitude;
         _model.Longitude = Longitude;
-        // DefaultVisible is overwritten here from IsVisible, so any value set earlier by
-        // HandleDisableDefaultVisibleSwitch does not reach the request.
-        _model.DefaultVisible = _model.IsVisible;
+        // DefaultVisible keeps the default-visible switch's choice, but a hidden hotspot is never
+        // saved as default visible.
+        _model.DefaultVisible = _model.DefaultVisible && _model.IsVisible;
         _model.FileKeyID = 1;
 
         // Copy the UI fields to the right model
