@@ -33,7 +33,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                 // The request model is rebuilt on every assignment, so the submitted ID is always
                 // the MapLocationID of the lot being shown. Parameters are reassigned on parent
                 // re-renders, so the model is replaced each time.
-                _model = new DeleteLotRequest(_building.MapLocationID);
+                _model = _building == null ? new DeleteLotRequest() : new DeleteLotRequest(_building.MapLocationID);
             }
         }
         private PlainMapLocation _building { get; set; } = new PlainMapLocation();
