@@ -142,9 +142,9 @@ public partial class EditHotspotForm : ComponentBase
     {
         _isBusy = true;
         _errorMessage = string.Empty;
-        // Default visibility always follows IsVisible on save, whatever the default-visible switch
-        // held.
-        _model.DefaultVisible = _model.IsVisible;
+        // Default visibility keeps the default-visible switch's choice, but a hidden hotspot is
+        // never saved as default visible.
+        _model.DefaultVisible = _model.DefaultVisible && _model.IsVisible;
 
 
         // Opening times are rebuilt from the seven per-day fields in Monday to Sunday order,
