@@ -22,9 +22,12 @@ namespace ZenvaVan.Frontend.Shared.Components {
         [Parameter]
         public IEnumerable<PlainDbCoords> Polygon {
             get => _polygon; 
-            // Every assignment of a non-empty polygon replaces _model, so a name already typed is
-            // reset to the default text whenever the parent passes the polygon again.
+            // Assigning a different non-empty polygon replaces _model; passing the same polygon
+            // again keeps the name already typed.
             set {
+                if (ReferenceEquals(_polygon, value)) {
+                    return;
+                }
                 _polygon = value;
                 // A null or empty polygon keeps the previous _model, because the average below
                 // would throw on an empty sequence.
