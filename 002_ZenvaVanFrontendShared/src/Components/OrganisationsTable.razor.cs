@@ -182,8 +182,8 @@ namespace ZenvaVan.Frontend.Shared.Components
 
         private async Task ClearFilterAsync(FilterContext<PlainOrganisation> context)
         {
-            _selectedOptions = options;
-            _filterOptions = options;
+            _selectedOptions = [.. options];
+            _filterOptions = [.. options];
             await context.Actions.ClearFilterAsync(_filterDefinition);
         }
 
