@@ -54,12 +54,12 @@ namespace ZenvaVan.Frontend.Shared.Components
         public string orgIdentifier { get; set; } = null!;
 
         /// <summary>
-        /// Nothing is rendered while _isBusy is set, which keeps organisation.Name from being read
-        /// before the organisation has been fetched.
+        /// Nothing is rendered while _isBusy is set or when the fetch failed, which keeps
+        /// organisation.Name from being read without an organisation.
         /// </summary>
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            if (!_isBusy)
+            if (!_isBusy && organisation != null)
             {
                 builder.OpenComponent<MudText>(0);
                 builder.AddComponentParameter(1, "Typo", Typo.h3);
