@@ -26,14 +26,15 @@ public class ContentTests
         await create.Find("form").SubmitAsync();
         create.WaitForAssertion(() => Assert.Equal(1, done));
         var hotspot = await hotspots.GetHotspotWithTranslationsAsync((await hotspots.GetHotspotsAsync()).Single().HotspotID);
-        Assert.Equal(("Zwembad", 52.002m, 5.105m), (hotspot.NameTranslation.DutchText, hotspot.Latitude, hotspot.Longitude));
+        Assert.Equal(("Zwembad", 52.002m, 5.105m, false), (hotspot.NameTranslation.DutchText, hotspot.Latitude, hotspot.Longitude, hotspot.DefaultVisible));
 
         var edit = dashboard.Render<EditHotspotForm>(p => p.Add(x => x.Hotspot, hotspot).Add(x => x.WhenDone, () => done++));
         Assert.Matches(@"^https://media-storage\.example/\w+\.png$", edit.Find("img").GetAttribute("src"));
         edit.Find("input").Change("Binnenbad");
         await edit.Find("form").SubmitAsync();
         edit.WaitForAssertion(() => Assert.Equal(2, done));
-        Assert.Equal("Binnenbad", (await hotspots.GetHotspotWithTranslationsAsync(hotspot.HotspotID)).NameTranslation.DutchText);
+        var edited = await hotspots.GetHotspotWithTranslationsAsync(hotspot.HotspotID);
+        Assert.Equal(("Binnenbad", false), (edited.NameTranslation.DutchText, edited.DefaultVisible));
 
         var dialog = await providers.InvokeAsync(() => dashboard.Get<IDialogService>().ShowAsync<DeleteHotspotDialog>("", new DialogParameters { { "Hotspot", hotspot } }));
         await providers.ClickAsync(dashboard.Text("IAmSure"));

@@ -21,6 +21,7 @@ public class FluxTests
         PlainDbCoords[] polygon = [new(52.001m, 5.106m), new(52.001m, 5.107m), new(52.002m, 5.107m), new(52.002m, 5.106m)];
         var create = dashboard.Render<NewLotForm>(p => p.Add(x => x.Polygon, polygon).Add(x => x.WhenDone, () => done++));
         create.Find("input").Change("Kavel 4");
+        create.Render(p => p.Add(x => x.Polygon, polygon));
         await create.Find("form").SubmitAsync();
         var rename = dashboard.Render<EditLotForm>(p => p.Add(x => x.Building, lots.Single(l => l.Name == "Kavel 1")).Add(x => x.WhenDone, () => done++));
         rename.Find("input").Change("Kavel 1a");
@@ -28,6 +29,7 @@ public class FluxTests
         var delete = dashboard.Render<DeleteLotForm>(p => p.Add(x => x.Building, lots.Single(l => l.Name == "Kavel 2")).Add(x => x.WhenDone, () => done++));
         await delete.Find("form").SubmitAsync();
         Assert.Equal(3, done);
+        Assert.Contains("mud-skeleton", dashboard.Render<DeleteLotForm>(p => p.Add(x => x.Building, null!)).Markup);
 
         var newLot = (await flux.GetOutstandingNewLotsAsync()).Single();
         Assert.Equal((52.0015m, 5.1065m), (newLot.MarkerLocation.Latitude, newLot.MarkerLocation.Longitude));

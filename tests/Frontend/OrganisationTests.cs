@@ -104,6 +104,10 @@ public class OrganisationTests
         Assert.Equal("Camping Zon", name.Find("input").GetAttribute("value"));
         name.Find("input").Change("Camping Maan");
         Assert.Equal((1, "Camping Maan"), reported);
+
+        await using var signedOut = api.Dashboard();
+        signedOut.Render<ParkInfo>();
+        Assert.Equal(ZenvaVan.Shared.ApiSharedConstants.GetHardcodedUnauthorizedUrl(), signedOut.Get<NavigationManager>().Uri);
     }
 
     [Fact]

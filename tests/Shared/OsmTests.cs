@@ -1,6 +1,7 @@
 using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using ZenvaVan.Shared.Models.Database;
 using ZenvaVan.Shared.Models.Osm;
 
 namespace ZenvaVan.Tests.Shared;
@@ -27,6 +28,9 @@ public class OsmTests
 
         Assert.Equal(["52.0:4.1", "52.0:4.3", "52.2:4.3", "52.2:4.1"], map.GetBoundaryBox().Select(c => c.ToSaveableString()));
         Assert.Empty(new CampingMap().GetBoundaryBox());
+        var park = new Organisation();
+        Assert.True(park.SetBoundaryCoords(map.GetBoundaryBox(), 0, 0, 0, 0));
+        Assert.Equal(["52.2:4.1", "52.2:4.3", "52.0:4.1", "52.0:4.3"], park.LeafletBoundaryCoords.Select(c => c.ToSaveableString()));
 
         var road = JObject.Parse(Map)["features"][1].ToObject<Road>();
         Assert.Equal(["52.37:4.9", "52.38:4.91"], road.geometry.GetCoordinates().Select(c => c.ToSaveableString()));
