@@ -34,7 +34,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                 // The request model is rebuilt on every assignment, so the submitted ID always
                 // belongs to the road being shown. Blazor reassigns parameters whenever the parent
                 // re-renders, so any state held in the old model is discarded.
-                _model = new DeleteCountryRoadRequest(_countryRoad.CountryRoadID);
+                _model = _countryRoad == null ? new DeleteCountryRoadRequest() : new DeleteCountryRoadRequest(_countryRoad.CountryRoadID);
             }
         }
         private PlainCountryRoad _countryRoad { get; set; } = new PlainCountryRoad();
