@@ -49,10 +49,15 @@ public partial class NewCountryRoadForm
         get => _line; 
         set
         {
+            if (ReferenceEquals(_line, value))
+            {
+                return;
+            }
             _line = value;
 
-            // Every new Line replaces the whole request with defaults, so edited fields are lost;
-            // the current start and end road IDs are copied in at this moment.
+            // A different Line replaces the whole request with defaults; passing the same Line
+            // again keeps the edited fields. The current start and end road IDs are copied in at
+            // this moment.
             _model = new NewCountryRoadRequest("Naam van de weg", null, false, value, "Wegmateriaal", StartPointAttachedRoadID, EndPointAttachedRoadID, true);
         }
     }
