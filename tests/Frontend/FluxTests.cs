@@ -61,6 +61,7 @@ public class FluxTests
         PlainDbCoords[] line = [new(52.001m, 5.101m), new(52.004m, 5.101m)];
         var create = dashboard.Render<NewCountryRoadForm>(p => p.Add(x => x.StartPointAttachedRoadID, roads["Parkweg"].CountryRoadID).Add(x => x.Line, line).Add(x => x.WhenDone, () => done++));
         create.Find("input").Change("Strandweg");
+        create.Render(p => p.Add(x => x.Line, line));
         await create.Find("form").SubmitAsync();
         var change = dashboard.Render<EditCountryRoadForm>(p => p.Add(x => x.CountryRoad, roads["Duinpad"]).Add(x => x.WhenDone, () => done++));
         change.FindAll("input[type=checkbox]")[2].Change(true);
@@ -68,6 +69,7 @@ public class FluxTests
         var delete = dashboard.Render<DeleteCountryRoadForm>(p => p.Add(x => x.CountryRoad, roads["Bospad"]).Add(x => x.WhenDone, () => done++));
         await delete.Find("form").SubmitAsync();
         Assert.Equal(3, done);
+        Assert.Contains("mud-skeleton", dashboard.Render<DeleteCountryRoadForm>(p => p.Add(x => x.CountryRoad, null!)).Markup);
 
         var newRoad = (await flux.GetOutstandingNewCountryRoadsAsync()).Single();
         Assert.Equal(2, newRoad.Vertices!.Count());
