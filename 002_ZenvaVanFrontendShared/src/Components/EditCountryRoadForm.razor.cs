@@ -22,10 +22,14 @@ public class EditCountryRoadForm : ComponentBase
     public PlainCountryRoad? CountryRoad
     {
         get => _countryRoad;
-        // Rebuilding the model here means any new CountryRoad value from the parent replaces edits
-        // not yet submitted.
+        // Rebuilding the model here means a different CountryRoad value from the parent replaces
+        // edits not yet submitted; the same road passed again keeps them.
         set
         {
+            if (ReferenceEquals(_countryRoad, value))
+            {
+                return;
+            }
             _countryRoad = value;
             // A null road keeps the previous model, and rendering falls back to the skeleton.
             if (_countryRoad is null)

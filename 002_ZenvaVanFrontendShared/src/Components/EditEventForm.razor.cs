@@ -36,8 +36,12 @@ namespace ZenvaVan.Frontend.Shared.Components
             get => _event;
             set
             {
-                // Every assignment of Event rebuilds _model from the incoming activity, so any
-                // unsaved edits in the form are discarded whenever the parameter is set again.
+                // Assigning a different Event rebuilds _model from the incoming activity and
+                // discards unsaved edits; the same Event passed again keeps them.
+                if (ReferenceEquals(_event, value))
+                {
+                    return;
+                }
                 _event = value;
                 _model = new UpdateEventRequest
                 (

@@ -37,9 +37,13 @@ public partial class EditHotspotForm : ComponentBase
         get => _hotspot;
         set
         {
+            if (ReferenceEquals(_hotspot, value))
+            {
+                return;
+            }
             _hotspot = value;
-            // Assigning Hotspot rebuilds the model and drops any unsaved edits, so a parent
-            // re-render that sets it again resets the form.
+            // Assigning a different Hotspot rebuilds the model and drops any unsaved edits; a
+            // parent re-render that passes the same Hotspot again keeps them.
             _model = new UpdateHotspotRequest(_hotspot.HotspotID, _hotspot.HotspotGroupID, _hotspot.Latitude, _hotspot.Longitude,
                             _hotspot.NameTranslation.DutchText, _hotspot.NameTranslation.EnglishText, _hotspot.NameTranslation.GermanText, _hotspot.NameTranslation.FrenchText, _hotspot.NameTranslation.SpanishText,
                             _hotspot.DescriptionTranslation.DutchText, _hotspot.DescriptionTranslation.EnglishText, _hotspot.DescriptionTranslation.GermanText, _hotspot.DescriptionTranslation.FrenchText, _hotspot.DescriptionTranslation.SpanishText,

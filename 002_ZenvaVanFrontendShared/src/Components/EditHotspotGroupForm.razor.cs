@@ -27,6 +27,10 @@ public partial class EditHotspotGroupForm
         get => _hotspotGroup;
         set
         {
+            if (ReferenceEquals(_hotspotGroup, value))
+            {
+                return;
+            }
             _hotspotGroup = value;
             _model = new UpdateHotspotGroupRequest(value.HotspotGroupID, value.NameTranslation.DutchText, value.NameTranslation.EnglishText,
                 value.NameTranslation.GermanText, value.NameTranslation.FrenchText, value.NameTranslation.SpanishText, value.UsesDefaultIcon, value.MarkerIconName);

@@ -17,12 +17,17 @@ public partial class EditLotForm
 
         set 
         {
+            if (ReferenceEquals(_building, value))
+            {
+                return;
+            }
             _building = value;
 
             if (_building is not null)
             {
 			    // Rebuilding the model here means any edits typed into the form are discarded
-			    // whenever a new non-null Building arrives; a null value keeps the previous model.
+			    // whenever a different non-null Building arrives; the same Building passed again
+			    // keeps them, and a null value keeps the previous model.
 			    _model = new(_building.Name, _building.MapLocationID);
             }
 		}
