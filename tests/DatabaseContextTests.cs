@@ -8,7 +8,7 @@ namespace ZenvaVan.Tests;
 [Collection("Database")]
 public class DatabaseContextTests
 {
-    // S3: DatabaseContext, configured through its own settings, keeps an organisation with a map
+    // DatabaseContext, configured through its own settings, keeps an organisation with a map
     // location's vertices (in order, exact) and marker through the converters.
     [Fact]
     public void StoresAndReloadsAnOrganisationWithAMapLocation()

@@ -11,7 +11,7 @@ using ZenvaVan.Stubs.Api;
 namespace ZenvaVan.Tests.Frontend;
 
 /// <summary>
-/// The own-account jobs F1, F2 and F4 through the library's components against stubs/Api.
+/// Sign-in, the forgotten password and the own account through the library's components against stubs/Api.
 /// </summary>
 [Collection("Database")]
 public class AccountTests
@@ -38,7 +38,7 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task F1_SignInWithLoginFormGivesTheTokensClaimsAndAdmin_SignOutRemovesTheToken()
+    public async Task SignInWithLoginFormGivesTheTokensClaimsAndAdmin_SignOutRemovesTheToken()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
@@ -69,7 +69,7 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task F2_ForgottenPasswordIsResetWithTheMailedToken()
+    public async Task ForgottenPasswordIsResetWithTheMailedToken()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
@@ -94,7 +94,7 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task F4_OwnPasswordUserInfoAndLanguageChange()
+    public async Task OwnPasswordUserInfoAndLanguageChange()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();

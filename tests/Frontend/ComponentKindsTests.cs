@@ -5,8 +5,8 @@ using ZenvaVan.Frontend.Shared.Components;
 namespace ZenvaVan.Tests.Frontend;
 
 /// <summary>
-/// HotspotInfo, a hand-built render tree, opens as a dialog through IDialogService; F1's and F4's
-/// tests render the .razor views and the other dialogs.
+/// HotspotInfo, a hand-built render tree, opens as a dialog through IDialogService; AccountTests
+/// render the .razor views and the other dialogs.
 /// </summary>
 public class ComponentKindsTests
 {

@@ -10,14 +10,14 @@ using static ZenvaVan.Tests.Frontend.AccountTests;
 namespace ZenvaVan.Tests.Frontend;
 
 /// <summary>
-/// The admin's jobs F5-F8 (users, organisations, park settings, requests) through the library's
+/// The admin's jobs (users, organisations, park settings, requests) through the library's
 /// components against stubs/Api.
 /// </summary>
 [Collection("Database")]
 public class OrganisationTests
 {
     [Fact]
-    public async Task F5_AdminAddsAUserSeesItInUsersTableAndDeletesIt()
+    public async Task AdminAddsAUserSeesItInUsersTableAndDeletesIt()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
@@ -42,7 +42,7 @@ public class OrganisationTests
     }
 
     [Fact]
-    public async Task F6_AdminCreatesEditsSwitchesAndSoftDeletesAnOrganisation()
+    public async Task AdminCreatesEditsSwitchesAndSoftDeletesAnOrganisation()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
@@ -79,7 +79,7 @@ public class OrganisationTests
     }
 
     [Fact]
-    public async Task F7_ParkSettingsAndLogoAreSavedAndShown()
+    public async Task ParkSettingsAndLogoAreSavedAndShown()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
@@ -111,7 +111,7 @@ public class OrganisationTests
     }
 
     [Fact]
-    public async Task F8_UpgradeCallBackAndContactRequestsAreSent()
+    public async Task UpgradeCallBackAndContactRequestsAreSent()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();

@@ -8,7 +8,7 @@ using Register = Example::Example.Components.Pages.Register;
 namespace ZenvaVan.Tests.Frontend;
 
 /// <summary>
-/// F3 through the example's register page against stubs/Api.
+/// Registering an account through the example's register page against stubs/Api.
 /// </summary>
 [Collection("Database")]
 public class RegisterTests
@@ -40,7 +40,7 @@ public class RegisterTests
     }
 
     [Fact]
-    public async Task F3_RegisterPageMakesTheAccountWithItsParksAndGoesToTheLogin()
+    public async Task RegisterPageMakesTheAccountWithItsParksAndGoesToTheLogin()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();
@@ -55,7 +55,7 @@ public class RegisterTests
     }
 
     [Fact]
-    public async Task F3_AnUntouchedEmailFieldIsRefusedOnThePage()
+    public async Task AnUntouchedEmailFieldIsRefusedOnThePage()
     {
         using var api = new ApiServer();
         await using var dashboard = api.Dashboard();

@@ -30,7 +30,7 @@ public class ServiceTests
         await Assert.ThrowsAsync<UnauthorizedRequestException>(() => hotspots.CreateHotspotGroupAsync(new CreateHotspotGroupRequest("Sport", "", "", "", "", true)));
         await Assert.ThrowsAsync<UnauthorizedRequestException>(() => flux.GetCountryRoadsAsync());
 
-        // 400 with the validator's message. The user and flux services' 400 are shown by the forms of F1, F4, F5 and FluxTests.
+        // 400 with the validator's message. The user and flux services' 400 are shown by the forms in AccountTests, OrganisationTests and FluxTests.
         await dashboard.SignInAsync(ApiServer.AdminEmail, ApiServer.AdminPassword);
         Assert.Equal("Vergeet de naam van de bezienswaardigheid niet", (await Assert.ThrowsAsync<ApiException>(() => events.CreateEventAsync(new CreateEventRequest
         { NameNL = "", Date = DateTime.UtcNow, StartTimeUtc = TimeSpan.FromHours(10), EndTimeUtc = TimeSpan.FromHours(11) }))).Message);

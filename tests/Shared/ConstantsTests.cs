@@ -7,7 +7,7 @@ using ZenvaVan.Shared.Models.Database;
 
 namespace ZenvaVan.Tests.Shared;
 
-// S8: instance type from the dashboard address, cache key names, the login address per application.
+// Instance type from the dashboard address, cache key names, the login address per application.
 // In the "Database" collection only because it sets ApiSharedConstants.TypeOfApplication, which the
 // sign-out test of AccountTests reads.
 [Collection("Database")]

@@ -5,7 +5,7 @@ using PlainCoordsExtensions = ZenvaVan.Shared.Models.Mappings.PlainDbCoordsExten
 
 namespace ZenvaVan.Tests.Shared;
 
-// S5: coordinates, saveable strings, validity, polygons, area, distance and tiles.
+// Coordinates, saveable strings, validity, polygons, area, distance and tiles.
 public class GeometryTests
 {
     [Fact]

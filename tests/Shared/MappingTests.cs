@@ -5,7 +5,7 @@ using ZenvaVan.Shared.Models.Mappings.Flux;
 
 namespace ZenvaVan.Tests.Shared;
 
-// S2: MappingProfile turns entities into their DTOs. Members no map fills (Description,
+// MappingProfile turns entities into their DTOs. Members no map fills (Description,
 // PrimaryLanguageName, the button texts) are the API's business and are not checked.
 public class MappingTests
 {

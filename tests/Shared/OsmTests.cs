@@ -6,7 +6,7 @@ using ZenvaVan.Shared.Models.Osm;
 
 namespace ZenvaVan.Tests.Shared;
 
-// S6: a camping map in GeoJSON read into CampingMap, its features, roads and boundary box.
+// A camping map in GeoJSON read into CampingMap, its features, roads and boundary box.
 public class OsmTests
 {
     const string Map = """

@@ -8,7 +8,7 @@ using ZenvaVan.Shared.Translations;
 
 namespace ZenvaVan.Tests.Shared;
 
-// S7: opening times as text and the language fallbacks of Translation.
+// Opening times as text and the language fallbacks of Translation.
 public class TranslationTests
 {
     [Fact]

@@ -6,7 +6,7 @@ using ZenvaVan.Shared.Models.Mappings;
 
 namespace ZenvaVan.Tests.Shared;
 
-// S1: every validator accepts a filled request and refuses a faulty one with the expected messages.
+// Every validator accepts a filled request and refuses a faulty one with the expected messages.
 public class ValidatorTests
 {
     const string Pw = "Wachtw00rd!";
