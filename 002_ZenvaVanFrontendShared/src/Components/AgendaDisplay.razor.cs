@@ -72,7 +72,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                 // filter and sort again on the stored response.
                 events = response
                     .Where(e => e.IsVisible)
-                    .OrderBy(hs => hs.StartTimeUtc);
+                    .OrderBy(e => e.StartTimeUtc);
 
                 StateHasChanged();
             }

@@ -64,7 +64,7 @@ namespace ZenvaVan.Frontend.Shared.Components
 
         #region METHODS
 
-        private async Task UpdateCountryRoadAsync()
+        private async Task RequestDeleteCountryRoadAsync()
         {
             // The flag disables the submit button while the request is running, so a second click
             // cannot queue a duplicate request.
@@ -159,7 +159,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             builder.AddComponentParameter(19, "Model", _model);
             // Fires only after the model passes validation. The button has type Submit, so
             // clicking it goes through this path.
-            builder.AddComponentParameter(20, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, UpdateCountryRoadAsync));
+            builder.AddComponentParameter(20, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, RequestDeleteCountryRoadAsync));
             builder.AddAttribute(21, "ChildContent", (RenderFragment<EditContext>)(context => form =>
             {
                 form.OpenComponent<MudCardActions>(22);

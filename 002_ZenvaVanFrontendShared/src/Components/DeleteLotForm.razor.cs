@@ -63,7 +63,7 @@ namespace ZenvaVan.Frontend.Shared.Components
 
         #region METHODS
 
-        private async Task UpdateLotAsync()
+        private async Task RequestDeleteLotAsync()
         {
             // The flag disables the submit button while the request is running, which prevents
             // duplicate submissions.
@@ -157,7 +157,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             builder.OpenComponent<EditForm>(18);
             builder.AddComponentParameter(19, "Model", _model);
             // Invoked only after the model validates. The submit-type button below triggers it.
-            builder.AddComponentParameter(20, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, UpdateLotAsync));
+            builder.AddComponentParameter(20, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, RequestDeleteLotAsync));
             builder.AddAttribute(21, "ChildContent", (RenderFragment<EditContext>)(context => form =>
             {
                 form.OpenComponent<MudCardActions>(22);

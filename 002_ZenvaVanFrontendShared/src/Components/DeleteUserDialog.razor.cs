@@ -46,7 +46,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                     grid.AddAttribute(19, "ChildContent", (RenderFragment)(item =>
                     {
                         item.OpenComponent<MudButton>(20);
-                        item.AddComponentParameter(21, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(DeleteGroupAsync)));
+                        item.AddComponentParameter(21, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, new Func<Task>(DeleteUserAsync)));
                         item.AddComponentParameter(22, "Color", Color.Error);
                         item.AddAttribute(23, "ChildContent", (RenderFragment)(label =>
                             label.AddContent(24, _localizer["IAmSure"].Value)));
@@ -85,7 +85,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         /// <summary>
         /// Despite the method name, this deletes the user given in User.
         /// </summary>
-        private async Task DeleteGroupAsync()
+        private async Task DeleteUserAsync()
         {
             try
             {

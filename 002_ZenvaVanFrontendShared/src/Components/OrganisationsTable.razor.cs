@@ -138,12 +138,12 @@ namespace ZenvaVan.Frontend.Shared.Components
             StateHasChanged();
         }
 
-        private string ShortenString(string username)
+        private string ShortenString(string name)
         {
             // Only names longer than 23 characters reach this, via the Naam column, so the
             // 20-character slice has enough input. A 30-character name shows as its first 20
             // characters plus "...", 23 characters in all.
-            return username[..20] + "...";
+            return name[..20] + "...";
         }
 
         #endregion

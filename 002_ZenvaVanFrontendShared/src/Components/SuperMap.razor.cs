@@ -631,7 +631,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             {
                 var temp = await eventService.GetEventsByDateWithTranslationsAsync(date.ToUniversalTime());
                 // Events are ordered by start time; events without a start time sort first.
-                this.events = temp.OrderBy(hs => hs.StartTimeUtc);
+                this.events = temp.OrderBy(e => e.StartTimeUtc);
                 // ShowEventsAsync draws eventsWithoutTranslations, so it is loaded for the same date.
                 await LoadEventsWithoutTranslationsAsync(date);
             }

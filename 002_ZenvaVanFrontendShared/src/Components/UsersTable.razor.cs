@@ -57,7 +57,7 @@ public partial class UsersTable
     /// <summary>
     /// Huidige overzicht
     /// </summary>
-    IEnumerable<PlainUser> Orgs = new List<PlainUser>();
+    IEnumerable<PlainUser> users = new List<PlainUser>();
 
     private string _searchString = string.Empty;
     

@@ -266,10 +266,10 @@ namespace ZenvaVan.Frontend.Shared.Services
             throw new Exception();
         }
 
-        public async Task DeleteEventAsync(int hotspotID)
+        public async Task DeleteEventAsync(int eventID)
         {
             // Asynchronous delete request towards our api - including the id
-            var responseMessage = await _httpClient.DeleteAsJsonAsync("event/deleteevent", hotspotID);
+            var responseMessage = await _httpClient.DeleteAsJsonAsync("event/deleteevent", eventID);
 
             // Without unauthorized exception will get thrown, indicating that we need to log in first
             // Otherwise we're good to go! Will throw exception of the last where statements are not met

@@ -169,7 +169,7 @@ namespace ZenvaVan.Shared.Models.Database
             decimal latCentre = vertices.Average(x => x.Latitude);
 
             // List of tile coordinates at zoom level 16 used to help figure out the bounding tiles
-            List<DbCoords> test = new List<DbCoords>();
+            List<DbCoords> tileCorners = new List<DbCoords>();
             // Tiles are computed at zoom 16 only.
             List<int> xTiles = new List<int>();
             List<int> yTiles = new List<int>();
@@ -191,7 +191,7 @@ namespace ZenvaVan.Shared.Models.Database
                 yTiles.Add(coord.y);
                 Console.WriteLine($"Tile: {coord.x},{coord.y} for {c} into {coord.calculateCoordinates(16)?.ToString()}");
 
-                test.Add((coord.calculateCoordinates(16)));
+                tileCorners.Add((coord.calculateCoordinates(16)));
             }
 
             // The bounds are taken over the adjusted tile indices, not the raw ones.

@@ -31,7 +31,7 @@ namespace ZenvaVan.Frontend.Shared.Services.Interfaces
         /// <summary>
         /// The parameter is named hotspotID but is passed as a group ID.
         /// </summary>
-        Task<PlainHotspotGroupExpanded> GetHotspotGroupWithTranslationsAsync(int hotspotID);
+        Task<PlainHotspotGroupExpanded> GetHotspotGroupWithTranslationsAsync(int hotspotGroupID);
         Task<IEnumerable<PlainHotspotGroup>> GetHotspotGroupsAsync();
         Task<IEnumerable<PlainHotspotGroupExpanded>> GetHotspotGroupsWithTranslationsAsync();
         Task<IEnumerable<PlainHotspotGroup>> GetHotspotGroupsWithoutHotspotsAsync();
