@@ -34,9 +34,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         {
             try
             {
-                // The cast selects the interface's EventID, which may be implemented explicitly on
-                // the expanded model.
-                await eventService.DeleteEventAsync(((IPlainEvent)Event).EventID);
+                await eventService.DeleteEventAsync(Event.EventID);
                 toastService.Add($"{_localizer["DeleteSuccess"]}", Severity.Success);
                 // Closing with Ok(true) only after the await lets the caller refresh its list; a
                 // failed delete leaves the dialog open so the user can retry or cancel.

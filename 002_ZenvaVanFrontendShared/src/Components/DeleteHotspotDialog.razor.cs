@@ -34,9 +34,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         {
             try
             {
-                // The cast reads HotspotID through the interface, which may be implemented
-                // explicitly on the expanded model.
-                await hotspotService.DeleteHotspotAsync(((IPlainHotspot)Hotspot).HotspotID);
+                await hotspotService.DeleteHotspotAsync(Hotspot.HotspotID);
                 toastService.Add($"{_localizer["DeleteSuccess"]}", Severity.Success);
                 // Ok(true) is returned only after a completed delete, so the caller can reload; on
                 // failure the dialog stays open.

@@ -53,7 +53,7 @@ public class EventAdminInfoDisplay : ComponentBase
     {
         // The day name is taken in the session culture, not the thread culture, so it matches the
         // language of the localized texts.
-        string dayName = culture.DateTimeFormat.GetDayName(plainEvent.Date.DayOfWeek).ToString();
+        string dayName = culture.DateTimeFormat.GetDayName(plainEvent.Date.DayOfWeek);
         // Daily takes precedence over weekly; only when neither is set is the actual date shown.
         if (plainEvent.RepeatsDaily)
             return localizer["Daily"].ToString();

@@ -60,7 +60,7 @@ public class EventGuestPanelItem : ComponentBase
     {
         // Same time format as the rendered start time; a missing start shows as "00:00", e.g.
         // "00:00 - Lunch".
-        return formatTimeSpan(((IPlainEvent)plannedEvent).StartTimeUtc ?? TimeSpan.Zero) + " - " + plannedEvent.Name;
+        return formatTimeSpan(plannedEvent.StartTimeUtc ?? TimeSpan.Zero) + " - " + plannedEvent.Name;
     }
     private async Task CenterOnEventAsync((decimal, decimal) latlng)
     {
@@ -76,8 +76,8 @@ public class EventGuestPanelItem : ComponentBase
         }
         // The callbacks run one after another, so the map is centred only after the marker is
         // placed and the mobile agenda closes last.
-        await ShowMarker.InvokeAsync(new (((IPlainEvent)_event).EventID, _event));
-        await CenterOnEvent.InvokeAsync((((IPlainEvent)_event).Latitude, ((IPlainEvent)_event).Longitude));
+        await ShowMarker.InvokeAsync(new (_event.EventID, _event));
+        await CenterOnEvent.InvokeAsync((_event.Latitude, _event.Longitude));
         await CloseMobileAgenda.InvokeAsync();
     }
 

@@ -27,7 +27,7 @@ public class EventPanelDisplay : ComponentBase
 
     public async Task IconOrnameClicked()
     {
-        await CenterOnEvent.InvokeAsync((((IPlainEvent)_event).Latitude, ((IPlainEvent)_event).Longitude));
+        await CenterOnEvent.InvokeAsync((_event.Latitude, _event.Longitude));
     }
 
     protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -48,7 +48,7 @@ public class EventPanelDisplay : ComponentBase
                 paper.AddAttribute(11, "Class", "mr-2");
                 // The icon resolves by exact field name on the Material filled set; an unmatched
                 // name leaves the icon empty.
-                paper.AddAttribute(12, "Icon", typeof(Icons.Material.Filled).GetField(((IPlainEvent)_event).MarkerIconName)?.GetValue(null) as string);
+                paper.AddAttribute(12, "Icon", typeof(Icons.Material.Filled).GetField(_event.MarkerIconName)?.GetValue(null) as string);
                 paper.CloseComponent();
 
                 paper.OpenComponent<MudText>(13);

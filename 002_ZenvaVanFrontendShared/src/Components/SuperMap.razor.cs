@@ -468,7 +468,7 @@ namespace ZenvaVan.Frontend.Shared.Components
                 {
                     if (h.IsVisible && h.DefaultVisible)
                     {
-                        MarkerWithInfoPlaceArgs args = new MarkerWithInfoPlaceArgs(h.Latitude, h.Longitude, h.MarkerIconName, (int)h.HotspotID, h.Name, h.Description, h.OpeningTimes);
+                        MarkerWithInfoPlaceArgs args = new MarkerWithInfoPlaceArgs(h.Latitude, h.Longitude, h.MarkerIconName, h.HotspotID, h.Name, h.Description, h.OpeningTimes);
                         await SetSimpleHotspotMarkerAsync(args);
 
                     }
@@ -535,7 +535,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             {
                 currentCulture = await sessionService.GetCurrentLanguageAsync();
 
-                string dayName = currentCulture.DateTimeFormat.GetDayName(args.Event.Date.DayOfWeek).ToString();
+                string dayName = currentCulture.DateTimeFormat.GetDayName(args.Event.Date.DayOfWeek);
 
                 // The day text is "Daily" for daily events, "Each" plus the day name for weekly
                 // ones, and otherwise the capitalised day name with day and month, for example
@@ -665,7 +665,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             foreach (var plannedEvent in eventsWithoutTranslations)
             {
                 Console.WriteLine("Ik plaats de marker voor " + plannedEvent.Name);
-                EventMarkerPlaceArgs args = new EventMarkerPlaceArgs((int)plannedEvent.EventID, plannedEvent);
+                EventMarkerPlaceArgs args = new EventMarkerPlaceArgs(plannedEvent.EventID, plannedEvent);
                 await SetEventMarkerAsync(args);
             }
         }
@@ -679,7 +679,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             await DeleteAllMarkersAsync();
             foreach (var h in hotspots)
             {
-                MarkerWithInfoPlaceArgs args = new MarkerWithInfoPlaceArgs(h.Latitude, h.Longitude, h.MarkerIconName,(int)h.HotspotID, h.NameTranslation.DutchText, h.DescriptionTranslation.DutchText, h.OpeningTimes);
+                MarkerWithInfoPlaceArgs args = new MarkerWithInfoPlaceArgs(h.Latitude, h.Longitude, h.MarkerIconName,h.HotspotID, h.NameTranslation.DutchText, h.DescriptionTranslation.DutchText, h.OpeningTimes);
                 await SetSimpleHotspotMarkerAsync(args);
             }
         }

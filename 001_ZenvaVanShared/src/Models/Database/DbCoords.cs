@@ -115,7 +115,7 @@ namespace ZenvaVan.Shared.Models.Database
                 {
                     var p1 = l[i];
                     var p2 = l[i + 1];
-                    area += ConvertToRadian(p2.Longitude - p1.Longitude) * (2 + Math.Sin((double)ConvertToRadian(p1.Latitude)) + Math.Sin((double)ConvertToRadian(p2.Latitude)));
+                    area += ConvertToRadian(p2.Longitude - p1.Longitude) * (2 + Math.Sin(ConvertToRadian(p1.Latitude)) + Math.Sin(ConvertToRadian(p2.Latitude)));
                 }
                 area = (area * 6378137.0 * 6378137.0) / 2.0;
             }
