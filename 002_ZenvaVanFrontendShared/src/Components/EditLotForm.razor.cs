@@ -83,8 +83,7 @@ public partial class EditLotForm
         }
         catch (ApiException err)
         {
-            ApiResponse r = err.Response;
-            _errorMessage = r.Message;
+            _errorMessage = err.Response.Message;
         }
         catch (Exception)
         {

@@ -191,8 +191,7 @@ public partial class EditOrganisationForm
         {
             // A result whose data is not a string sets the culture to an empty string rather than
             // keeping the previous value.
-            var selectedCultureString = dialogResult.Data as string ?? string.Empty;
-            _model.CultureString = selectedCultureString;
+            _model.CultureString = dialogResult.Data as string ?? string.Empty;
         }
     }
 

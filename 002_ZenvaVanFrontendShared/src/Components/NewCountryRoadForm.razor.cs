@@ -115,8 +115,7 @@ public partial class NewCountryRoadForm
         }
         catch (ApiException err)
         {
-            ApiResponse r = err.Response;
-            _errorMessage = r.Message;
+            _errorMessage = err.Response.Message;
         }
         catch (Exception)
         {

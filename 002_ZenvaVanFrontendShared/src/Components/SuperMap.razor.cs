@@ -447,8 +447,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             try
             {
                 await LoadHotspotGroupsAsync();
-                var eventsToday = await eventService.GetEventsByDateAsync(DateTime.Today.ToUniversalTime());
-                eventsWithoutTranslations = eventsToday;
+                eventsWithoutTranslations = await eventService.GetEventsByDateAsync(DateTime.Today.ToUniversalTime());
             }
             catch (System.Net.Http.HttpRequestException)
             {
@@ -629,9 +628,8 @@ namespace ZenvaVan.Frontend.Shared.Components
         {
             try
             {
-                var temp = await eventService.GetEventsByDateWithTranslationsAsync(date.ToUniversalTime());
                 // Events are ordered by start time; events without a start time sort first.
-                this.events = temp.OrderBy(e => e.StartTimeUtc);
+                this.events = (await eventService.GetEventsByDateWithTranslationsAsync(date.ToUniversalTime())).OrderBy(e => e.StartTimeUtc);
                 // ShowEventsAsync draws eventsWithoutTranslations, so it is loaded for the same date.
                 await LoadEventsWithoutTranslationsAsync(date);
             }
