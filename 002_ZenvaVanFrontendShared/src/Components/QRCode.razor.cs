@@ -357,12 +357,12 @@ namespace ZenvaVan.Frontend.Shared.Components
         private string ShortenLinkString(string s)
         {
             // Enumerable.Count counts the string's chars, which equals its Length.
-            if (Enumerable.Count(s) < 35)
+            if (Enumerable.Count(s) < ApiSharedConstants.MAX_DISPLAYED_LINK_CHARACTERS)
             {
                 return s;
             }
 
-            return s.Substring(0, 35) + "...";
+            return s.Substring(0, ApiSharedConstants.MAX_DISPLAYED_LINK_CHARACTERS) + "...";
         }
     }
 }

@@ -300,7 +300,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             // The zoom is clamped to the organisation's limits; a limit of zero or less falls back
             // to 12 as minimum and 20 as maximum. For example, a requested zoom of 25 with no
             // limits set becomes 20.
-            await module.InvokeVoidAsync("setCenterAndZoom", latLng.Item1, latLng.Item2, Math.Clamp(zoom, Org.MinimumZoom>0?Org.MinimumZoom:12, Org.MaximumZoom>0?Org.MaximumZoom:20));
+            await module.InvokeVoidAsync("setCenterAndZoom", latLng.Item1, latLng.Item2, Math.Clamp(zoom, Org.MinimumZoom>0?Org.MinimumZoom:ApiSharedConstants.MIN_MIN_ZOOM, Org.MaximumZoom>0?Org.MaximumZoom:ApiSharedConstants.MAX_MAX_ZOOM));
 
         }
         public async Task SetCenterAndZoomAsync((decimal, decimal) latLng, int zoom)
@@ -395,7 +395,7 @@ namespace ZenvaVan.Frontend.Shared.Components
             // settings of zero or less fall back to 16 minimum, 20 maximum and 17 default.
             await module.InvokeVoidAsync("openMap",
                       (await sessionService.GetCurrentLanguageAsync()).TwoLetterISOLanguageName,
-                      Org.MinimumZoom > 0 ? Org.MinimumZoom : 16, Org.MaximumZoom > 0 ? Org.MaximumZoom : 20, Org.DefaultZoom > 0 ? Org.DefaultZoom : 17,
+                      Org.MinimumZoom > 0 ? Org.MinimumZoom : ApiSharedConstants.DEFAULT_MIN_ZOOM_NEW_ORG, Org.MaximumZoom > 0 ? Org.MaximumZoom : ApiSharedConstants.DEFAULT_MAX_ZOOM_NEW_ORG, Org.DefaultZoom > 0 ? Org.DefaultZoom : ApiSharedConstants.DEFAULT_ZOOM_NEW_ORG,
                       string.Empty,
                       string.Empty,
                       ApiSharedConstants.GetHardcodedBackgroundTileUrl(),

@@ -79,9 +79,9 @@ namespace ZenvaVan.Shared.Models.Database
         /// <summary>
         /// Defaults to a 16 to 20 zoom range, starting at 17.
         /// </summary>
-        public int MinimumZoom { get; set; } = 16;
-        public int MaximumZoom { get; set; } = 20;
-        public int DefaultZoom { get; set; } = 17;
+        public int MinimumZoom { get; set; } = ApiSharedConstants.DEFAULT_MIN_ZOOM_NEW_ORG;
+        public int MaximumZoom { get; set; } = ApiSharedConstants.DEFAULT_MAX_ZOOM_NEW_ORG;
+        public int DefaultZoom { get; set; } = ApiSharedConstants.DEFAULT_ZOOM_NEW_ORG;
 
         public bool ForceEvtaraReRender { get; set; }
         public bool ForceGraytileReRender { get; set; }
