@@ -30,39 +30,39 @@ public class AgendaDialog : ComponentBase
     [Inject] 
     public IStringLocalizer<AdministrativeTexts> _localizer { get; set; } = null!;
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<MudDialog>(0);
-        __builder.AddAttribute(1, "TitleContent", (RenderFragment)(__builder2 =>
+        builder.OpenComponent<MudDialog>(0);
+        builder.AddAttribute(1, "TitleContent", (RenderFragment)(title =>
         {
-            __builder2.OpenComponent<MudText>(2);
-            __builder2.AddComponentParameter(3, "Typo", Typo.h5);
-            __builder2.AddComponentParameter(4, "Class", "mt-4 mb-4 ml-5");
-            __builder2.AddAttribute(5, "ChildContent", (RenderFragment)(__builder3 =>
+            title.OpenComponent<MudText>(2);
+            title.AddComponentParameter(3, "Typo", Typo.h5);
+            title.AddComponentParameter(4, "Class", "mt-4 mb-4 ml-5");
+            title.AddAttribute(5, "ChildContent", (RenderFragment)(text =>
             {
-                __builder3.AddContent(6, _localizer["Activities"].Value);
+                text.AddContent(6, _localizer["Activities"].Value);
             }));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(7, "\n        ");
-            __builder2.OpenComponent<MudIconButton>(8);
-            __builder2.AddComponentParameter(9, "Style", "position: absolute; top: 5px; right: 5px");
-            __builder2.AddComponentParameter(10, "Icon", Icons.Material.Filled.Close);
-            __builder2.AddComponentParameter(11, "Size", Size.Small);
-            __builder2.AddComponentParameter(12, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
-            __builder2.CloseComponent();
+            title.CloseComponent();
+            title.AddMarkupContent(7, "\n        ");
+            title.OpenComponent<MudIconButton>(8);
+            title.AddComponentParameter(9, "Style", "position: absolute; top: 5px; right: 5px");
+            title.AddComponentParameter(10, "Icon", Icons.Material.Filled.Close);
+            title.AddComponentParameter(11, "Size", Size.Small);
+            title.AddComponentParameter(12, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
+            title.CloseComponent();
         }));
-        __builder.AddAttribute(13, "DialogContent", (RenderFragment)(__builder2 =>
+        builder.AddAttribute(13, "DialogContent", (RenderFragment)(content =>
         {
-            __builder2.OpenComponent<AgendaDisplay>(14);
-            __builder2.AddComponentParameter(15, "ShowMarker", EventCallback.Factory.Create<EventMarkerPlaceArgs>(this, ShowMarker));
-            __builder2.AddComponentParameter(16, "DeleteMarker", EventCallback.Factory.Create<PlainEvent>(this, DeleteMarker));
+            content.OpenComponent<AgendaDisplay>(14);
+            content.AddComponentParameter(15, "ShowMarker", EventCallback.Factory.Create<EventMarkerPlaceArgs>(this, ShowMarker));
+            content.AddComponentParameter(16, "DeleteMarker", EventCallback.Factory.Create<PlainEvent>(this, DeleteMarker));
             // CenterOnEvent is not forwarded directly; the wrapper also closes the dialog so the
             // map behind it becomes visible.
-            __builder2.AddComponentParameter(17, "CenterOnEvent", EventCallback.Factory.Create<(decimal, decimal)>(this, CenterOnEventAndCloseDialogAsync));
-            __builder2.AddComponentParameter(18, "CurrentlyVisibleEvent", CurrentlyVisibleEvent);
-            __builder2.CloseComponent();
+            content.AddComponentParameter(17, "CenterOnEvent", EventCallback.Factory.Create<(decimal, decimal)>(this, CenterOnEventAndCloseDialogAsync));
+            content.AddComponentParameter(18, "CurrentlyVisibleEvent", CurrentlyVisibleEvent);
+            content.CloseComponent();
         }));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
 
     /// <summary>

@@ -28,13 +28,13 @@ public class CampingName : ComponentBase
     
     string campingName { get; set; } = null!;
     
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<MudTextField<string>>(0);
-        __builder.AddComponentParameter(1, "Label", _localizer["ParkName"].Value);
-        __builder.AddComponentParameter(2, "Value", campingName);
-        __builder.AddComponentParameter(3, "ValueChanged", EventCallback.Factory.Create<string>(this, OnValueChangeHandler));
-        __builder.CloseComponent();
+        builder.OpenComponent<MudTextField<string>>(0);
+        builder.AddComponentParameter(1, "Label", _localizer["ParkName"].Value);
+        builder.AddComponentParameter(2, "Value", campingName);
+        builder.AddComponentParameter(3, "ValueChanged", EventCallback.Factory.Create<string>(this, OnValueChangeHandler));
+        builder.CloseComponent();
     }
 
     /// <summary>

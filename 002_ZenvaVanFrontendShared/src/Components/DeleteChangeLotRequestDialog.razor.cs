@@ -27,56 +27,56 @@ public class DeleteChangeLotRequestDialog : ComponentBase
     [CascadingParameter]
     private MudDialogInstance MudDialog { get; set; } = null!;
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<MudDialog>(0);
-        __builder.AddAttribute(1, "DialogContent", (RenderFragment)(__builder2 =>
+        builder.OpenComponent<MudDialog>(0);
+        builder.AddAttribute(1, "DialogContent", (RenderFragment)(content =>
         {
-            __builder2.OpenComponent<MudText>(2);
-            __builder2.AddComponentParameter(3, "Typo", Typo.body1);
-            __builder2.AddAttribute(4, "ChildContent", (RenderFragment)(__builder3 =>
+            content.OpenComponent<MudText>(2);
+            content.AddComponentParameter(3, "Typo", Typo.body1);
+            content.AddAttribute(4, "ChildContent", (RenderFragment)(text =>
             {
                 // Shows the current lot name and the requested name as "old -> new"; ChangeLot and
                 // its MapLocation must be set, or rendering throws.
-                __builder3.AddContent(5, _localizer["CancelNameChange?"].Value + " " + ChangeLot.MapLocation.Name + " -> " + ChangeLot.NewName);
+                text.AddContent(5, _localizer["CancelNameChange?"].Value + " " + ChangeLot.MapLocation.Name + " -> " + ChangeLot.NewName);
             }));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(6, "\n            ");
-            __builder2.OpenComponent<MudGrid>(7);
-            __builder2.AddComponentParameter(8, "Justify", Justify.SpaceBetween);
-            __builder2.AddComponentParameter(9, "Spacing", 0);
-            __builder2.AddAttribute(10, "ChildContent", (RenderFragment)(__builder3 =>
+            content.CloseComponent();
+            content.AddMarkupContent(6, "\n            ");
+            content.OpenComponent<MudGrid>(7);
+            content.AddComponentParameter(8, "Justify", Justify.SpaceBetween);
+            content.AddComponentParameter(9, "Spacing", 0);
+            content.AddAttribute(10, "ChildContent", (RenderFragment)(grid =>
             {
-                __builder3.OpenComponent<MudItem>(11);
-                __builder3.AddAttribute(12, "ChildContent", (RenderFragment)(__builder4 =>
+                grid.OpenComponent<MudItem>(11);
+                grid.AddAttribute(12, "ChildContent", (RenderFragment)(item =>
                 {
-                    __builder4.OpenComponent<MudButton>(13);
-                    __builder4.AddComponentParameter(14, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
-                    __builder4.AddAttribute(15, "ChildContent", (RenderFragment)(__builder5 =>
+                    item.OpenComponent<MudButton>(13);
+                    item.AddComponentParameter(14, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
+                    item.AddAttribute(15, "ChildContent", (RenderFragment)(button =>
                     {
-                        __builder5.AddContent(16, "Nee, toch niet");
+                        button.AddContent(16, "Nee, toch niet");
                     }));
-                    __builder4.CloseComponent();
+                    item.CloseComponent();
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(17, "\n            ");
-                __builder3.OpenComponent<MudItem>(18);
-                __builder3.AddAttribute(19, "ChildContent", (RenderFragment)(__builder4 =>
+                grid.CloseComponent();
+                grid.AddMarkupContent(17, "\n            ");
+                grid.OpenComponent<MudItem>(18);
+                grid.AddAttribute(19, "ChildContent", (RenderFragment)(item =>
                 {
-                    __builder4.OpenComponent<MudButton>(20);
-                    __builder4.AddComponentParameter(21, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, DeleteChangeLotAsync));
-                    __builder4.AddComponentParameter(22, "Color", Color.Error);
-                    __builder4.AddAttribute(23, "ChildContent", (RenderFragment)(__builder5 =>
+                    item.OpenComponent<MudButton>(20);
+                    item.AddComponentParameter(21, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, DeleteChangeLotAsync));
+                    item.AddComponentParameter(22, "Color", Color.Error);
+                    item.AddAttribute(23, "ChildContent", (RenderFragment)(button =>
                     {
-                        __builder5.AddContent(24, _localizer["IAmSure"].Value);
+                        button.AddContent(24, _localizer["IAmSure"].Value);
                     }));
-                    __builder4.CloseComponent();
+                    item.CloseComponent();
                 }));
-                __builder3.CloseComponent();
+                grid.CloseComponent();
             }));
-            __builder2.CloseComponent();
+            content.CloseComponent();
         }));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
 
     /// <summary>

@@ -27,60 +27,60 @@ public class DeleteDeleteLotRequestDialog : ComponentBase
     [CascadingParameter]
     private MudDialogInstance MudDialog { get; set; } = null!;
 
-    protected override void BuildRenderTree(RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<MudDialog>(0);
-        __builder.AddAttribute(1, "DialogContent", (RenderFragment)(__builder2 =>
+        builder.OpenComponent<MudDialog>(0);
+        builder.AddAttribute(1, "DialogContent", (RenderFragment)(content =>
         {
-            __builder2.OpenComponent<MudText>(2);
-            __builder2.AddComponentParameter(3, "Typo", Typo.body1);
-            __builder2.AddAttribute(4, "ChildContent", (RenderFragment)(__builder3 =>
+            content.OpenComponent<MudText>(2);
+            content.AddComponentParameter(3, "Typo", Typo.body1);
+            content.AddAttribute(4, "ChildContent", (RenderFragment)(text =>
             {
-                __builder3.AddContent(5, _localizer["CancelKavelDeletion"].Value);
-                __builder3.AddContent(6, " ");
-                __builder3.OpenElement(7, "b");
+                text.AddContent(5, _localizer["CancelKavelDeletion"].Value);
+                text.AddContent(6, " ");
+                text.OpenElement(7, "b");
                 // Null-conditional access renders an empty bold element instead of throwing when
                 // DeleteLot or its MapLocation is missing.
-                __builder3.AddContent(8, DeleteLot?.MapLocation?.Name);
-                __builder3.CloseElement();
+                text.AddContent(8, DeleteLot?.MapLocation?.Name);
+                text.CloseElement();
             }));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(9, "\n        ");
-            __builder2.OpenComponent<MudGrid>(10);
-            __builder2.AddComponentParameter(11, "Justify", Justify.SpaceBetween);
-            __builder2.AddComponentParameter(12, "Spacing", 0);
-            __builder2.AddAttribute(13, "ChildContent", (RenderFragment)(__builder3 =>
+            content.CloseComponent();
+            content.AddMarkupContent(9, "\n        ");
+            content.OpenComponent<MudGrid>(10);
+            content.AddComponentParameter(11, "Justify", Justify.SpaceBetween);
+            content.AddComponentParameter(12, "Spacing", 0);
+            content.AddAttribute(13, "ChildContent", (RenderFragment)(grid =>
             {
-                __builder3.OpenComponent<MudItem>(14);
-                __builder3.AddAttribute(15, "ChildContent", (RenderFragment)(__builder4 =>
+                grid.OpenComponent<MudItem>(14);
+                grid.AddAttribute(15, "ChildContent", (RenderFragment)(item =>
                 {
-                    __builder4.OpenComponent<MudButton>(16);
-                    __builder4.AddComponentParameter(17, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
-                    __builder4.AddAttribute(18, "ChildContent", (RenderFragment)(__builder5 =>
+                    item.OpenComponent<MudButton>(16);
+                    item.AddComponentParameter(17, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, Cancel));
+                    item.AddAttribute(18, "ChildContent", (RenderFragment)(button =>
                     {
-                        __builder5.AddContent(19, _localizer["IAmNotSure"].Value);
+                        button.AddContent(19, _localizer["IAmNotSure"].Value);
                     }));
-                    __builder4.CloseComponent();
+                    item.CloseComponent();
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(20, "\n            ");
-                __builder3.OpenComponent<MudItem>(21);
-                __builder3.AddAttribute(22, "ChildContent", (RenderFragment)(__builder4 =>
+                grid.CloseComponent();
+                grid.AddMarkupContent(20, "\n            ");
+                grid.OpenComponent<MudItem>(21);
+                grid.AddAttribute(22, "ChildContent", (RenderFragment)(item =>
                 {
-                    __builder4.OpenComponent<MudButton>(23);
-                    __builder4.AddComponentParameter(24, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, DeleteDeleteLotAsync));
-                    __builder4.AddComponentParameter(25, "Color", Color.Error);
-                    __builder4.AddAttribute(26, "ChildContent", (RenderFragment)(__builder5 =>
+                    item.OpenComponent<MudButton>(23);
+                    item.AddComponentParameter(24, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, DeleteDeleteLotAsync));
+                    item.AddComponentParameter(25, "Color", Color.Error);
+                    item.AddAttribute(26, "ChildContent", (RenderFragment)(button =>
                     {
-                        __builder5.AddContent(27, _localizer["IAmSure"].Value);
+                        button.AddContent(27, _localizer["IAmSure"].Value);
                     }));
-                    __builder4.CloseComponent();
+                    item.CloseComponent();
                 }));
-                __builder3.CloseComponent();
+                grid.CloseComponent();
             }));
-            __builder2.CloseComponent();
+            content.CloseComponent();
         }));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
 
     /// <summary>

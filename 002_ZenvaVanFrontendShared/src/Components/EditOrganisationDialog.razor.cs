@@ -13,25 +13,25 @@ namespace ZenvaVan.Frontend.Shared.Components;
 /// </summary>
 public class EditOrganisationDialog : ComponentBase
 {
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<MudBlazor.MudDialog>(0);
-        __builder.AddAttribute(1, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+        builder.OpenComponent<MudBlazor.MudDialog>(0);
+        builder.AddAttribute(1, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((content) =>
         {
-            __builder2.OpenComponent<ZenvaVan.Frontend.Shared.Components.EditOrganisationForm>(2);
+            content.OpenComponent<ZenvaVan.Frontend.Shared.Components.EditOrganisationForm>(2);
             // The form does not close the dialog itself, so this callback is what produces the OK
             // result.
-            __builder2.AddComponentParameter(3, "WhenDone", (object)(System.Action)(() => Done()));
-            __builder2.AddComponentParameter(4, "Organisation", (object?)Organisation);
-            __builder2.AddComponentParameter(5, "Close", (object?)global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, Cancel));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(6, "\n        ");
-            __builder2.OpenComponent<MudBlazor.MudDivider>(7);
-            __builder2.AddComponentParameter(8, "Class", "my-2");
-            __builder2.CloseComponent();
+            content.AddComponentParameter(3, "WhenDone", (object)(System.Action)(() => Done()));
+            content.AddComponentParameter(4, "Organisation", (object?)Organisation);
+            content.AddComponentParameter(5, "Close", (object?)global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, Cancel));
+            content.CloseComponent();
+            content.AddMarkupContent(6, "\n        ");
+            content.OpenComponent<MudBlazor.MudDivider>(7);
+            content.AddComponentParameter(8, "Class", "my-2");
+            content.CloseComponent();
         }
         ));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
     [Parameter]
     public PlainOrganisation Organisation { get; set; } = null!;

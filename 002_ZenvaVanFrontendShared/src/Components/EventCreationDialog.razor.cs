@@ -13,21 +13,21 @@ namespace ZenvaVan.Frontend.Shared.Components;
 /// </summary>
 public class EventCreationDialog : ComponentBase
 {
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
     {
-        __builder.OpenComponent<MudBlazor.MudDialog>(0);
-        __builder.AddAttribute(1, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+        builder.OpenComponent<MudBlazor.MudDialog>(0);
+        builder.AddAttribute(1, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((content) =>
         {
-            __builder2.OpenComponent<ZenvaVan.Frontend.Shared.Components.CreateEventForm>(2);
-            __builder2.AddComponentParameter(3, "WhenDone", (object)(System.Action)(() => Done()));
+            content.OpenComponent<ZenvaVan.Frontend.Shared.Components.CreateEventForm>(2);
+            content.AddComponentParameter(3, "WhenDone", (object)(System.Action)(() => Done()));
             // The coordinates are passed to the form unchanged.
-            __builder2.AddComponentParameter(4, "Latitude", (object?)Latitude);
-            __builder2.AddComponentParameter(5, "Longitude", (object?)Longitude);
-            __builder2.AddComponentParameter(6, "Close", (object?)global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, Cancel));
-            __builder2.CloseComponent();
+            content.AddComponentParameter(4, "Latitude", (object?)Latitude);
+            content.AddComponentParameter(5, "Longitude", (object?)Longitude);
+            content.AddComponentParameter(6, "Close", (object?)global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, Cancel));
+            content.CloseComponent();
         }
         ));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
 
     [Parameter]

@@ -13,113 +13,113 @@ namespace ZenvaVan.Frontend.Shared.Components;
 /// </summary>
 public class EventInfo : ComponentBase
 {
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
     {
         // Blazor compares renders by these sequence numbers. Each one must stay unique and
         // unchanged within this method, so a new element needs new numbers and existing ones
         // should not be renumbered.
-        __builder.OpenComponent<MudBlazor.MudDialog>(0);
-        __builder.AddAttribute(1, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+        builder.OpenComponent<MudBlazor.MudDialog>(0);
+        builder.AddAttribute(1, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((content) =>
         {
-            __builder2.OpenComponent<MudBlazor.MudText>(2);
-            __builder2.AddComponentParameter(3, "Typo", MudBlazor.Typo.body2);
-            __builder2.AddAttribute(4, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+            content.OpenComponent<MudBlazor.MudText>(2);
+            content.AddComponentParameter(3, "Typo", MudBlazor.Typo.body2);
+            content.AddAttribute(4, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((text) =>
             {
                 // Every text comes from the AdministrativeTexts resources by key. A key with no
                 // entry for the current culture shows the key name itself instead of throwing an
                 // error.
-                __builder3.AddContent(5, _localizer["EventsInfo"]);
+                text.AddContent(5, _localizer["EventsInfo"]);
             }
             ));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(6, "\n \n        ");
-            __builder2.OpenComponent<MudBlazor.MudText>(7);
-            __builder2.AddComponentParameter(8, "Class", "mt-4");
-            __builder2.AddComponentParameter(9, "Typo", MudBlazor.Typo.h6);
-            __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+            content.CloseComponent();
+            content.AddMarkupContent(6, "\n \n        ");
+            content.OpenComponent<MudBlazor.MudText>(7);
+            content.AddComponentParameter(8, "Class", "mt-4");
+            content.AddComponentParameter(9, "Typo", MudBlazor.Typo.h6);
+            content.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((text) =>
             {
-                __builder3.AddContent(11, _localizer["AddingEvent"]);
+                text.AddContent(11, _localizer["AddingEvent"]);
             }
             ));
-            __builder2.CloseComponent();
-            __builder2.AddMarkupContent(12, "\n        ");
-            __builder2.OpenComponent<MudBlazor.MudText>(13);
-            __builder2.AddComponentParameter(14, "Typo", MudBlazor.Typo.body2);
-            __builder2.AddAttribute(15, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+            content.CloseComponent();
+            content.AddMarkupContent(12, "\n        ");
+            content.OpenComponent<MudBlazor.MudText>(13);
+            content.AddComponentParameter(14, "Typo", MudBlazor.Typo.body2);
+            content.AddAttribute(15, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((text) =>
             {
-                __builder3.AddContent(16, _localizer["AddingEventInfo"]);
-                __builder3.AddMarkupContent(17, "\n\n            ");
+                text.AddContent(16, _localizer["AddingEventInfo"]);
+                text.AddMarkupContent(17, "\n\n            ");
                 // The list is read-only and has no gutters, so it reads as plain bullet text
                 // inside the paragraph.
-                __builder3.OpenComponent<MudBlazor.MudList<string>>(18);
-                __builder3.AddComponentParameter(19, "ReadOnly", true);
-                __builder3.AddComponentParameter(20, "Dense", true);
-                __builder3.AddComponentParameter(21, "Gutters", false);
-                __builder3.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) =>
+                text.OpenComponent<MudBlazor.MudList<string>>(18);
+                text.AddComponentParameter(19, "ReadOnly", true);
+                text.AddComponentParameter(20, "Dense", true);
+                text.AddComponentParameter(21, "Gutters", false);
+                text.AddAttribute(22, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((list) =>
                 {
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(23);
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(23);
                     // Every item uses the same inline SVG markup as its icon. A change to the icon
                     // has to be made in all seven items.
-                    __builder4.AddComponentParameter(24, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(24, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
                     // The localizer returns a LocalizedString, and the cast turns it into the
                     // string that Text expects. The items follow the order of the form fields:
                     // name, date, times, description, active, daily repeat, weekly repeat.
-                    __builder4.AddComponentParameter(25, "Text", (string)(_localizer["EventNameInfo"]));
-                    __builder4.CloseComponent();
-                    __builder4.AddMarkupContent(26, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(27);
-                    __builder4.AddComponentParameter(28, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
-                    __builder4.AddComponentParameter(29, "Text", (string)(_localizer["EventDateInfo"]));
-                    __builder4.CloseComponent();
-                    __builder4.AddMarkupContent(30, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(31);
-                    __builder4.AddComponentParameter(32, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
-                    __builder4.AddComponentParameter(33, "Text", (string)(_localizer["EventTimesInfo"]));
-                    __builder4.CloseComponent();
-                    __builder4.AddMarkupContent(34, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(35);
-                    __builder4.AddComponentParameter(36, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
-                    __builder4.AddComponentParameter(37, "Text", (string)(_localizer["EventDescriptionInfo"]));
-                    __builder4.CloseComponent();
-                    __builder4.AddMarkupContent(38, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(39);
-                    __builder4.AddComponentParameter(40, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
-                    __builder4.AddComponentParameter(41, "Text", (string)(_localizer["EventIsActiveInfo"]));
-                    __builder4.CloseComponent();
-                    __builder4.AddMarkupContent(42, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(43);
-                    __builder4.AddComponentParameter(44, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
-                    __builder4.AddComponentParameter(45, "Text", (string)(_localizer["EventRepeatDailyInfo"]));
-                    __builder4.CloseComponent();
-                    __builder4.AddMarkupContent(46, "\n                ");
-                    __builder4.OpenComponent<MudBlazor.MudListItem<string>>(47);
-                    __builder4.AddComponentParameter(48, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
-                    __builder4.AddComponentParameter(49, "Text", (string)(_localizer["EventRepeatWeeklyInfo"]));
-                    __builder4.CloseComponent();
+                    list.AddComponentParameter(25, "Text", (string)(_localizer["EventNameInfo"]));
+                    list.CloseComponent();
+                    list.AddMarkupContent(26, "\n                ");
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(27);
+                    list.AddComponentParameter(28, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(29, "Text", (string)(_localizer["EventDateInfo"]));
+                    list.CloseComponent();
+                    list.AddMarkupContent(30, "\n                ");
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(31);
+                    list.AddComponentParameter(32, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(33, "Text", (string)(_localizer["EventTimesInfo"]));
+                    list.CloseComponent();
+                    list.AddMarkupContent(34, "\n                ");
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(35);
+                    list.AddComponentParameter(36, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(37, "Text", (string)(_localizer["EventDescriptionInfo"]));
+                    list.CloseComponent();
+                    list.AddMarkupContent(38, "\n                ");
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(39);
+                    list.AddComponentParameter(40, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(41, "Text", (string)(_localizer["EventIsActiveInfo"]));
+                    list.CloseComponent();
+                    list.AddMarkupContent(42, "\n                ");
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(43);
+                    list.AddComponentParameter(44, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(45, "Text", (string)(_localizer["EventRepeatDailyInfo"]));
+                    list.CloseComponent();
+                    list.AddMarkupContent(46, "\n                ");
+                    list.OpenComponent<MudBlazor.MudListItem<string>>(47);
+                    list.AddComponentParameter(48, "Icon", "<path d=\"M10 17l5-5-5-5v10z\"/><path d=\"M0 24V0h24v24H0z\" fill=\"none\"/>");
+                    list.AddComponentParameter(49, "Text", (string)(_localizer["EventRepeatWeeklyInfo"]));
+                    list.CloseComponent();
                 }
                 ));
-                __builder3.CloseComponent();
+                text.CloseComponent();
             }
             ));
-            __builder2.CloseComponent();
+            content.CloseComponent();
         }
         ));
         // The only action is the OK button. Clicking it is the only way this content closes the
         // dialog.
-        __builder.AddAttribute(50, "DialogActions", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+        builder.AddAttribute(50, "DialogActions", (Microsoft.AspNetCore.Components.RenderFragment)((actions) =>
         {
-            __builder2.OpenComponent<MudBlazor.MudButton>(51);
-            __builder2.AddComponentParameter(52, "Color", MudBlazor.Color.Primary);
-            __builder2.AddComponentParameter(53, "OnClick", (object?)global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Submit));
-            __builder2.AddAttribute(54, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+            actions.OpenComponent<MudBlazor.MudButton>(51);
+            actions.AddComponentParameter(52, "Color", MudBlazor.Color.Primary);
+            actions.AddComponentParameter(53, "OnClick", (object?)global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Submit));
+            actions.AddAttribute(54, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((button) =>
             {
-                __builder3.AddContent(55, _localizer["Ok"]);
+                button.AddContent(55, _localizer["Ok"]);
             }
             ));
-            __builder2.CloseComponent();
+            actions.CloseComponent();
         }
         ));
-        __builder.CloseComponent();
+        builder.CloseComponent();
     }
     [CascadingParameter]    
     private MudDialogInstance MudDialog { get; set; } = null!;

@@ -11,18 +11,18 @@ namespace ZenvaVan.Frontend.Shared.Components
     /// </summary>
     public class RequireLogin : ComponentBase
     {
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenComponent<AuthorizeView>(0);
+            builder.OpenComponent<AuthorizeView>(0);
             // The AuthenticationState context is not used; any unauthorized state leads to the
             // same redirect.
-            __builder.AddAttribute(1, "NotAuthorized", new RenderFragment<AuthenticationState>(context => __builder2 =>
+            builder.AddAttribute(1, "NotAuthorized", new RenderFragment<AuthenticationState>(context => notAuthorized =>
             {
-                __builder2.OpenComponent<LoginRedirect>(2);
-                __builder2.CloseComponent();
+                notAuthorized.OpenComponent<LoginRedirect>(2);
+                notAuthorized.CloseComponent();
             }));
 
-            __builder.CloseComponent();
+            builder.CloseComponent();
         }
     }
 }
