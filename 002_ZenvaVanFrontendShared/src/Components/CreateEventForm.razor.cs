@@ -87,7 +87,6 @@ public partial class CreateEventForm : ComponentBase
         // rather than null.
         SetNullTranslationsToEmptyString();
 
-        var succeeded = false;
         try
         {
             await eventService.CreateEventAsync(_model);
@@ -113,7 +112,8 @@ public partial class CreateEventForm : ComponentBase
             }
             
             WhenDone();
-            succeeded = true;
+            // Navigate to the events page.
+            Navigation.NavigateTo($"/events", false);
         }
         catch (UnauthorizedRequestException)
         {
@@ -131,10 +131,6 @@ public partial class CreateEventForm : ComponentBase
         // Busy is cleared on every path; navigation happens only after a successful save, so
         // _errorMessage stays visible on the form after an error.
         _isBusy = false;
-
-        // Navigate to the events page.
-        if (succeeded)
-            Navigation.NavigateTo($"/events", false);
     }
 
     /// <summary>
