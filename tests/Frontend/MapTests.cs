@@ -31,6 +31,14 @@ public class MapTests
         var boundary = JsonSerializer.Deserialize<List<PlainDbCoords>>((string)args[13]!)!;
         Assert.Equal(new[] { "52.000,5.100", "52.000,5.110", "52.005,5.100", "52.005,5.110" },
             boundary.Select(c => $"{c.Latitude:0.000},{c.Longitude:0.000}").Order());
+
+        // The drawn lot and road are the points the map stores; a cleared list removes them.
+        await map.InvokeAsync(() => map.Instance.AddPointToPolygonAndRedrawAsync(52.001m, 5.102m));
+        await map.InvokeAsync(() => map.Instance.AddPointToLineAndRedrawAsync(52.002m, 5.103m));
+        Assert.Equal(52.001m, Assert.Single((List<PlainDbCoords>)module.Invocations["drawCurrentPolygon"].Last().Arguments[0]!).Latitude);
+        Assert.Equal(5.103m, Assert.Single((List<PlainDbCoords>)module.Invocations["drawCurrentLine"].Last().Arguments[0]!).Longitude);
+        await map.InvokeAsync(() => map.Instance.ClearAndRemoveCurrentPolygonAsync());
+        Assert.Empty((List<PlainDbCoords>)module.Invocations["drawCurrentPolygon"].Last().Arguments[0]!);
     }
 
     [Fact]

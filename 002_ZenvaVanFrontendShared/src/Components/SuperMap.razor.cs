@@ -712,7 +712,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         }
         private async Task drawCurrentPolygonAsync()
         {
-            await module.InvokeVoidAsync("drawCurrentPolygon");
+            await module.InvokeVoidAsync("drawCurrentPolygon", currentPolygon);
         }
 
         /// <summary>
@@ -733,7 +733,7 @@ namespace ZenvaVan.Frontend.Shared.Components
         }
         private async Task drawCurrentLineAsync()
         {
-            await module.InvokeVoidAsync("drawCurrentLine");
+            await module.InvokeVoidAsync("drawCurrentLine", currentLine);
         }
         private bool UseHeadingInsteadOfDrivingDirection = false;
 		public async Task DestroyAntPathAsync()

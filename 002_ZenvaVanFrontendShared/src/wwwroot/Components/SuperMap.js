@@ -252,38 +252,30 @@ function stopDrawing(cancel) {
     }
 }
 
-function redraw() {
-    if (shape) {
-        shape.remove();
-        shape = null;
-    }
-    destroyAntPath();
-    if (!points.length) {
-        return;
-    }
-    if (drawKind === 'lot') {
-        shape = (points.length > 2 ? L.polygon : L.polyline)(points, { color: options.footColor, weight: 3, dashArray: '5 5' }).addTo(map);
+// Draws a lot or road: while drawing, the module's own points at once; SuperMap then sends the
+// points it stores (drawCurrentPolygon/drawCurrentLine), and an empty list removes the shape.
+function redraw(kind = drawKind, latlngs = points) {
+    if (kind === 'lot') {
+        if (shape) {
+            shape.remove();
+            shape = null;
+        }
+        if (latlngs.length) {
+            shape = (latlngs.length > 2 ? L.polygon : L.polyline)(latlngs, { color: options.footColor, weight: 3, dashArray: '5 5' }).addTo(map);
+        }
     } else {
-        antPath = L.polyline.antPath(points, { color: options.carColor, weight: 5, renderer: options.antRenderer }).addTo(map);
+        destroyAntPath();
+        if (latlngs.length) {
+            antPath = L.polyline.antPath(latlngs, { color: options.carColor, weight: 5, renderer: options.antRenderer }).addTo(map);
+        }
     }
 }
 
-// SuperMap passes no points: while drawing, the module's own points are redrawn; after a
-// drawing has finished, the call comes from SuperMap clearing its points and removes the shape.
-function redrawOrClear(kind) {
-    if (drawKind !== kind) {
-        return;
-    }
-    if (!drawing) {
-        points = [];
-    }
-    redraw();
+export function drawCurrentPolygon(vertices) {
+    redraw('lot', toLatLngs(vertices));
 }
-export function drawCurrentPolygon() {
-    redrawOrClear('lot');
-}
-export function drawCurrentLine() {
-    redrawOrClear('road');
+export function drawCurrentLine(vertices) {
+    redraw('road', toLatLngs(vertices));
 }
 export function destroyAntPath() {
     if (antPath) {
